@@ -1,0 +1,6 @@
+namespace Tallafen.Bll.Employee
+{
+    public class Operator : Worker
+    {
+    }
+}

@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.Threading;
+using ZenbeNia;
+using ZenbeNia.Ord.Utility;
+using Tallafen.Entity;
+
+namespace Tallafen.Bll
+{
+    public class ScheduleUp
+    {
+        #region 睡眠锁定与自动唤醒（只系统存在有效）
+        [System.Runtime.InteropServices.DllImport("spHardWareInterface.dll")]
+        private static extern int SpAutoSleepEN();
+
+        [System.Runtime.InteropServices.DllImport("spHardWareInterface.dll")]
+        private static extern int SpAutoSleepDI();
+        #endregion
+
+        static Thread t = null;
+        static volatile bool ThreadSleepState = false;
+        static volatile bool requestQuit = false;//标识当前运行状态;作为线程安全退出的唯一凭证
+
+        public static void Start()
+        {
+            if (t == null)
+            {
+                t = new Thread(Run)
+                {
+                    IsBackground = true,
+                    Priority = ThreadPriority.BelowNormal,
+                };
+                t.Start();
+            }
+        }
+
+        /// <summary>
+        /// Exits at once when automatic upload is off or the interval is -1.
+        /// </summary>
+        private static void Run()
+        {
+            ///如果当前为自动上传
+            var intervalObj = ConfigLogic.Instance.GetParams<ConfigParam>().UpLoad;
+            if (!intervalObj)
+                return;
+
+            var str = ConfigLogic.Instance.GetParams<ConfigParam>().UpInterval;
+            int interval = 10;
+            if (!string.IsNullOrEmpty(str))
+            {
+                // The parsed interval only gates the -1 check; the wait below is fixed at 60000
+                // ms.
+                interval = int.Parse(str);
+            }
+
+            if (interval == -1)
+                return;
+            ////毫秒=60秒
+            int MS = 60000;
+            // Only these operation codes are passed to UpSync on each cycle.
+            var operationTypeList = new Dictionary<string, string>() { 
+                        {"02","发件扫描"},
+                        {"03","到件扫描"},
+                        {"04","派件扫描"},
+                        {"05","装袋扫描"},
+                        {"07","异常件"},
+                        {"13","签收扫描"}
+                    };
+            while (true)
+            {
+                // Marks the sleep window so Stop knows aborting here cannot cut an upload short.
+                ThreadSleepState = true;
+                Log.WriteLog(string.Format("等待上传{0}ms", MS));
+                Thread.Sleep(MS);
+                ThreadSleepState = false;
+                // Device auto-sleep is disabled while uploading and re-enabled in finally, even if
+                // UpSync throws.
+                SpAutoSleepDI();
+                try
+                {
+                    Log.WriteLog(string.Format("{0}=>等待上传---开始上传动作.", DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss")));
+                    DataTransfer.Instance.UpSync(operationTypeList, null);
+                    Log.WriteLog(string.Format("{0}=>等待上传---完成上传动作.", DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss")));
+                }
+                catch (Exception ex)
+                {
+                    Log.WriteLog(string.Format("{0}=>自动上传失败=>{1}", DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss"), ex));
+                }
+                finally
+                {
+                    SpAutoSleepEN();
+                }
+                Log.WriteLog(string.Format("{0}=>等待上传完成.", DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss")));
+                // Quit is checked only after a finished cycle, so a Stop during upload waits for
+                // it to end.
+                if (requestQuit)
+                    return;
+            }
+        }
+
+        public static void Stop()
+        {
+            Log.WriteLog(string.Format("{0}=>请求退出自动上传.", DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss")));
+            requestQuit = true;
+            if (t != null)
+            {
+                // Abort is used only while the thread sleeps; otherwise Join waits for the current
+                // upload and the quit check.
+                if (ThreadSleepState)
+                {
+                    try
+                    {
+                        t.Abort();
+                    }
+                    catch (ThreadAbortException ex)
+                    {
+                        Log.WriteLog(string.Format("{0}=>结束自动上传时异常.{1}", DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss"), ex.Message));
+                    }
+                }
+                // Join runs before t is cleared, so Start cannot create a second thread while the
+                // old one is still alive.
+                t.Join();
+                t = null;
+            }
+            // Reset so a later Start runs normally.
+            requestQuit = false;
+            Log.WriteLog(string.Format("{0}=>请求退出自动上传完成.", DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss")));
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using Tallafen.Bll;
+using Microsoft.WindowsCE.Forms;
+
+namespace Tallafen
+{
+	public class MsgUtil
+	{
+		/// <summary>
+		/// The signal notice is sent only for a positive signal value; the battery notice is always
+		/// sent.
+		/// </summary>
+		public static void Send()
+		{
+			if (GlobalParam.gprsValue > 0)
+			{
+				Message smsMsg = Message.Create(GlobalParam.msgHandler, 1109, IntPtr.Zero, new IntPtr(GlobalParam.gprsValue));
+				MessageWindow.SendMessage(ref smsMsg);
+			}
+			Message msg = Message.Create(GlobalParam.msgHandler, 1121, new IntPtr(GlobalParam.batType), new IntPtr(GlobalParam.batValue));
+			MessageWindow.SendMessage(ref msg);
+		}
+		
+		public static void SendTimefresh()
+		{
+			// Tells the shell the time changed; it carries no parameters.
+			Message msg = Message.Create(GlobalParam.msgHandler, 1137, IntPtr.Zero, IntPtr.Zero);
+			MessageWindow.SendMessage(ref msg);
+		}
+	}
+}

@@ -1,0 +1,29 @@
+using System.Text;
+using ZenbeNia.Device.HardInterface;
+using ZenbeNia.Log;
+using System.Windows.Forms;
+
+namespace ZenbeNia.Device.Net
+{
+    public class CPing
+    {
+        /// <summary>
+        /// Wi-Fi counts as online at once; otherwise the native check must return 0 for the host to
+        /// count as reachable.
+        /// </summary>
+        public static bool IsOnline(string IP)
+        {
+            if (PosModule.SpQueryConnections() == (int) NetType.Wifi)
+                return true;
+
+            byte[] b = Encoding.ASCII.GetBytes(IP);
+            int i = PosModule.SpIsOnConnect(b);
+            if (i == 0)
+            {
+                return true;
+            }
+             
+           return false;
+        }
+    }
+}

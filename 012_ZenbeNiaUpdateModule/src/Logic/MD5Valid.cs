@@ -1,0 +1,25 @@
+using System;
+using System.IO;
+using System.Security.Cryptography;
+
+namespace ZenbeNia.UpdateModule.Logic {
+    /// <summary>
+    ///  MD5校验
+    /// </summary>
+    public class MD5Valid {
+        public static string MD5ComputeHash(string fileName) {
+            String r = String.Empty;
+
+            try {
+                MD5 md5 = new MD5CryptoServiceProvider();
+                FileStream fs = new FileStream(fileName, FileMode.Open);
+                byte[] result = md5.ComputeHash(fs);
+                fs.Close();
+                r = Convert.ToBase64String(result);
+            } catch {
+                r = String.Empty;
+            }
+            return r;
+        }
+    }
+}
