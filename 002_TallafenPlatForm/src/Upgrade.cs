@@ -10,13 +10,12 @@ namespace Tallafen.PlatForm
 	public class Upgrade
 	{
 		/// <summary>
-		/// Paths are built from the assembly CodeBase, which is a URI string, so the directory part
-		/// may keep a "file:" prefix rather than being a plain file path.
+		/// Paths are built from the local path of the assembly CodeBase, the program folder.
 		/// </summary>
-		static string hasUpdate = string.Format("{0}\\__Update\\update.have",Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase));
-		static string SuccessFile = string.Format("{0}\\__Update\\update.success",Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase));
-		static string tempUpdate = string.Format("{0}\\__Update\\__downinfo.tmp",Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase));
-		static string UpModule = string.Format("{0}\\Upgrade V3.11.exe",Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase));
+		static string hasUpdate = string.Format("{0}\\__Update\\update.have",Path.GetDirectoryName(new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath));
+		static string SuccessFile = string.Format("{0}\\__Update\\update.success",Path.GetDirectoryName(new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath));
+		static string tempUpdate = string.Format("{0}\\__Update\\__downinfo.tmp",Path.GetDirectoryName(new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath));
+		static string UpModule = string.Format("{0}\\Upgrade V3.11.exe",Path.GetDirectoryName(new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath));
 		
 		
 		/// <summary>
@@ -37,7 +36,7 @@ namespace Tallafen.PlatForm
 		
 		public static string ReadVersion()
 		{
-			string localUpgrade = string.Format("{0}\\upgrade.xml",Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase));
+			string localUpgrade = string.Format("{0}\\upgrade.xml",Path.GetDirectoryName(new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath));
 			if (File.Exists(localUpgrade))
 			{
 				XmlDocument docLocLocal = new XmlDocument();
@@ -54,7 +53,7 @@ namespace Tallafen.PlatForm
 		}
 		public static string ReadOldVersion()
 		{
-			string localUpgrade = string.Format("{0}\\upgrade.xml",Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase));
+			string localUpgrade = string.Format("{0}\\upgrade.xml",Path.GetDirectoryName(new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath));
 			if (File.Exists(localUpgrade))
 			{
 				XmlDocument docLocLocal = new XmlDocument();

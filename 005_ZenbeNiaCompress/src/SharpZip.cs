@@ -290,7 +290,7 @@ namespace ZenbeNia.Compress
         /// </summary>
         private static string GetEntryPath(string basePath, string entryName)
         {
-            string fileName = string.Format(@"{0}\{1}", basePath, entryName);
+            string fileName = Path.Combine(basePath, entryName);
             string baseFull = Path.GetFullPath(basePath);
             // The trailing separator makes the prefix test match whole folder names; without it a
             // base of "C:\out" would also accept "C:\outside\x".
@@ -336,7 +336,7 @@ namespace ZenbeNia.Compress
                     // Block size 1 is the smallest BZip2 block, 100 KB, which uses less memory
                     // than the largest setting. The text is encoded as UTF-16LE, so BZipUnString
                     // must decode it with the same encoding.
-                    BZip2.Compress(instream, outstream, 1);
+                    BZip2.Compress(instream, outstream, false, 1);
                 }
 
                 result = outstream.ToArray();
@@ -358,7 +358,7 @@ namespace ZenbeNia.Compress
             {
                 using (MemoryStream instream = new MemoryStream(Convert.FromBase64String(zipstring)))
                 {
-                    BZip2.Decompress(instream, outstream);
+                    BZip2.Decompress(instream, outstream, false);
                 }
 
                 byte[] bytearr = outstream.ToArray();

@@ -3,7 +3,6 @@ using ZenbeNia.Device.Net;
 using ZenbeNia.Device.Scan;
 using ZenbeNia.Device.Wireless;
 using ZenbeNia.Device.HardInterface;
-using ZenbeNia.Log;
 
 namespace ZenbeNia.Device
 {

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
-using ZenbeNia.Log;
 using ZenbeNia.Ord.Control.Properties;
 
 namespace ZenbeNia.Ord.Control
@@ -104,13 +103,13 @@ namespace ZenbeNia.Ord.Control
             }
             catch (ControlException ex)
             {
-                Log.Log.WriteLog(ex);
+                Log.WriteLog(ex);
                 //异常就停止
                 this.Invoke(new ChangeMsgHandler(Abort), string.Format("{0}[失败]", this.TITLE) + "" + "\n" + ex.Message, ex.AlarmIcon,false);
             }
             catch (Exception ex)
             {
-                Log.Log.WriteLog(ex);
+                Log.WriteLog(ex);
                 //异常就停止
                 this.Invoke(new ChangeMsgHandler(Abort), string.Format("{0}[失败]", this.TITLE) + "" + "\n" + ex.Message, AlarmIcon.Error,false);
             }

@@ -24,7 +24,7 @@ namespace ZenbeNia.Ord.Control
 
                 // GetExecutingAssembly is the assembly that contains Frame. This is the program
                 // folder only when that library sits beside the executable.
-                path = System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase.ToString();
+                path = new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath;
                 path = System.IO.Path.GetDirectoryName(path);
 
                 return path;

@@ -45,7 +45,7 @@ namespace ZenbeNia.Ord.Control
             {
                  // This is the directory of the assembly that holds ObjectDialog, not of a derived
                  // form's assembly.
-                 return System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase.ToString());
+                 return System.IO.Path.GetDirectoryName(new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
             }
         }
 

@@ -77,7 +77,7 @@ namespace ZenbeNia.Ord.Control
 
         public string CurrentPath
         {
-            get { return Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase.ToString()); }
+            get { return Path.GetDirectoryName(new System.Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath); }
         }
 
         protected override void OnLoad(EventArgs e)

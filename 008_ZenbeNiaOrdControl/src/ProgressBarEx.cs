@@ -57,7 +57,11 @@ namespace ZenbeNia.Ord.Control
             // thread it does not keep the process alive.
             while (true)    // 总是运行直至进程被中断
             {
-                if (this.go)
+                if (!this.IsHandleCreated)
+                {
+                    // BeginInvoke needs the window handle, which exists only once the control is shown.
+                }
+                else if (this.go)
                 {
                     // The picture is moved only on the UI thread, through BeginInvoke. The
                     // direction flag is read here on the worker thread and written on the UI
@@ -67,7 +71,7 @@ namespace ZenbeNia.Ord.Control
                         this.pictureBox1.Left = this.pictureBox1.Left + 4;
                         // The picture moves 4 pixels every 50 ms, about 80 pixels per second, and
                         // reverses at each edge.
-                        if (this.pictureBox1.Right >= this.Right)
+                        if (this.pictureBox1.Right >= this.ClientSize.Width)
                         {
                             this.go = false;
                         }
@@ -78,7 +82,7 @@ namespace ZenbeNia.Ord.Control
                     BeginInvoke(new ChangeProgressHandler(delegate
                     {
                         this.pictureBox1.Left = this.pictureBox1.Left - 4;
-                        if (this.pictureBox1.Left <= this.Left)
+                        if (this.pictureBox1.Left <= 0)
                         {
                             this.go = true;
                         }
@@ -136,7 +140,7 @@ namespace ZenbeNia.Ord.Control
                     if (value == true)
                     {
                         // Each start restarts the picture from the left edge.
-                        this.pictureBox1.Left = this.Left;
+                        this.pictureBox1.Left = 0;
                         this.pictureBox1.Visible = true;
                         this.StartThread();
                     }
@@ -168,7 +172,7 @@ namespace ZenbeNia.Ord.Control
                 {
                     if (value == true)
                     {
-                        this.pictureBox1.Left = this.Left;
+                        this.pictureBox1.Left = 0;
                         // Showing the control also brings back a picture that was hidden by
                         // setting Enabled to false.
                         if (this.pictureBox1.Visible == false)

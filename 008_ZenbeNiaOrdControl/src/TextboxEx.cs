@@ -183,9 +183,9 @@ namespace ZenbeNia.Ord.Control
                 totalSource = this.Text.Insert(this.SelectionStart, input);
             else
                 totalSource = this.Text.Remove(this.SelectionStart, this.SelectionLength).Insert(this.SelectionStart, input);
-            // A lone "-" is allowed for types whose enum value is at or above Int32, so a negative
-            // number can be started.
-            if ((int)this.InputType >= (int)InputType.Int32 && totalSource.Equals("-"))
+            // A lone "-" is allowed for the signed types, whose enum values start at Int16, so a
+            // negative number can be started.
+            if ((int)this.InputType >= (int)InputType.Int16 && totalSource.Equals("-"))
             {
                 return true;
             }

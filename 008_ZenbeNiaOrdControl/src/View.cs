@@ -27,7 +27,7 @@ namespace ZenbeNia.Ord.Control
 
                 // This is the folder of the assembly containing View, not necessarily that of the
                 // executable.
-                path = System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase.ToString();
+                path = new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath;
                 path = System.IO.Path.GetDirectoryName(path);
 
                 return path;

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using ZenbeNia.Device;
 using ZenbeNia.Ord.Control;
 using ZenbeNia.Ord.Message;
-using ZenbeNia.Log;
+using ZenbeNia;
 using Tallafen.Bll;
 using Tallafen.Bll.Station;
 using Tallafen.Entity;

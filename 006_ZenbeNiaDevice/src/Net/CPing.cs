@@ -1,6 +1,5 @@
 using System.Text;
 using ZenbeNia.Device.HardInterface;
-using ZenbeNia.Log;
 using System.Windows.Forms;
 
 namespace ZenbeNia.Device.Net

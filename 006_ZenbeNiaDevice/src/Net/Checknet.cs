@@ -1,7 +1,6 @@
 using System;
 using System.Text.RegularExpressions;
 using System.Net;
-using ZenbeNia.Log;
 using ZenbeNia.Device.HardInterface;
 
 namespace ZenbeNia.Device.Net
@@ -37,7 +36,7 @@ namespace ZenbeNia.Device.Net
 
             if (string.IsNullOrEmpty(ipOrname))
             {
-                Log.Log.WriteLog("连线:211.139.168.218");
+                Log.WriteLog("连线:211.139.168.218");
                 flag = CPing.IsOnline("211.139.168.218");
                 if (flag)
                     return flag;
@@ -53,7 +52,7 @@ namespace ZenbeNia.Device.Net
             {
                 try
                 {
-                    Log.Log.WriteLog("连线:",str);
+                    Log.WriteLog("连线:",str);
                     ip = string.Empty;
                     // Dotted IPv4 text whose first and last parts are not zero is used as is.
                     // Anything else goes through DNS and the first address returned is used.
@@ -81,7 +80,7 @@ namespace ZenbeNia.Device.Net
                 {
                     // A failing host, DNS errors included, is logged and skipped, so one bad name
                     // does not end the loop.
-                    Log.Log.WriteLog("错误:", ex);
+                    Log.WriteLog("错误:", ex);
                 }
             }
 

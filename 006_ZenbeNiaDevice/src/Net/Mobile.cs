@@ -1,6 +1,5 @@
 using System;
 using System.Threading;
-using ZenbeNia.Log;
 using ZenbeNia.Device.HardInterface;
 using System.Collections.Generic;
 using ZenbeNia.Device.Properties;

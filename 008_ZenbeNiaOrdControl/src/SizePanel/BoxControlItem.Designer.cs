@@ -68,7 +68,7 @@ namespace ZenbeNia.Ord.Control.SizePanel
             this.txtBox.TabIndex = 2;
             this.txtBox.TabStop = false;
             this.txtBox.DataValidating += new System.ComponentModel.CancelEventHandler(this.txtBox_DataValidating);
-            this.txtBox.ValueChanged += new ZenbeNia.Ord.Control.ValueChangedHandler(this.txtBox_ValueChanged);
+            this.txtBox.ValueChanged += new ZenbeNia.Ord.Control.SizePanel.ValueChangedHandler(this.txtBox_ValueChanged);
             this.txtBox.ButtonClick += new System.EventHandler(this.txtBox_ButtonClick);
             this.txtBox.DataValidated += new System.EventHandler(this.txtBox_DataValidated);
             this.txtBox.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtQty_KeyDown);

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
-namespace ZenbeNia.Web.Client
+namespace ZenbeNia
 {
    public class Log
    {
@@ -19,10 +19,8 @@ namespace ZenbeNia.Web.Client
        public static void WriteLog(String param, object content)
        {
 
-           String localdir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+           String localdir = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
            String logdir = String.Format("{0}{1}Log{1}{2}", localdir, Path.DirectorySeparatorChar, DateTime.Now.ToString("yyyy.MM"));
-           // CodeBase is a file: URI on this platform; TrimStart strips any of the chars
-           // f,i,l,e,:,\ from the front, not only the prefix.
            logdir = logdir.TrimStart("file:\\".ToCharArray()).TrimEnd('/');
            if (!Directory.Exists(logdir))
            {
