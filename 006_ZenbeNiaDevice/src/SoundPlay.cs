@@ -49,9 +49,9 @@ namespace ZenbeNia.Device
 				// "ZenbeNia.Device.Resources.beep.wav" for a member named Beep.
 				string soundname = string.Format("ZenbeNia.Device.Resources.{0}.wav", ((SoundType)stype).ToString().ToLower());
 
-				// If the resource is missing, or the stream is not a MemoryStream, s is null and
-				// ToArray throws.
-				System.IO.MemoryStream s = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(soundname) as System.IO.MemoryStream;
+				// If the resource is missing, CopyTo throws.
+				System.IO.MemoryStream s = new System.IO.MemoryStream();
+				System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(soundname).CopyTo(s);
 				// With SND_ASYNC the buffer has to stay alive while it plays; only the temporary
 				// array refers to it.
 				WCE_PlaySoundBytes(s.ToArray(), IntPtr.Zero, (int)(Flags.SND_ASYNC |

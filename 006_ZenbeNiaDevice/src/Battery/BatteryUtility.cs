@@ -180,6 +180,7 @@ namespace ZenbeNia.Device.Battery
 				if (power == PowerStatus.AC && power != lastPower)
 				{
                     lastPower = (PowerStatus)result;
+                    warning = false;
 					if (v == BatvalueEnum.xHigh)
 					{
 						if (msgHandler != IntPtr.Zero)
@@ -199,7 +200,7 @@ namespace ZenbeNia.Device.Battery
 					{
 						if (batchange != null)
 						{
-							batchange.Invoke(BatvalueEnum.Normal, power);//ac power send
+							batchange.Invoke(v, power);//ac power send
 						}
 						if (msgHandler != IntPtr.Zero)
 						{
@@ -222,7 +223,7 @@ namespace ZenbeNia.Device.Battery
 							case BatvalueEnum.High:
 								if (batchange != null)
 								{
-									batchange.Invoke(BatvalueEnum.High, lastPower);
+									batchange.Invoke(BatvalueEnum.High, power);
 								}
 								if (msgHandler != IntPtr.Zero)
 								{
@@ -233,7 +234,7 @@ namespace ZenbeNia.Device.Battery
 							case BatvalueEnum.Normal:
 								if (batchange != null)
 								{
-									batchange.Invoke(BatvalueEnum.Normal, lastPower);
+									batchange.Invoke(BatvalueEnum.Normal, power);
 								}
 								if (msgHandler != IntPtr.Zero)
 								{
@@ -244,7 +245,7 @@ namespace ZenbeNia.Device.Battery
 							case BatvalueEnum.Low:
 								if (batchange != null)
 								{
-									batchange.Invoke(BatvalueEnum.Low, lastPower);
+									batchange.Invoke(BatvalueEnum.Low, power);
 								}
 								if (msgHandler != IntPtr.Zero)
 								{
@@ -255,22 +256,22 @@ namespace ZenbeNia.Device.Battery
 							case BatvalueEnum.xLow:
 								if (batchange != null)
 								{
-									batchange.Invoke(BatvalueEnum.xLow, lastPower);
+									batchange.Invoke(BatvalueEnum.xLow, power);
 								}
 								if (msgHandler != IntPtr.Zero)
 								{
 									Message messagea = Message.Create(msgHandler, MessageValue.BatteryLowBattery, IntPtr.Zero, new IntPtr( 1));
 									MessageWindow.SendMessage(ref messagea);
 								}
-								// warning is never set in this class, so this fires on every xLow
-								// tick.
+								// The low-battery warning is raised once, until the device is on AC again.
 								if (!warning)
 								{
 									if (lowbattery != null)
 									{
 										Delegate[] ds = lowbattery.GetInvocationList();
-										(ds[ds.Length - 1] as BatteryValueHandler).Invoke(BatvalueEnum.xHigh, lastPower);
+										(ds[ds.Length - 1] as BatteryValueHandler).Invoke(BatvalueEnum.xLow, power);
 									}
+									warning = true;
 								}
 								break;
                             case BatvalueEnum.None:

@@ -13,7 +13,12 @@ namespace ZenbeNia.Device.Battery
         /// <summary>
         /// None is -1, so a PowerStatus left at its default value is Battery, not None.
         /// </summary>
-        None = -1
+        None = -1,
+        /// <summary>
+        /// On AC the battery charges; Off means off the mains, on battery.
+        /// </summary>
+        CHARGING = AC,
+        Off = Battery
     }
     /// <summary>
     /// 电池电量状态
@@ -28,7 +33,12 @@ namespace ZenbeNia.Device.Battery
         Normal = 3,
         Low = 2,
         xLow = 1,
-        None = 0
+        None = 0,
+        /// <summary>
+        /// Bars shown: B0 none, B1 one.
+        /// </summary>
+        B0 = None,
+        B1 = xLow
     }
     /// <summary>
     /// 电池电量变更事件

@@ -68,7 +68,7 @@ namespace ZenbeNia.Device.HardInterface
 
         void pdaOpenMoney();
 
-        bool pdaSupoinNK();
+        bool pdaSolviraNK();
 
         int pdaIsWIFILoaded();
 

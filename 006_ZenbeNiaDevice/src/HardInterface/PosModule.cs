@@ -1,4 +1,3 @@
-using ZenbeNia.Device.Old;
 using System.IO;
 using System.Reflection;
 using OpenNETCF.Diagnostics;
@@ -24,7 +23,7 @@ namespace ZenbeNia.Device.HardInterface
         {
             string curpath = string.Format(@"\windows\{0}", fileName);
             // CodeBase of the executing assembly gives the folder this assembly was loaded from.
-            string exepath =string.Format( @"{0}\{1}",Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase.ToString()),fileName);
+            string exepath =string.Format( @"{0}\{1}",Path.GetDirectoryName(new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath),fileName);
             if (!File.Exists(curpath))
             {
                 pos = new PosModule_cur();

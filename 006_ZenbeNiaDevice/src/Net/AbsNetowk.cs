@@ -23,7 +23,12 @@ namespace ZenbeNia.Device.Net
         /// </summary>
         None = -1,
         EDGE = 0,
-        WIFI = 1
+        WIFI = 1,
+        /// <summary>
+        /// GPRS dials as EDGE does; PDA works offline, as None.
+        /// </summary>
+        GPRS = EDGE,
+        PDA = None
     }
 
     /// <summary>
@@ -55,6 +60,16 @@ namespace ZenbeNia.Device.Net
         USB = 0x2,
         GPRS = 0x4,
         DM9000 = 0x8,
-        BLUETOOTH=0x10
+        BLUETOOTH=0x10,
+        Wifi = 0x20
+    }
+
+    /// <summary>
+    /// SpQueryConnections codes the network classes test for. Connect is a link the device keeps up
+    /// by itself (the USB cradle), so there is nothing to dial or hang up.
+    /// </summary>
+    public static class CONNECT_STATUS
+    {
+        public const int Connect = (int)NetType.USB;
     }
 }

@@ -165,9 +165,9 @@ namespace ZenbeNia.Device.Net
         {
             if (msgHandler != IntPtr.Zero)
             {
-                // LParam carries CurrentSemaphore, which is always -101 for Wifi.
+                // LParam carries the signal level, as 0x455 does, or -101 for Wifi.
                 Microsoft.WindowsCE.Forms.Message myUsefulMessage = Microsoft.WindowsCE.Forms.Message.Create(msgHandler, 0x452,
-                    IntPtr.Zero, new IntPtr(this.CurrentSemaphore));
+                    IntPtr.Zero, new IntPtr(this.CurrentSemaphore < 0 ? this.CurrentSemaphore : (int)GetSemaphore(this.CurrentSemaphore)));
                 MessageWindow.SendMessage(ref myUsefulMessage);
             }
             if (_connected != null) _connected(msg, CurrentSemaphore);
@@ -208,9 +208,8 @@ namespace ZenbeNia.Device.Net
         {
             if (msgHandler != IntPtr.Zero)
             {
-                // Uses the same message number as OnConnecting; the new SemaphoreType value
-                // travels in LParam.
-                Microsoft.WindowsCE.Forms.Message myUsefulMessage = Microsoft.WindowsCE.Forms.Message.Create(msgHandler, 0x451,
+                // Sends 0x455 (SemaphoreChange); the new SemaphoreType value travels in LParam.
+                Microsoft.WindowsCE.Forms.Message myUsefulMessage = Microsoft.WindowsCE.Forms.Message.Create(msgHandler, 0x455,
                     IntPtr.Zero, new IntPtr((int)semValue));
                 MessageWindow.SendMessage(ref myUsefulMessage);
             }
@@ -278,8 +277,8 @@ namespace ZenbeNia.Device.Net
         /// <returns>信号强度.</returns>
         public SemaphoreType GetSemaphore(int signal)
         {
-            // Mapping: 99 or above 32 gives NoConnect, 20 to 32 xHigh, 15 to 19 Normal, 8 to 14
-            // Low, 1 to 7 xLow, zero or less NoConnect. Example: 25 gives xHigh, 10 gives Low.
+            // Mapping: 99 or above 32 gives NoConnect, 28 to 32 xHigh, 20 to 27 High, 15 to 19
+            // Normal, 8 to 14 Low, 1 to 7 xLow, zero or less NoConnect. Example: 25 gives High.
             if (signal == 99)
                 return SemaphoreType.NoConnect;
             else if (signal > 32)
@@ -287,7 +286,7 @@ namespace ZenbeNia.Device.Net
             else if (signal >= 28)
                 return SemaphoreType.xHigh;
             else if (signal >= 20)
-                return SemaphoreType.xHigh;
+                return SemaphoreType.High;
             else if (signal >= 15)
                 return SemaphoreType.Normal;
             else if (signal >= 8)
@@ -334,9 +333,8 @@ namespace ZenbeNia.Device.Net
             try
             {
                 bool _connected = false;
-                // mr is static, so every instance shares this one event; it is reset here and set
-                // by the worker when it finishes.
-                mr.Reset();
+                // Each call has its own event, set by the worker when it finishes.
+                ManualResetEvent mr = new ManualResetEvent(false);
                 // The connect runs on a pool thread so that the wait below can cap it at 5 s.
                 ThreadPool.QueueUserWorkItem(new WaitCallback((obj) =>
                 {
@@ -410,8 +408,6 @@ namespace ZenbeNia.Device.Net
         {
         }
 
-        private static ManualResetEvent mr = new ManualResetEvent(false);
-        
         public bool IsRunning { get; internal set; }
 
     }

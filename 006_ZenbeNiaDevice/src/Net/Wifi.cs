@@ -106,6 +106,7 @@ namespace ZenbeNia.Device.Net
                     OnDisConnecting("Disconnection is start.");
                     PosModule.SpWifiAutoLoader();
                     OnDisConnected("Disconnected is complete");
+                    System.Threading.Monitor.Exit(lockAsync);
                 }
             }
         }
@@ -122,6 +123,7 @@ namespace ZenbeNia.Device.Net
                     OnDisConnecting("Disconnection is start.");
                     PosModule.SpWifiAutoLoader();
                     OnDisConnected("Disconnected is complete");
+                    System.Threading.Monitor.Exit(lockAsync);
                 }
             }
         }

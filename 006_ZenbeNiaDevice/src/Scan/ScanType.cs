@@ -15,6 +15,10 @@ namespace ZenbeNia.Device.Scan
         MotorSound = 0,
         Motor = 1,
         Sound = 2,
-        ScanEmptySound =3
+        ScanEmptySound =3,
+        /// <summary>
+        /// Motor and sound, as MotorSound.
+        /// </summary>
+        Any = MotorSound
     }
 }

@@ -60,7 +60,7 @@ namespace ZenbeNia.Device.Wireless
             { 
                 // The fallback looks for printui.exe next to this assembly, and that copy is
                 // always started with "/hide", whatever showUI says.
-                string path=Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase.ToString());
+                string path=Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
                 string printui = string.Format(@"{0}\printui.exe", path);
                 if (File.Exists(printui))
                     Process.Start(printui, "/hide");
@@ -351,6 +351,13 @@ namespace ZenbeNia.Device.Wireless
 
                 serialPort.Open();
 
+                // Mono's SerialPort raises no DataReceived, so there a background loop raises it
+                // whenever bytes are waiting.
+                if (Type.GetType("Mono.Runtime") != null)
+                {
+                    new Thread(PollData) { IsBackground = true }.Start();
+                }
+
                 // Drops output left over from a previous session before listeners are told the
                 // port is open.
                 serialPort.DiscardOutBuffer();//清空缓冲区
@@ -421,6 +428,24 @@ namespace ZenbeNia.Device.Wireless
             }
         }
 
+        private void PollData()
+        {
+            while (serialPort.IsOpen && !closing)
+            {
+                try
+                {
+                    if (serialPort.BytesToRead > 0)
+                    {
+                        serialPort_DataReceived(serialPort, null);
+                    }
+                }
+                catch
+                {
+                }
+                Thread.Sleep(reInterval);
+            }
+        }
+
         private void serialPort_PinChanged(object sender, SerialPinChangedEventArgs e)
         {
             // A carrier-detect change is taken as the link dropping; other pin changes are
@@ -438,13 +463,13 @@ namespace ZenbeNia.Device.Wireless
         public bool IsOpend { get { return serialPort.IsOpen; } }
 
         /// <summary>
-        /// Runs on a thread-pool thread. The gap is read from TimeSpan.Seconds, and the alarm also
-        /// needs at least one DataReceived subscriber.
+        /// Runs on a thread-pool thread. The alarm needs a gap of 2 s or more since the last data,
+        /// and at least one DataReceived subscriber.
         /// </summary>
         private void blueListen(object obj)
         {
             //监视接收时间,如果超过设定时间,则产生零数据报警
-            if (DateTime.Now.Subtract(lastReceiveTime).Seconds >= 2 && dataReceived != null && dataReceived.GetInvocationList().Length > 0)
+            if (DateTime.Now.Subtract(lastReceiveTime).TotalSeconds >= 2 && dataReceived != null && dataReceived.GetInvocationList().Length > 0)
             {
                 // Window message 2525 goes to msgHandler synchronously, and the timer is then
                 // stopped, so one alarm is sent per Open.
