@@ -166,8 +166,9 @@ namespace ZenbeNia.Device.Net
             if (msgHandler != IntPtr.Zero)
             {
                 // LParam carries the signal level, as 0x455 does, or -101 for Wifi.
+                int semaphore = this.CurrentSemaphore;
                 Microsoft.WindowsCE.Forms.Message myUsefulMessage = Microsoft.WindowsCE.Forms.Message.Create(msgHandler, 0x452,
-                    IntPtr.Zero, new IntPtr(this.CurrentSemaphore < 0 ? this.CurrentSemaphore : (int)GetSemaphore(this.CurrentSemaphore)));
+                    IntPtr.Zero, new IntPtr(semaphore < 0 ? semaphore : (int)GetSemaphore(semaphore)));
                 MessageWindow.SendMessage(ref myUsefulMessage);
             }
             if (_connected != null) _connected(msg, CurrentSemaphore);

@@ -1,0 +1,18 @@
+using System;
+using System.IO;
+using Xunit;
+
+public class LogTests
+{
+    [Fact]
+    public void WritesADatedLineUnderTheProgramsLogFolderByMonth()
+    {
+        var dir = Path.GetDirectoryName(new Uri(typeof(ZenbeNia.Log).Assembly.CodeBase).LocalPath);
+        var file = Path.Combine(dir, "Log", DateTime.Now.ToString("yyyy.MM"), DateTime.Now.ToString("yyyy-MM-dd") + ".txt");
+
+        ZenbeNia.Log.WriteLog("上传失败!", new Exception("断网"));
+
+        var lines = File.ReadAllLines(file);
+        Assert.EndsWith("-->上传失败!-->System.Exception: 断网", lines[lines.Length - 1]);
+    }
+}
