@@ -245,10 +245,10 @@ namespace ZenbeNia.Ord.Control.SizePanel
 
 		public void FocusItem()
 		{
-			int count = this.Controls.Count;
+			int count = this.panMain.Controls.Count;
 			if (count > 0)
 			{
-				this.Controls[count - 1].Focus();
+				this.panMain.Controls[count - 1].Focus();
 			}
 		}
 

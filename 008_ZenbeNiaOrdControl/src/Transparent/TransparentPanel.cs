@@ -17,11 +17,8 @@ namespace ZenbeNia.Ord.Control.Transparent
             set
             {
                 background = value;
-                if (background != null)
-                {
-                    //通知重绘  
-                    Invalidate();
-                }
+                //通知重绘  
+                Invalidate();
             } 
         }
 
