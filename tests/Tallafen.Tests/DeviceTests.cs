@@ -61,6 +61,8 @@ public class DeviceTests
         Assert.Equal("A123456789", Scanner.StartScan(ScanType.Any));
         Assert.Equal("", Scanner.StartScan(ScanType.ScanEmptySound));
         Scanner.Deinitilize();
+        // The screens' own sounds come from the waves in the device assembly.
+        ZenbeNia.Device.SoundPlay.Play(ZenbeNia.Device.SoundType.ScanError);
     }
 
     [Fact]

@@ -24,8 +24,8 @@ namespace ZenbeNia.Device.Scan
             // Deinitilize mirrors it.
             if (!isOpen)
             {
-                isOpen = true;
                 HardInterface.PosModule.SpScanPwrOn();
+                isOpen = true;
             }
         }
         /// <summary>
@@ -87,14 +87,22 @@ namespace ZenbeNia.Device.Scan
         /// <returns>条码</returns>
         public static string StartScan(ScanType mode,Encoding encode)
         {
+            string data;
             try
             {
                 byte[] buffer = new byte[2048];
                 HardInterface.PosModule.SpStartScan(buffer, 2048);
-                string data = encode.GetString(buffer, 0, 2048);
+                data = encode.GetString(buffer, 0, 2048);
                 data = data.TrimEnd('\0');
-                // Feedback only follows a non-empty read; ScanEmptySound alone also sounds on an
-                // empty one. Exceptions go to the catch and give no feedback.
+            }
+            catch
+            {
+                return "Scan Error!";
+            }
+            // Feedback only follows a non-empty read; ScanEmptySound alone also sounds on an
+            // empty one. A feedback failure does not lose the read.
+            try
+            {
                 switch (mode)
                 {
                     case ScanType.MotorSound:
@@ -121,12 +129,11 @@ namespace ZenbeNia.Device.Scan
                     case ScanType.None:
                         break;
                 }
-                return data;
             }
             catch
             {
-                return "Scan Error!";
             }
+            return data;
         }
         /// <summary>
         /// 设置扫描触发方式
