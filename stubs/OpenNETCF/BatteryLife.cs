@@ -1,6 +1,8 @@
 // Stand-in for OpenNETCF.Windows.Forms.BatteryLife off the device: a control that draws the
-// battery level this machine reports (SystemInformation.PowerStatus) as a bar with its percentage.
+// battery level this machine reports (Linux's power_supply capacity; none: on the mains, full) as a
+// bar with its percentage.
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 
 namespace OpenNETCF.Windows.Forms
@@ -19,8 +21,9 @@ namespace OpenNETCF.Windows.Forms
 
         public void UpdateBatteryLife()
         {
-            float reported = SystemInformation.PowerStatus.BatteryLifePercent;
-            percent = reported >= 0 && reported <= 1 ? reported : 1;
+            const string capacity = "/sys/class/power_supply/BAT0/capacity";
+            int level;
+            percent = File.Exists(capacity) && int.TryParse(File.ReadAllText(capacity).Trim(), out level) ? level / 100f : 1;
             Invalidate();
         }
 
