@@ -30,6 +30,11 @@ public class DataTests : IDisposable
     {
         Directory.CreateDirectory(dir);
         db.Init("Data Source=" + dir + "\\tallafen.sdf;Persist Security Info=False");
+        Schema(db);
+    }
+
+    public static void Schema(IDALayer db)
+    {
         var platform = Path.GetDirectoryName(new Uri(typeof(UpgradeSql).Assembly.CodeBase).LocalPath);
         File.Copy(Path.Combine(platform, "schema", "tallafen.sql"), Path.Combine(platform, "tallafen.sql"), true);
         File.Delete(Path.Combine(platform, "SqlscripteBackup", "tallafen.sql"));

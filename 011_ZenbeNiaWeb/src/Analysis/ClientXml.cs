@@ -33,7 +33,7 @@ namespace ZenbeNia.Web.Analysis
             get { return _instance; }
         }
 
-        private string _loadpath = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+        private string _loadpath = Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
 
         private ClientXml()
         {

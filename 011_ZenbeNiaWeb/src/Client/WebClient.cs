@@ -55,7 +55,7 @@ namespace ZenbeNia.Web.Client
         /// <param name="password"></param>
         public WebClient(string url, string userid, string password)
         {
-            __downpath = string.Format("{0}\\{1}", System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase), "__down");
+            __downpath = string.Format("{0}\\{1}", System.IO.Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath), "__down");
 
             __downpath = __downpath.TrimStart(new char[] { 'f', 'i', 'l', 'e', ':', '\\' });
 
@@ -93,10 +93,10 @@ namespace ZenbeNia.Web.Client
             get { return _server.Url; }
             set 
             {
-                _server.Url = string.Format("{0}/Server.asmx", value);
+                _server.Url = string.Format("{0}/Server.asmx", value.TrimEnd(new char[] { '/' }));
                 _url = value.TrimEnd(new char[] { '/' });
 
-                __downpath = string.Format("{0}\\{1}", System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase), "__down");
+                __downpath = string.Format("{0}\\{1}", System.IO.Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath), "__down");
 
                 __downpath = __downpath.TrimStart(new char[] { 'f', 'i', 'l', 'e', ':', '\\' });
             }
@@ -280,9 +280,9 @@ namespace ZenbeNia.Web.Client
                 }
 
             }
-            else if(-1 == ret)
+            else
             {
-                result = -1;
+                result = ret;
             }
 
             return result;
@@ -590,7 +590,10 @@ namespace ZenbeNia.Web.Client
                     MessageMethod(Properties.Resource.UpComplete);
                 }
 
-                iclient.WebUploadComplete();
+                if (result == "true")
+                {
+                    iclient.WebUploadComplete();
+                }
             }
 
             return result;
