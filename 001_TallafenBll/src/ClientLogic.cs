@@ -8,7 +8,7 @@ namespace Tallafen.Bll
 {
     public sealed class ClientLogic : ILogicClient
     {
-        private DefaultLogicClient clientLogic;
+        private DefaultLogicClient clientLogic = new DefaultLogicClient();
 
         /// <summary>
         /// Only HttpDownload is supported; the other overrides throw.

@@ -151,7 +151,7 @@ namespace Tallafen.Bll
                             showMsg(string.Format(Tallafen.Bll.Properties.Resources.Uppackage, var.Value));
                         }
                         IDALayer async = Dalyer.SqlAsync;
-                        string cmd = string.Format(ClientXml.Instance.ConfigureList[var.Key].Name, var.Key);
+                        string cmd = string.Format(ClientXml.Instance.ConfigureList[var.Key].Value, var.Key);
                         if (handler == null)
                         {
                             handler = delegate (DbDataReader dr) {
@@ -220,7 +220,7 @@ namespace Tallafen.Bll
                         if (result == "true")
                         {
                             sb.Remove(0, sb.Length);
-                            string dir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase.ToString());
+                            string dir = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
                             string dir_date = string.Format(@"{0}\UpHistory\{1}\{2}\{3}", new object[] { dir, DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day });
                             if (!Directory.Exists(dir_date))
                             {

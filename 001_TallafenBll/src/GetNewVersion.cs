@@ -19,7 +19,7 @@ namespace Tallafen.Bll
         {
             // Directory of the running assembly. Both upgrade.xml lookups below resolve relative
             // to it.
-            path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+            path = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
         }
 
         /// <summary>

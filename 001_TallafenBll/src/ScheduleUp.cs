@@ -49,23 +49,24 @@ namespace Tallafen.Bll
             int interval = 10;
             if (!string.IsNullOrEmpty(str))
             {
-                // The parsed interval only gates the -1 check; the wait below is fixed at 60000
-                // ms.
+                // Minutes between uploads.
                 interval = int.Parse(str);
             }
 
             if (interval == -1)
                 return;
-            ////毫秒=60秒
-            int MS = 60000;
+            ////分钟换算为毫秒
+            int MS = interval * 60000;
             // Only these operation codes are passed to UpSync on each cycle.
             var operationTypeList = new Dictionary<string, string>() { 
                         {"02","发件扫描"},
                         {"03","到件扫描"},
                         {"04","派件扫描"},
                         {"05","装袋扫描"},
-                        {"07","异常件"},
-                        {"13","签收扫描"}
+                        {"06","留仓件"},
+                        {"07","签收扫描"},
+                        {"11","整车称重"},
+                        {"13","异常件"}
                     };
             while (true)
             {

@@ -68,6 +68,18 @@ namespace Tallafen.Bll
         /// <summary>
         /// 集包单
         /// </summary>
-        BagOrder = 4
+        BagOrder = 4,
+
+        // The names the screens accept: each is one of the kinds Validate returns.
+        Normal = ChildOrder,
+        Child = ChildOrder,
+        Express = ChildOrder,
+        Main = MainOrder,
+        Other = MainOrder,
+        OrderNo = MainOrder,
+        Order = MainOrder,
+        Next = BagOrder,
+        Import = BagOrder,
+        ExpressSite = BagOrder
     }
 }

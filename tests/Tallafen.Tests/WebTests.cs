@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using Xunit;
 using ZenbeNia.Compress;
 using ZenbeNia.Data;
@@ -13,14 +10,13 @@ using ZenbeNia.Web.Client;
 using ZenbeNia.Web.HttpDownload;
 using WebClient = ZenbeNia.Web.Client.WebClient;
 
-// ZenbeNia.Web against the server stand-in, started for each test on a free port with a fresh
-// copy of its data; the local database is the one ClientTableSchema.cfg names.
+// ZenbeNia.Web against the server stand-in, started for each test; the local database is the one
+// ClientTableSchema.cfg names.
 public class WebTests : IDisposable
 {
-    static readonly string bin = Path.GetDirectoryName(new Uri(typeof(WebClient).Assembly.CodeBase).LocalPath);
-    readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+    static readonly string bin = ServerStandIn.Bin;
+    readonly ServerStandIn server = new ServerStandIn();
     readonly string url;
-    readonly Process server;
     readonly IDALayer db = new SqlCeDALayer();
     readonly WebClient client = new WebClient();
     readonly List<string> messages = new List<string>();
@@ -30,26 +26,13 @@ public class WebTests : IDisposable
         File.Delete(Path.Combine(bin, "tallafen.sdf"));
         db.Init(ClientXml.Instance.ConnectionString);
         DataTests.Schema(db);
-
-        Directory.CreateDirectory(Path.Combine(folder, "data"));
-        foreach (var file in Directory.GetFiles(Path.Combine(bin, "ServerData", "data")))
-            File.Copy(file, Path.Combine(folder, "data", Path.GetFileName(file)));
-        var free = new TcpListener(IPAddress.Loopback, 0);
-        free.Start();
-        url = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
-        free.Stop();
-        server = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" {1} \"{2}\"", Path.Combine(bin, "Server.exe"), new Uri(url).Port, folder)) { UseShellExecute = false, RedirectStandardOutput = true });
-        client.URL = url;
-        for (int i = 0; i < 100 && !client.IsOnline(); i++)
-            Thread.Sleep(100);
+        client.URL = url = server.Url;
     }
 
     public void Dispose()
     {
-        server.Kill();
-        server.WaitForExit();
+        server.Dispose();
         db.Release();
-        Directory.Delete(folder, true);
     }
 
     [Fact]
@@ -95,7 +78,7 @@ public class WebTests : IDisposable
     public void ResumedDownloadIsCheckedByMd5AndAnUnreachableServerIsReported()
     {
         var info = new ZenbeNia.Web.Client.SPWeb.Server { Url = url + "Server.asmx" }.HttpDownload("PDA01", "baseData.zip", true, "").Split(' ');
-        var zip = Path.Combine(folder, "baseData.zip");
+        var zip = Path.Combine(server.Folder, "baseData.zip");
         var download = new HttpDownfile();
         download.CheckFileEvent += (args, msg) => { args.Filelength = long.Parse(info[0]); args.MD5 = info[1]; };
         download.FileExistEvent += (args, msg) => Assert.Equal(HttpDownOption.jmp, args.Option);

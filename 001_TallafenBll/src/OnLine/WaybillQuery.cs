@@ -2,7 +2,6 @@ using System;
 using Tallafen.Entity;
 using System.Windows.Forms;
 using System.Net.Sockets;
-using Tallafen.Entity.Base;
 using Tallafen.Bll.OnLine;
 using ZenbeNia.Web;
 

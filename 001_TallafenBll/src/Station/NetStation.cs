@@ -260,7 +260,7 @@ namespace Tallafen.Bll.Station
 
         public void UpdateWayBill(tWayBill wayBill)
         {
-            string cmd = string.Format("update tRecordList set sStationID = '{0}',sSellerID = '{1}',sScanStationID = '{2}',dOperatDate = '{3}',sOperator = '{4}',nWeight='{5}',sBagNo='{6}' where sOrderNo = '{7}' and sFuncID='{8}'", new object[] { Dalyer.SqlString(wayBill.StationID), Dalyer.SqlString(wayBill.SellerID), Dalyer.SqlString(wayBill.ScanStationID), wayBill.OperateDate, Dalyer.SqlString(wayBill.BillOper), wayBill.Weight, Dalyer.SqlString(wayBill.BagNo), Dalyer.SqlString(wayBill.OrderNo), wayBill.FuncId });
+            string cmd = string.Format("update tRecordList set sStationID = '{0}',sSellerID = '{1}',sScanStationID = '{2}',dOperatDate = '{3}',sOperator = '{4}',nWeight='{5}',sBagNo='{6}',sClass='{9}',sCarID='{10}' where sOrderNo = '{7}' and sFuncID='{8}'", new object[] { Dalyer.SqlString(wayBill.StationID), Dalyer.SqlString(wayBill.SellerID), Dalyer.SqlString(wayBill.ScanStationID), wayBill.OperateDate, Dalyer.SqlString(wayBill.BillOper), wayBill.Weight, Dalyer.SqlString(wayBill.BagNo), Dalyer.SqlString(wayBill.OrderNo), wayBill.FuncId, Dalyer.SqlString(wayBill.ClassID), Dalyer.SqlString(wayBill.CarID) });
             Dalyer.SqlCE.ExecuteNonQuery(cmd, null);
         }
 
