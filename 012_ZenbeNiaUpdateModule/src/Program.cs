@@ -52,6 +52,9 @@ namespace ZenbeNia.UpdateModule
                         mainForm.ShowDialog();
                         mainForm.Dispose();
                         break;
+                    case "check":
+                        ZenbeNia.UpdateModule.Logic.DownLogic.Instance.CheckUpdateAndWriteStatus();
+                        break;
                     case "configure":
                         FrmConfigure frmConfigure = new FrmConfigure();
                         frmConfigure.ShowDialog();

@@ -3,6 +3,9 @@
 //                                     WebUpload, HttpDownload ("length md5" of a zip)
 //   GET  /__Download/{POSID}/{zip}    the base data, zipped from <folder>/data/{ClientName}.txt
 //                                     as {ClientName}_{rowcount}.txt
+//   GET  /pos.update?eid={id}         the newest version in <folder>/update/{id}/{version}/: headers
+//                                     Result (OK or Empty) and Path, body <Files><Ver ID/><File Name MD5 Length/></Files>
+//   GET  /{Path}/{Name}               a file of that version, or the part a Range asks for
 // Uploaded rows are kept in <folder>/uploads.txt; a trace query answers from them.
 // Usage: Server.exe <port> [folder]   (folder: ServerData beside the exe)
 using System;
@@ -50,6 +53,10 @@ static class Program
                 var parts = path.Split('/');
                 SendFile(context, Zip(parts[1], parts[2], false));
             }
+            else if (path == "pos.update")
+                UpdateList(context, context.Request.QueryString["eid"] ?? "");
+            else if (path.StartsWith("update/") && !path.Contains("..") && File.Exists(Path.Combine(folder, path)))
+                SendFile(context, Path.Combine(folder, path));
             else
                 Send(context, 404, "text/plain", "not found");
         }
@@ -100,7 +107,7 @@ static class Program
 
     static string Escape(string text)
     {
-        return text.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;");
+        return text.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;");
     }
 
     // "0<->" + BZip2/Base64 of "user<=>SP|POSID<=>NN=>row\r\nrow\r\n<->NN=>..." stores the rows;
@@ -196,6 +203,27 @@ static class Program
             }
         }
         return zip;
+    }
+
+    static void UpdateList(HttpListenerContext context, string eid)
+    {
+        var enterprise = Path.Combine(folder, "update", Path.GetFileName(eid));
+        var versions = Directory.Exists(enterprise) ? Directory.GetDirectories(enterprise) : new string[0];
+        if (versions.Length == 0)
+        {
+            context.Response.AddHeader("Result", "Empty");
+            Send(context, 200, "text/plain; charset=utf-8", "没有可用的更新: " + eid);
+            return;
+        }
+        var ver = versions.Select(Path.GetFileName).OrderBy(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).Last();
+        var files = new StringBuilder();
+        using (var md5 = MD5.Create())
+            foreach (var file in Directory.GetFiles(Path.Combine(enterprise, ver)))
+                files.AppendFormat("<File Name=\"{0}\" MD5=\"{1}\" Length=\"{2}\"/>", Escape(Path.GetFileName(file)),
+                    Convert.ToBase64String(md5.ComputeHash(File.ReadAllBytes(file))), new FileInfo(file).Length);
+        context.Response.AddHeader("Result", "OK");
+        context.Response.AddHeader("Path", "update/" + Path.GetFileName(eid) + "/" + ver);
+        Send(context, 200, "text/xml; charset=utf-8", string.Format("<?xml version=\"1.0\" encoding=\"utf-8\"?><Files><Ver ID=\"{0}\"/>{1}</Files>", ver, files));
     }
 
     // A file, or the part of it from a "Range: bytes=start-[end]" request.

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using ZenbeNia.Ord.Utility;
 
 namespace ZenbeNia.UpdateModule.Configure {
     /// <summary>

@@ -115,7 +115,7 @@ namespace ZenbeNia.UpdateModule.Component
         {
             _downItemCount--;
 
-            if (IsCompleted())
+            if (_downItemCount <= 0 && IsCompleted())
             {
                 File.Create(string.Format(@"{0}\{1}", DownLogic.Instance.LocalUpdatePath, DownLogic.SuccessFile)).Close(); //写升级成功标记位
 
@@ -140,8 +140,14 @@ namespace ZenbeNia.UpdateModule.Component
             {
                 if (Directory.Exists(DownLogic.Instance.LocalUpdatePath))
                 {
-                    //删除已下载更新文件
-                    Directory.Delete(DownLogic.Instance.LocalUpdatePath, true);
+                    //删除已下载更新文件, 保留下载记录 (应用更新时读取版本号)
+                    foreach (string file in Directory.GetFiles(DownLogic.Instance.LocalUpdatePath))
+                    {
+                        if (Path.GetFileName(file) != DownLogic.TempFile)
+                        {
+                            File.Delete(file);
+                        }
+                    }
                 }
 
                 foreach (DownloadItem item in _listItem)

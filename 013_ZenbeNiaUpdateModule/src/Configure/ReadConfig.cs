@@ -10,7 +10,7 @@ namespace ZenbeNia.UpdateModule.Configure
         /// Resolved once from the executing assembly's CodeBase, so all three methods use
         /// upgrade.xml next to the updater.
         /// </summary>
-        static string path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase.ToString());//获取当前路径
+        static string path = Path.GetDirectoryName(new System.Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);//获取当前路径
 
         /// <summary>
         /// 判断是checkurl否为空，不为做判断为0（正式）还是1（测试）并返回url

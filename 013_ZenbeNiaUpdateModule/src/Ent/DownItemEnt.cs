@@ -58,10 +58,8 @@ namespace ZenbeNia.UpdateModule.Ent
         {
             get {
                 string unit = "KB";
-                // Integer division runs before the float conversion, so sizes below 1024 bytes
-                // give 0. With format "#.##", zero prints as an empty string, so 500 bytes shows
-                // as " KB".
-                float len = position/1024;
+                // With format "#.##", 500 bytes shows as ".49 KB".
+                float len = position/1024f;
                 if (len > 1024)
                 {
                     len /= 1024;
@@ -109,9 +107,9 @@ namespace ZenbeNia.UpdateModule.Ent
             get
             {
                 string unit = "KB";
-                // Same truncation as PositionText, but with one decimal place. For example, 1 572
-                // 864 bytes gives 1536 KB, then "1.5 MB".
-                float len = length / 1024;
+                // As PositionText, but with one decimal place. For example, 1 572 864 bytes gives
+                // 1536 KB, then "1.5 MB".
+                float len = length / 1024f;
                 if (len > 1024)
                 {
                     len /= 1024;

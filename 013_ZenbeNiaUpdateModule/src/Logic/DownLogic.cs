@@ -20,7 +20,7 @@ namespace ZenbeNia.UpdateModule.Logic
     {
         private static readonly DownLogic _instance = new DownLogic();
 
-        private string CurrentPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase.ToString());
+        private string CurrentPath = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
 
         /// <summary>
         /// 本地企业ID
@@ -138,6 +138,13 @@ namespace ZenbeNia.UpdateModule.Logic
                         readCount = Convert.ToInt32(fileInfo.Length);
                     }
 
+                    if (readCount >= toRead && param.DownItem.MD5 != MD5Valid.MD5ComputeHash(localFile))
+                    {
+                        //完整的续传文件校验失败, 重新下载
+                        File.Delete(localFile);
+                        readCount = -1;
+                    }
+
                     if (readCount >= toRead)
                     {
                         string oldFile = string.Format(@"{0}\{1}", UpdatePath, param.DownItem.Name);
@@ -174,7 +181,14 @@ namespace ZenbeNia.UpdateModule.Logic
                         int reTryCount = 0;
                         while (true)
                         {
-                            if (reTryCount > 2) return; //重试三次
+                            if (reTryCount > 2) //重试三次
+                            {
+                                param.DownItem.Start = false;
+                                param.DownItem.Error = true;
+                                Message errMsg = Message.Create(param.Handler, WMDown.WM_DOWNERROR, IntPtr.Zero, IntPtr.Zero);
+                                MessageWindow.PostMessage(ref errMsg);
+                                return;
+                            }
                             bool HasError = false;
                             int ReadCount = readCount;
                             int ToRead = toRead;
@@ -291,7 +305,8 @@ namespace ZenbeNia.UpdateModule.Logic
                             }
 
                             Thread.Sleep(1000);
-                            reTryCount++;   //如果MD5校验失败 则进行新一轮下载
+                            reTryCount++;   //如果MD5校验失败 则从头进行新一轮下载
+                            readCount = -1;
                         }
 
                         param.DownItem.Position = param.DownItem.Length;
@@ -450,7 +465,7 @@ namespace ZenbeNia.UpdateModule.Logic
         public void Apply(object obj)
         {
             IntPtr Handler = (IntPtr)obj;
-            string CurrentPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase.ToString());
+            string CurrentPath = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
             string SourceBack = string.Format(@"{0}\__Bak", CurrentPath);
             string currentBackFile = string.Empty;
             if (File.Exists(string.Format(@"{0}\{1}", UpdatePath, SuccessFile)))
@@ -489,7 +504,7 @@ namespace ZenbeNia.UpdateModule.Logic
                         FileInfo info = new FileInfo(file);
                         info.Attributes = System.IO.FileAttributes.Normal;
 
-                        string temp = file.Substring(file.LastIndexOf("\\") + 1);
+                        string temp = Path.GetFileName(file);
 
                         if (temp.ToLower() != DownLogic.SuccessFile && temp.ToLower() != DownLogic.TempFile && temp.ToLower() != DownLogic.HasUpdate)
                         {
@@ -533,7 +548,7 @@ namespace ZenbeNia.UpdateModule.Logic
                     Message m = Message.Create(Handler, 1056, IntPtr.Zero, IntPtr.Zero);
                     ApplyForm.WMAppy.MSG = "更新系统失败,正在还原系统,请稍后...!";
                     MessageWindow.SendMessage(ref m);
-                    string currentFile = currentBackFile.Substring(currentBackFile.LastIndexOf("\\") + 1);
+                    string currentFile = Path.GetFileName(currentBackFile);
 
                     if (File.Exists(string.Format(@"{0}\{1}", CurrentPath, currentFile))
                         && File.Exists(currentBackFile))
@@ -547,7 +562,7 @@ namespace ZenbeNia.UpdateModule.Logic
                     string[] backFiles = Directory.GetFiles(SourceBack);
                     foreach (string file in backFiles)
                     {
-                        string temp = file.Substring(file.LastIndexOf("\\") + 1);
+                        string temp = Path.GetFileName(file);
                         string source = string.Format(@"{0}\{1}", CurrentPath, temp);
                         m = Message.Create(Handler, 1056, IntPtr.Zero, IntPtr.Zero);
                         ApplyForm.WMAppy.MSG = string.Format("还原文件:{0}", temp);

@@ -310,7 +310,7 @@ namespace ZenbeNia.UpdateModule.Logic
                 // the same encoding.
                 using (MemoryStream sourceStream = new MemoryStream(UnicodeEncoding.Unicode.GetBytes(sourcestring)))
                 {
-                    BZip2.Compress(sourceStream, destStream, 1);
+                    BZip2.Compress(sourceStream, destStream, false, 1);
                 }
 
                 str = destStream.ToArray();
@@ -330,7 +330,7 @@ namespace ZenbeNia.UpdateModule.Logic
             {
                 using (MemoryStream sourceStream = new MemoryStream(zipstring))
                 {
-                    BZip2.Decompress(sourceStream, destStream);
+                    BZip2.Decompress(sourceStream, destStream, false);
                 }
 
                 byte[] bytes = destStream.ToArray();
