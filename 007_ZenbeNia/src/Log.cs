@@ -14,8 +14,9 @@ namespace ZenbeNia
        }
        /// <summary>
        /// Appends one line to Log/yyyy.MM/yyyy-MM-dd.txt under the program folder, then deletes
-       /// last year's month folders.
+       /// last year's month folders. One thread writes at a time: the file is opened unshared.
        /// </summary>
+       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
        public static void WriteLog(String param, object content)
        {
 

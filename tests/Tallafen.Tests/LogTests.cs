@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading.Tasks;
 using Xunit;
 
 public class LogTests
@@ -14,5 +15,12 @@ public class LogTests
 
         var lines = File.ReadAllLines(file);
         Assert.EndsWith("-->上传失败!-->System.Exception: 断网", lines[lines.Length - 1]);
+    }
+
+    [Fact]
+    public void ThreadsLoggingAtOnceAllWrite()
+    {
+        // The upload thread logs while the screens do.
+        Parallel.For(0, 400, i => ZenbeNia.Log.WriteLog("并发", i));
     }
 }

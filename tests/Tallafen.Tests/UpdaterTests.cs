@@ -131,13 +131,14 @@ public class UpdaterTests : IDisposable
     [Fact]
     public void ConfigureSavesTheSettingsOnEnter()
     {
+        // The form edits the upgrade.xml beside the updater's assembly, here the tests' folder.
         var file = Path.Combine(ServerStandIn.Bin, "upgrade.xml");
-        var before = File.ReadAllText(file);
+        File.Copy(At("upgrade.xml"), file, true);
         try
         {
             var form = new FrmConfigure();
             form.Show();
-            form.Controls["txt_URL"].Text = server.Url;
+            form.Controls["txt_URL"].Text = "http://127.0.0.1:1/";
             form.Controls["txt_EID"].Text = "E2";
             // The "saved" box is closed as soon as it shows.
             var close = new System.Windows.Forms.Timer { Interval = 200 };
@@ -147,13 +148,14 @@ public class UpdaterTests : IDisposable
             close.Stop();
 
             Assert.True(form.IsDisposed);
-            Assert.Equal(server.Url, ReadConfig.GetValue("Url"));
+            Assert.Equal("http://127.0.0.1:1/", ReadConfig.GetValue("Url"));
             Assert.Equal("E2", ReadConfig.GetValue("EnterpriseID"));
-            Assert.Equal("Tallafen.exe", ReadConfig.GetValue("Appfile"));
+            Assert.Equal("started.sh", ReadConfig.GetValue("Appfile"));
+            Assert.Equal("1.0", ReadConfig.GetValue("Ver"));
         }
         finally
         {
-            File.WriteAllText(file, before);
+            File.Delete(file);
         }
     }
 }
