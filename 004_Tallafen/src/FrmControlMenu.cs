@@ -12,7 +12,7 @@ using System.Threading;
 using Tallafen.Device;
 namespace Tallafen
 {
-    public partial class FrmControlMenu : View
+    public partial class FrmControlMenu : ZenbeNia.Ord.Control.View
     {
         public FrmControlMenu()
         {

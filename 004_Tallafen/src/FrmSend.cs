@@ -6,7 +6,6 @@ using Tallafen.Entity;
 using ZenbeNia.Device.Wireless;
 using Tallafen.Bll.BlueToothScale;
 using ZenbeNia.Ord.Utility;
-using Tallafen.Bll.ES;
 using ZenbeNia.Ord.Control;
 
 namespace Tallafen
@@ -481,7 +480,7 @@ namespace Tallafen
             {
                 if (e.KeyChar == '\r')
                 {
-                    MakeWayBill(ValidCtrl.Ctrl.Search.ToString());
+                    MakeWayBill(ValidCtrl.Ctrl.txtWayBillNo.ToString());
                 }
             }
             catch (Exception)

@@ -23,7 +23,7 @@ namespace Tallafen
         /// <summary>
         /// Used for the duplicate check; the bill itself is saved through Seller.Instance.
         /// </summary>
-        AbsStation station = NetStation.Instance;
+        NetStation station = NetStation.Instance;
 
         IList<tWayBill> WayBillList = new List<tWayBill>();
         public FrmSignIn()

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Tallafen.Bll;
 using Tallafen.Bll.BaseData;
-using Tallafen.Bll.QueryData;
 using Tallafen.Bll.Station;
 using Tallafen.Entity;
 using Tallafen.Properties;

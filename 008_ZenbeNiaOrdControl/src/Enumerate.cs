@@ -14,6 +14,11 @@ namespace ZenbeNia.Ord.Control
         /// </summary>
         String = 0,
         Number = 1,
+        /// <summary>
+        /// The names the program's screens use for free text.
+        /// </summary>
+        All = String,
+        Normal = String,
         
         /// <summary>
         /// These numbers equal those of Transparent.InputTypes one for one, so casting through int

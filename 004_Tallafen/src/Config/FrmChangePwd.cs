@@ -6,7 +6,7 @@ using ZenbeNia.Ord.Utility;
 
 namespace Tallafen.Config
 {
-    public partial class FrmChangePwd : View
+    public partial class FrmChangePwd : ZenbeNia.Ord.Control.View
     {
         public FrmChangePwd()
         {

@@ -14,7 +14,7 @@ namespace Tallafen.Config
     /// Edits the web-service address; IsChanged tracks whether the text box differs from what was
     /// last loaded or saved.
     /// </summary>
-    public class FrmWeb : View
+    public class FrmWeb : ZenbeNia.Ord.Control.View
     {
         private IContainer components;
         private bool IsChanged;

@@ -13,7 +13,7 @@ using ZenbeNia.Ord.Utility;
 
 namespace Tallafen.FrmQuery
 {
-    public partial class FrmStation : View
+    public partial class FrmStation : ZenbeNia.Ord.Control.View
     {
         /// <summary>
         /// 网点

@@ -13,7 +13,7 @@ namespace Tallafen.FrmQuery
     /// Shows code/name pairs from the DataSource delegate, filters them as the user types, and
     /// exposes the chosen pair through Key and Value with DialogResult.OK.
     /// </summary>
-    public class FrmFilter : View
+    public class FrmFilter : ZenbeNia.Ord.Control.View
     {
         private List<tKeyValue> datasource;
         private IContainer components;

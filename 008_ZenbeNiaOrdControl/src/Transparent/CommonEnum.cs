@@ -44,7 +44,13 @@ namespace ZenbeNia.Ord.Control.Transparent
         /// <summary>
         /// 右下
         /// </summary>
-        RightBottom
+        RightBottom,
+
+        // The names the program's screens use.
+        Left = MidleLeft,
+        Right = MidleRight,
+        Center = MidleCenter,
+        MiddleCenter = MidleCenter
     }
 
     /// <summary>
@@ -97,7 +103,11 @@ namespace ZenbeNia.Ord.Control.Transparent
         /// <summary>
         /// 有边框带四角
         /// </summary>
-        ForthCorner
+        ForthCorner,
+
+        // The names the program's screens use: a single border, a border with its corners.
+        Singleborder = Normal,
+        Rounded = ForthCorner
     }
 
     public enum ProgressBarStyle
