@@ -15,7 +15,7 @@ namespace Tallafen.PlatForm
 		static string hasUpdate = string.Format("{0}\\__Update\\update.have",Path.GetDirectoryName(new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath));
 		static string SuccessFile = string.Format("{0}\\__Update\\update.success",Path.GetDirectoryName(new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath));
 		static string tempUpdate = string.Format("{0}\\__Update\\__downinfo.tmp",Path.GetDirectoryName(new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath));
-		static string UpModule = string.Format("{0}\\Upgrade V3.11.exe",Path.GetDirectoryName(new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath));
+		static string UpModule = Path.Combine(Path.GetDirectoryName(new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath), "Upgrade V3.11.exe");
 		
 		
 		/// <summary>

@@ -331,7 +331,7 @@ namespace Tallafen
                     break;
                 // A failure while refreshing the shown time is dropped so that message handling is
                 // never broken.
-                case 1137://时间刷新
+                case 1169://时间刷新
                     try
                     {
                         Timefresh();
@@ -592,6 +592,8 @@ namespace Tallafen
                     if (form.ShowDialog() == DialogResult.Cancel)
                     {
                         TitlePanleShow(false);
+                        isSetTime = false;
+                        Cursor.Current = Cursors.Default;
                         return;
                     }
                 }
@@ -745,12 +747,10 @@ namespace Tallafen
         /// </summary>
         private void Del3LogDir()
         {
-            string aa = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase.ToString());
+            string aa = System.IO.Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
             string logFiledir = string.Format("{0}\\{1}", aa, @"Log");
-            // Same culture-dependent split as in Del3MonDir: the short date must read
-            // year-month-day with '-' separators, or dtArr[1]/dtArr[2] fail or hold the wrong
-            // field.
-            string dt = DateTime.Now.AddMonths(-3).ToShortDateString();
+            // The cutoff as year-month-day, as in Del3MonDir.
+            string dt = DateTime.Now.AddMonths(-3).ToString("yyyy-MM-dd");
             string[] dtArr = dt.Split('-');
             string year = dtArr[0];
             string month = dtArr[1];
@@ -788,15 +788,13 @@ namespace Tallafen
         private void Del3MonDir()
         {
 
-            string aa = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase.ToString());
+            string aa = System.IO.Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
             string logFiledir = string.Format("{0}\\{1}", aa, @"UpHistory");
 
 
 
-            // ToShortDateString follows the device culture, so this split only works when the
-            // short date is year-month-day with '-' separators; e.g. 2024-05-17 gives year 2024,
-            // month 05, day 17. Another format makes the indexing throw or read the wrong parts.
-            string dt = DateTime.Now.AddMonths(-3).ToShortDateString();
+            // The cutoff as year-month-day; e.g. 2024-05-17 gives year 2024, month 05, day 17.
+            string dt = DateTime.Now.AddMonths(-3).ToString("yyyy-MM-dd");
             string[] dtArr = dt.Split('-');
             string year = dtArr[0];
             string month = dtArr[1];

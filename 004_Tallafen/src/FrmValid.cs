@@ -37,6 +37,7 @@ namespace Tallafen
             label.Text = title;
             label.Location = new Point(8, 8);
             label.Size = new Size(204, 20);
+            txtPwd.Name = "txtPwd";
             txtPwd.PasswordChar = '*';
             txtPwd.Location = new Point(8, 32);
             txtPwd.Size = new Size(204, 22);

@@ -24,7 +24,7 @@ namespace Tallafen
 		public static void SendTimefresh()
 		{
 			// Tells the shell the time changed; it carries no parameters.
-			Message msg = Message.Create(GlobalParam.msgHandler, 1137, IntPtr.Zero, IntPtr.Zero);
+			Message msg = Message.Create(GlobalParam.msgHandler, 1169, IntPtr.Zero, IntPtr.Zero);
 			MessageWindow.SendMessage(ref msg);
 		}
 	}

@@ -269,6 +269,11 @@ namespace ZenbeNia.Ord.Control
         /// </summary>
         public void SetMessage(string Msg)
         {
+            // A message from another thread before the dialog ever had a window has nowhere to go.
+            if (!IsHandleCreated)
+            {
+                return;
+            }
             ChangeTextHandler deleg = new ChangeTextHandler(ChangeMsg);
             this.Invoke(deleg, Msg);
         }

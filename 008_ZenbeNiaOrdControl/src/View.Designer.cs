@@ -37,9 +37,9 @@ namespace ZenbeNia.Ord.Control
             // 
             this.lblExit.Font = new System.Drawing.Font("Tahoma", 10F, System.Drawing.FontStyle.Regular);
             this.lblExit.ForeColor = System.Drawing.Color.Yellow;
-            this.lblExit.Location = new System.Drawing.Point(174, 6);
+            this.lblExit.Location = new System.Drawing.Point(185, 6);
             this.lblExit.Name = "lblExit";
-            this.lblExit.Size = new System.Drawing.Size(63, 20);
+            this.lblExit.Size = new System.Drawing.Size(52, 20);
             this.lblExit.TabIndex = 1;
             this.lblExit.Text = "返回[R]";
             this.lblExit.TextAlign = System.Drawing.ContentAlignment.TopCenter;

@@ -150,7 +150,7 @@ namespace ZenbeNia.UpdateModule
             Application.DoEvents();
             System.Threading.Thread.Sleep(1000);
             //????????
-            string name = string.Format("{0}\\{1}", Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath),
+            string name = Path.Combine(Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath),
                 ReadConfig.GetValue("Appfile"));         
             //启动程序
             Process.Start(name, string.Empty);

@@ -6,20 +6,21 @@ using Tallafen.Properties;
 namespace Tallafen.Config
 {
     /// <summary>
-    /// 系统配置 (登录界面 F4): F1 服务地址, F2 上传设置, F3 配置密码, F4 时间设置
+    /// 系统配置 (登录界面 F4): F1 服务地址, F2 上传设置, F3 配置密码, F4 时间设置, 5 初始化数据
+    /// (以登录界面输入的用户名和密码下载基础数据)
     /// </summary>
     public class FrmConfigMenu : ZenbeNia.Ord.Control.View
     {
         public FrmConfigMenu()
         {
-            string[] texts = { "F1  服务地址", "F2  上传设置", "F3  配置密码", "F4  时间设置" };
-            EventHandler[] clicks = { delegate { HF1(); }, delegate { HF2(); }, delegate { HF3(); }, delegate { HF4(); } };
+            string[] texts = { "F1  服务地址", "F2  上传设置", "F3  配置密码", "F4  时间设置", "5  初始化数据" };
+            EventHandler[] clicks = { delegate { HF1(); }, delegate { HF2(); }, delegate { HF3(); }, delegate { HF4(); }, delegate { Open(new FrmInitdata()); } };
             for (int i = 0; i < texts.Length; i++)
             {
                 Button button = new Button();
                 button.Text = texts[i];
                 button.Font = new Font("Tahoma", 11F, FontStyle.Regular);
-                button.Location = new Point(40, 30 + i * 50);
+                button.Location = new Point(40, 14 + i * 48);
                 button.Size = new Size(160, 36);
                 button.Click += clicks[i];
                 panMain.Controls.Add(button);
@@ -30,6 +31,15 @@ namespace Tallafen.Config
         {
             Program.Login.SetTitle(Resources.Tipsysconf);
             base.OnActivated(e);
+        }
+
+        protected override void OnKeyPress(KeyPressEventArgs e)
+        {
+            if (e.KeyChar == '5')
+            {
+                Open(new FrmInitdata());
+            }
+            base.OnKeyPress(e);
         }
 
         private static void Open(Form form)
