@@ -18,6 +18,20 @@ namespace Tallafen.Bll
         private static extern int SpAutoSleepDI();
         #endregion
 
+        /// <summary>
+        /// The operation codes (and their names) passed to UpSync on each cycle.
+        /// </summary>
+        public static readonly Dictionary<string, string> OperationTypes = new Dictionary<string, string>() { 
+                        {"02","发件扫描"},
+                        {"03","到件扫描"},
+                        {"04","派件扫描"},
+                        {"05","装袋扫描"},
+                        {"06","留仓件"},
+                        {"07","签收扫描"},
+                        {"11","整车称重"},
+                        {"13","异常件"}
+                    };
+
         static Thread t = null;
         static volatile bool ThreadSleepState = false;
         static volatile bool requestQuit = false;//标识当前运行状态;作为线程安全退出的唯一凭证
@@ -57,17 +71,7 @@ namespace Tallafen.Bll
                 return;
             ////分钟换算为毫秒
             int MS = interval * 60000;
-            // Only these operation codes are passed to UpSync on each cycle.
-            var operationTypeList = new Dictionary<string, string>() { 
-                        {"02","发件扫描"},
-                        {"03","到件扫描"},
-                        {"04","派件扫描"},
-                        {"05","装袋扫描"},
-                        {"06","留仓件"},
-                        {"07","签收扫描"},
-                        {"11","整车称重"},
-                        {"13","异常件"}
-                    };
+            var operationTypeList = OperationTypes;
             while (true)
             {
                 // Marks the sleep window so Stop knows aborting here cannot cut an upload short.

@@ -82,10 +82,10 @@ namespace Tallafen.PlatForm
 		public static void UpdateCheck()
 		{
 			// The check is skipped while the update.have marker exists, so a known pending update
-			// does not start another check.
+			// does not start another check; otherwise it returns once the updater has written it.
 			if(!LocalIsCheckUpdate())
 			{
-				Process.Start(UpModule,"check");
+				Process.Start(UpModule,"check").WaitForExit();
 			}
 		}
 		

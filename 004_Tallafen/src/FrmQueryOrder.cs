@@ -126,7 +126,7 @@ namespace Tallafen
             //扫描运单加载
             if (!string.IsNullOrEmpty(this.txtWayBillNo.Text))
             {
-                QueryWayBill(this.txtWayBillNo.Text);
+                btnQry_Click(this, null);
             }
 
             base.HScan();

@@ -367,6 +367,7 @@ namespace Tallafen
                     m_BlueWayBill.ScanStationID = GlobalParam.TUser.sStationID;
                     m_BlueWayBill.OrderNo = orderNo;
                     m_BlueWayBill.ClassID = this.txtPosition.Text.Trim();
+                    m_BlueWayBill.CarID = this.txtCarID.Text.Trim();
                     m_BlueWayBill.StationID = this.txtNextStaID.Text;
                     m_BlueWayBill.FuncType = tWayBill.Fuction.Send;
                     m_BlueWayBill.Weight = string.IsNullOrEmpty(this.txtWeight.Text.Trim()) ? 0.0m : System.Convert.ToDecimal(this.txtWeight.Text.Trim());
@@ -375,13 +376,13 @@ namespace Tallafen
 
 
                     string weightstr = (m_BlueWayBill.Weight > 0) ? m_BlueWayBill.Weight.ToString() : string.Empty;
-                    // The rebuilt row has four columns and no vehicle number, unlike the
-                    // five-column row added for a new record.
+                    // The rebuilt row has the same five columns as the row added for a new record.
                     string[] lvItemContent ={
 				orderNo,
 				this.txtNextStaName.Text,
 				weightstr,
-                this.txtPositionName.Text
+                this.txtPositionName.Text,
+                this.txtCarID.Text
 				};
                     ListViewItem lvItem = new ListViewItem(lvItemContent);
                     // listView1 and WayBillList are kept in the same order, both inserting at 0,

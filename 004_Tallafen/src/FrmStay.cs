@@ -131,7 +131,7 @@ namespace Tallafen
 		/// <param name="e"></param>
 		protected override void OnActivated(EventArgs e)
 		{
-			Program.Login.SetTitle(Resources.ScanWrong);
+			Program.Login.SetTitle("留仓件扫描");
 			base.OnActivated(e);
 		}
 

@@ -18,9 +18,9 @@ using ZenbeNia.Ord.Utility;
 public class ProgramTests : IDisposable
 {
     static readonly string bin = ServerStandIn.Bin;
-    readonly ServerStandIn server = new ServerStandIn();
-    readonly FrmLogin login;
-    readonly Ui ui = new Ui();
+    internal readonly ServerStandIn server = new ServerStandIn();
+    internal readonly FrmLogin login;
+    internal readonly Ui ui = new Ui();
 
     public ProgramTests()
     {
@@ -52,7 +52,7 @@ public class ProgramTests : IDisposable
         server.Dispose();
     }
 
-    static string Text(string key)
+    internal static string Text(string key)
     {
         return new System.Resources.ResourceManager("Tallafen.Properties.Resources", typeof(FrmLogin).Assembly).GetString(key);
     }

@@ -16,6 +16,7 @@ public sealed class Ui : IDisposable
     readonly Queue<KeyValuePair<Type, Action<Form>>> steps = new Queue<KeyValuePair<Type, Action<Form>>>();
     readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
     int wait;
+    Form lastTop;
 
     public Ui()
     {
@@ -48,6 +49,12 @@ public sealed class Ui : IDisposable
         var top = open.LastOrDefault(f => f.GetType().Name != "MessageBoxForm");
         if (top != null && !Seen.Contains(top.GetType()))
             Seen.Add(top.GetType());
+        // A screen that has just come to the top first finishes loading.
+        if (top != lastTop)
+        {
+            lastTop = top;
+            wait = 3;
+        }
         if (wait > 0)
         {
             wait--;

@@ -233,6 +233,10 @@ namespace Tallafen.Bll.Station
         {
             string cmd = string.Format("select sOrderNo as OrderNo,iUped as IsUped,dOperatDate as OperateDate,sStationID as StationID,sSellerID as SellerID from tRecordList with(nolock)  where sOrderNo = '{0}' and sFuncID = '{1}'", Dalyer.SqlString(wayBillNo), tWayBill.GetFuncId(func));
             tWayBill way = Dalyer.SqlCE.ExecuteReaderToObject<tWayBill>(cmd);
+            if (way != null)
+            {
+                way.FuncType = func;
+            }
             return way;
         }
 

@@ -108,7 +108,7 @@ namespace Tallafen.FrmQuery
                     int index = dvGrid.CurrentRowIndex;
                     // Reads through the grid, not StationList, so the row index refers to the
                     // filtered list currently bound.
-                    station.StationID = dvGrid[index, 0].ToString();
+                    station.StationID = StationID = dvGrid[index, 0].ToString();
                     station.StationName = dvGrid[index, 1].ToString();
                     // Changing the text fires TextChanged, which refilters on the exact code and
                     // rebinds the grid just before the form closes.
