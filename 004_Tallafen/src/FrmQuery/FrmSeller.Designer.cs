@@ -63,7 +63,6 @@ namespace Tallafen.FrmQuery
             // 
             // bindingSource1
             // 
-            this.bindingSource1.AllowNew = false;
             // 
             // dvGrid
             // 

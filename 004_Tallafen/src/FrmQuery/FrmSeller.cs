@@ -42,6 +42,8 @@ namespace Tallafen.FrmQuery
             InitialDataGrid();
             Worker.Instance.QueryStationWorker(WorkerList, GlobalParam.TUser.sStation);
             bindingSource1.DataSource = WorkerList;
+            // Set once a list is bound: before that, Mono's grid fails on the first binding.
+            bindingSource1.AllowNew = false;
             bindingSource1.ResetBindings(true);
             this.txtWorkerID.Focus();
             base.DelayLoad();

@@ -61,7 +61,6 @@ namespace Tallafen.FrmQuery
             // 
             // bindingSource1
             // 
-            this.bindingSource1.AllowNew = false;
             // 
             // dvGrid
             // 

@@ -49,6 +49,8 @@ namespace Tallafen.FrmQuery
             // this full list.
             NetStation.Instance.QueryAllStation(StationList);
             bindingSource1.DataSource = StationList;
+            // Set once a list is bound: before that, Mono's grid fails on the first binding.
+            bindingSource1.AllowNew = false;
             bindingSource1.ResetBindings(true);
             txtStationID.Focus();
             base.DelayLoad();

@@ -36,6 +36,8 @@ namespace Tallafen.FrmQuery
             // The delegate is called once here, so it must be set before the form loads. The full
             // list is kept in datasource so filtering can always restore it.
             this.bindingSource1.DataSource = this.datasource = this.DataSource();
+            // Set once a list is bound: before that, Mono's grid fails on the first binding.
+            this.bindingSource1.AllowNew = false;
             this.bindingSource1.ResetBindings(true);
             this.txtFilter.Focus();
             base.DelayLoad();
@@ -124,7 +126,6 @@ namespace Tallafen.FrmQuery
             this.txtFilter.Size = new Size(0x95, 0x15);
             this.txtFilter.TabIndex = 13;
             this.txtFilter.TextChanged += new EventHandler(this.txtFilter_TextChanged);
-            this.bindingSource1.AllowNew = false;
             this.dvGrid.BackgroundColor = Color.FromArgb(0x80, 0x80, 0x80);
             this.dvGrid.DataSource = this.bindingSource1;
             this.dvGrid.Font = new Font("Arial", 9f, FontStyle.Regular);
