@@ -4,7 +4,6 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
-using Application = System.Windows.Forms.Application;
 using ZenbeNia.Device.Battery;
 using ZenbeNia.Device.Core;
 using ZenbeNia.Device.Net;
@@ -20,16 +19,6 @@ public class DeviceTests
         protected override void WndProc(ref Microsoft.WindowsCE.Forms.Message m)
         {
             Got.Add(new[] { m.Msg, m.WParam.ToInt32(), m.LParam.ToInt32() });
-        }
-    }
-
-    static void PumpUntil(Func<bool> done)
-    {
-        var clock = Stopwatch.StartNew();
-        while (!done() && clock.ElapsedMilliseconds < 10000)
-        {
-            Application.DoEvents();
-            Thread.Sleep(10);
         }
     }
 
@@ -97,7 +86,7 @@ public class DeviceTests
         net.ReStart();
         net.DisConnect();
         ThreadPool.QueueUserWorkItem(_ => net.ConnectAsync());
-        PumpUntil(() => inbox.Got.Count >= 4);
+        Ui.Until(() => inbox.Got.Count >= 4);
 
         Assert.Equal(new[] { 1106, 1107, 1108, 1106 }, inbox.Got.ConvertAll(m => m[0]).ToArray());
         Assert.Equal(-101, inbox.Got[3][2]);
@@ -116,9 +105,9 @@ public class DeviceTests
 
         Environment.SetEnvironmentVariable("SP_BATTERY_MV", "3700");
         battery.StartWatch();
-        PumpUntil(() => changes.Count >= 1);
+        Ui.Until(() => changes.Count >= 1);
         Environment.SetEnvironmentVariable("SP_BATTERY_MV", "3600");
-        PumpUntil(() => changes.Count >= 4);
+        Ui.Until(() => changes.Count >= 4);
         battery.StopWatch();
         Environment.SetEnvironmentVariable("SP_BATTERY_MV", null);
 
@@ -141,7 +130,7 @@ public class DeviceTests
             var bt = new Bluetooth();
             bt.DataReceived += (ok, msg) => { if (ok) text = msg; };
             bt.Open();
-            PumpUntil(() => text != null);
+            Ui.Until(() => text != null);
             bt.Close();
             scale.Kill();
 

@@ -1,10 +1,10 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using Tallafen;
 using Tallafen.Bll;
 using Xunit;
+using static Ui;
 
 // The arrival scan screen (menu button 到件扫描), opened as the menu opens it, for the user A001 logged
 // in on the started program, driven through its own handlers.
@@ -22,26 +22,6 @@ public class FrmComeInTests : IDisposable
     public void Dispose()
     {
         started.Dispose();
-    }
-
-    static void Call(Form form, string handler)
-    {
-        form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
-    }
-
-    static void Enter(Form form, string box)
-    {
-        form.GetType().GetMethod(box + "_KeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, new KeyPressEventArgs('\r') });
-    }
-
-    static void Set(Form form, string control, string text)
-    {
-        Ui.Find<Control>(form, control).Text = text;
-    }
-
-    static object Scalar(string sql)
-    {
-        return Dalyer.SqlCE.ExecuteScalar(sql);
     }
 
     static void Open()

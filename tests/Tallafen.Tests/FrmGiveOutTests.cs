@@ -1,11 +1,11 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Tallafen;
 using Tallafen.FrmQuery;
 using Tallafen.Bll;
 using Xunit;
+using static Ui;
 
 // The delivery screen, opened from the menu's 派件 button for the user A001 (a 网点) logged in on the
 // started program, driven through its own handlers.
@@ -23,26 +23,6 @@ public class FrmGiveOutTests : IDisposable
     public void Dispose()
     {
         started.Dispose();
-    }
-
-    static void Call(Form form, string handler)
-    {
-        form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
-    }
-
-    static void Set(Form form, string control, string text)
-    {
-        Ui.Find<Control>(form, control).Text = text;
-    }
-
-    static string Text(Form form, string control)
-    {
-        return Ui.Find<Control>(form, control).Text;
-    }
-
-    static object Scalar(string sql)
-    {
-        return Dalyer.SqlCE.ExecuteScalar(sql);
     }
 
     // The menu's 派件 button, then the steps on the screen, then back out of the menu.

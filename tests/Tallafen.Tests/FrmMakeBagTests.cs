@@ -1,11 +1,11 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using Tallafen;
 using Tallafen.Bll;
 using Tallafen.Bll.Station;
 using Xunit;
+using static Ui;
 
 // The bagging screen (menu button 集包), opened as the menu opens it, for the user A001 logged in on
 // the started program, driven through its own handlers and keys.
@@ -25,31 +25,6 @@ public class FrmMakeBagTests : IDisposable
         started.Dispose();
     }
 
-    static void Call(Form form, string handler)
-    {
-        form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
-    }
-
-    static void Enter(Form form, string box)
-    {
-        form.GetType().GetMethod(box + "_KeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, new KeyPressEventArgs('\r') });
-    }
-
-    static void Set(Form form, string control, string text)
-    {
-        Ui.Find<Control>(form, control).Text = text;
-    }
-
-    static string Get(Form form, string control)
-    {
-        return Ui.Find<Control>(form, control).Text;
-    }
-
-    static object Scalar(string sql)
-    {
-        return Dalyer.SqlCE.ExecuteScalar(sql);
-    }
-
     static void Open()
     {
         FrmMakeBag frnMakeBag = new FrmMakeBag();
@@ -66,10 +41,10 @@ public class FrmMakeBagTests : IDisposable
         string before = null, started1 = null, ended = null, box = null, info = null, sum = null;
         ui.On<FrmMakeBag>(bag =>
         {
-            before = Get(bag, "lblBagInfo");
+            before = Text(bag, "lblBagInfo");
             Set(bag, "txtBagNo", "12345678");
             Ui.Key(bag, Keys.F1);
-            started1 = Get(bag, "lblBag");
+            started1 = Text(bag, "lblBag");
             Set(bag, "txtWayBillNo", "A123456786");
             Call(bag, "btnAdd_Click");
             Set(bag, "txtWayBillNo", "1000000008");
@@ -77,16 +52,16 @@ public class FrmMakeBagTests : IDisposable
             Set(bag, "txtWayBillNo", "A123456786");
             Call(bag, "btnAdd_Click");
             Ui.Key(bag, Keys.F2);
-            ended = Get(bag, "lblBag");
-            box = Get(bag, "txtBagNo");
+            ended = Text(bag, "lblBag");
+            box = Text(bag, "txtBagNo");
             // The next bag, typed and started with Enter, ended through the link.
             Set(bag, "txtBagNo", "123455");
             Enter(bag, "txtBagNo");
             Set(bag, "txtWayBillNo", "181010001");
             Call(bag, "btnAdd_Click");
             Call(bag, "lnkEnd_Click");
-            info = Get(bag, "lblBagInfo");
-            sum = Get(bag, "lblSum");
+            info = Text(bag, "lblBagInfo");
+            sum = Text(bag, "lblSum");
             Ui.Key(bag, Keys.Escape);
         });
 

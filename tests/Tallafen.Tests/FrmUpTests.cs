@@ -9,6 +9,7 @@ using Tallafen.Bll.Station;
 using Tallafen.Entity;
 using Tallafen.UP;
 using Xunit;
+using static Ui;
 
 // The upload screen, opened as the menu opens it, for the user A001 logged in on the started
 // program: the checked functions' records go to the server stand-in and are marked uploaded.
@@ -36,11 +37,6 @@ public class FrmUpTests : IDisposable
     static ListViewItem Row(FrmUp up, string name)
     {
         return Ui.Find<ListView>(up, "listView1").Items.Cast<ListViewItem>().Single(i => i.Text == name);
-    }
-
-    static object Scalar(string sql)
-    {
-        return Dalyer.SqlCE.ExecuteScalar(sql);
     }
 
     static void Open()

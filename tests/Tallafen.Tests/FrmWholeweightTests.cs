@@ -11,6 +11,7 @@ using Tallafen.Bll.Employee;
 using Tallafen.Entity;
 using Xunit;
 using ZenbeNia.Ord.Utility;
+using static Ui;
 
 // The whole-shipment weighing screen, opened from the menu's 整票称重 button for the user A002 (a hub)
 // logged in on the started program, driven through its own handlers.
@@ -30,21 +31,6 @@ public class FrmWholeweightTests : IDisposable
         started.Dispose();
     }
 
-    static void Call(Form form, string handler)
-    {
-        form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
-    }
-
-    static void Set(Form form, string control, string text)
-    {
-        Ui.Find<Control>(form, control).Text = text;
-    }
-
-    static string Text(Form form, string control)
-    {
-        return Ui.Find<Control>(form, control).Text;
-    }
-
     // A tap on the box, as the user gives it.
     static void Tap(Form form, string control)
     {
@@ -55,11 +41,6 @@ public class FrmWholeweightTests : IDisposable
     {
         return Ui.Find<ListView>(form, "listView1").Items.Cast<ListViewItem>()
             .Select(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray()).ToArray();
-    }
-
-    static object Scalar(string sql)
-    {
-        return Dalyer.SqlCE.ExecuteScalar(sql);
     }
 
     static void Weighed(string orderNo, string carID, decimal weight, string classID)

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using Tallafen;
 using Tallafen.Bll;
@@ -9,6 +8,7 @@ using Tallafen.Bll.Employee;
 using Tallafen.Bll.Station;
 using Tallafen.Entity;
 using Xunit;
+using static Ui;
 
 // The scan, query and delete screens, opened as the menu opens them, for the user A001 logged in on
 // the started program (ProgramTests' start), driven through their own handlers.
@@ -26,21 +26,6 @@ public class ScreenTests : IDisposable
     public void Dispose()
     {
         started.Dispose();
-    }
-
-    static void Call(Form form, string handler)
-    {
-        form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
-    }
-
-    static void Set(Form form, string control, string text)
-    {
-        Ui.Find<Control>(form, control).Text = text;
-    }
-
-    static object Scalar(string sql)
-    {
-        return Dalyer.SqlCE.ExecuteScalar(sql);
     }
 
     static void Open(Form form)

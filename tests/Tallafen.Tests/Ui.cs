@@ -99,6 +99,33 @@ public sealed class Ui : IDisposable
         return (T)form.Controls.Find(name, true)[0];
     }
 
+    // A screen's own event handler, called as its control calls it.
+    public static void Call(Form form, string handler)
+    {
+        form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
+    }
+
+    // Enter pressed in a text box, through the box's KeyPress handler.
+    public static void Enter(Form form, string box)
+    {
+        form.GetType().GetMethod(box + "_KeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, new KeyPressEventArgs('\r') });
+    }
+
+    public static void Set(Form form, string control, string text)
+    {
+        Find<Control>(form, control).Text = text;
+    }
+
+    public static string Text(Form form, string control)
+    {
+        return Find<Control>(form, control).Text;
+    }
+
+    public static object Scalar(string sql)
+    {
+        return Tallafen.Bll.Dalyer.SqlCE.ExecuteScalar(sql);
+    }
+
     public void Dispose()
     {
         timer.Stop();
