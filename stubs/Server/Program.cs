@@ -17,7 +17,7 @@ using System.Net;
 using System.Security.Cryptography;
 using System.Text;
 using System.Xml;
-using ICSharpCode.SharpZipLib.BZip2;
+using ZenbeNia.Compress;
 
 static class Program
 {
@@ -118,7 +118,7 @@ static class Program
         var data = param.Substring(kind.Length + 3);
         if (kind == "0")
         {
-            var parts = BZipUnString(data).Split(new[] { "<=>" }, 3, StringSplitOptions.None);
+            var parts = SharpZIP.BZipUnString(data).Split(new[] { "<=>" }, 3, StringSplitOptions.None);
             var rows = new List<string>();
             foreach (var code in parts[2].Split(new[] { "<->" }, StringSplitOptions.RemoveEmptyEntries))
                 foreach (var row in code.Substring(code.IndexOf("=>") + 2).Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries))
@@ -138,7 +138,7 @@ static class Program
                         if (f[2] == no)
                             lines.AppendFormat("{0} [{1}] {2}->{3} {4}\r\n", f[4], f[3], f[5], f[6], f[7]);
                     }
-            return lines.Length == 0 ? string.Empty : BZipString(lines.ToString());
+            return lines.Length == 0 ? string.Empty : SharpZIP.BZipString(lines.ToString());
         }
         throw new InvalidOperationException("unknown request " + kind);
     }
@@ -162,24 +162,6 @@ static class Program
         lock (store)
             File.AppendAllLines(Uploads, rows, Encoding.UTF8);
         Console.WriteLine("stored {0} rows", rows.Count);
-    }
-
-    static string BZipString(string text)
-    {
-        using (var output = new MemoryStream())
-        {
-            BZip2.Compress(new MemoryStream(Encoding.Unicode.GetBytes(text)), output, false, 9);
-            return Convert.ToBase64String(output.ToArray());
-        }
-    }
-
-    static string BZipUnString(string base64)
-    {
-        using (var output = new MemoryStream())
-        {
-            BZip2.Decompress(new MemoryStream(Convert.FromBase64String(base64)), output, false);
-            return Encoding.Unicode.GetString(output.ToArray());
-        }
     }
 
     // The zip of the data folder for a handheld, made again when asked or when the data changed.
