@@ -333,7 +333,8 @@ namespace ZenbeNia.Ord.Control
                         {
                             this.deletebefore(cea);
                         }
-                        ((BindingSource)this.DataSource).RemoveCurrent();
+                        if (!cea.Cancel)
+                            ((BindingSource)this.DataSource).RemoveCurrent();
 
                         if (!cea.Cancel && this.deletedrow != null)
                         {

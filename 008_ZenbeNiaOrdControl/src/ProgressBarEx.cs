@@ -201,6 +201,7 @@ namespace ZenbeNia.Ord.Control
                 this.components.Dispose();
             }
 
+            this.StopThread();
             base.Dispose(disposing);
         }
 

@@ -128,7 +128,7 @@ namespace ZenbeNia.Ord.Control
             }
             // The selection is not replaced and the caret advances one position, which matches a
             // one-character XinhaotoChar.
-            if (e.KeyChar == '*' && !String.IsNullOrEmpty(this.XinhaotoChar))
+            if (e.KeyChar == '*' && !this.ReadOnly && !String.IsNullOrEmpty(this.XinhaotoChar))
             {
                 e.Handled = true;
 

@@ -85,6 +85,58 @@ public class ControlTests
         box = new Box { InputType = InputType.Money, Text = "1.25" };
         box.SelectionStart = 4;
         Assert.False(box.Accepts('9'));
+
+        box = new Box { ReadOnly = true, XinhaotoChar = "X", Text = "12" };
+        box.Accepts('*');
+        Assert.Equal("12", box.Text);
+    }
+
+    [Fact]
+    public void DataGridExBackspaceRemovesTheRowUnlessDeleteBeforeCancels()
+    {
+        var table = new System.Data.DataTable();
+        table.Columns.Add("No");
+        table.Rows.Add("1"); table.Rows.Add("2");
+        using (var ui = new Ui())
+        using (var form = new Form())
+        {
+            var grid = new DataGridEx { CanDelete = true, DataSource = new BindingSource { DataSource = table } };
+            form.Controls.Add(grid);
+            form.Show();
+            var key = typeof(DataGridEx).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+
+            key.Invoke(grid, new object[] { new KeyEventArgs(Keys.Back) });
+            Assert.Equal(1, table.Rows.Count);
+
+            grid.DeleteBefore += cea => cea.Cancel = true;
+            key.Invoke(grid, new object[] { new KeyEventArgs(Keys.Back) });
+            Assert.Equal(1, table.Rows.Count);
+        }
+    }
+
+    [Fact]
+    public void TransparentCheckBoxTogglesOnEachPress()
+    {
+        var box = new TransparentCheckBox();
+        var press = typeof(TransparentCheckBox).GetMethod("OnMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        press.Invoke(box, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+        Assert.Equal(CheckState.Checked, box.CheckState);
+        press.Invoke(box, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+        Assert.Equal(CheckState.Unchecked, box.CheckState);
+    }
+
+    [Fact]
+    public void ProgressBarExStopsItsAnimationWhenItsFormCloses()
+    {
+        var form = new Form();
+        var bar = new ProgressBarEx();
+        form.Controls.Add(bar);
+        form.Show();
+        bar.Visible = true;
+        var thread = (Thread)typeof(ProgressBarEx).GetField("t", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(bar);
+        PumpUntil(() => bar.Controls[0].Left > 0);
+        form.Close();
+        Assert.True(thread.Join(2000));
     }
 
     [Fact]
@@ -104,6 +156,12 @@ public class ControlTests
             down.Invoke(panel, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 50, 10, 0) });
             swipe.Invoke(panel, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 200, 10, 0) });
             Assert.Equal(0, panel.Left);
+
+            panel.ScrollStep = 100;
+            down.Invoke(panel, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 200, 10, 0) });
+            var swiped = System.Threading.Tasks.Task.Run(() => swipe.Invoke(panel, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 50, 10, 0) }));
+            Assert.True(swiped.Wait(2000));
+            Assert.Equal(-240, panel.Left);
         }
     }
 }

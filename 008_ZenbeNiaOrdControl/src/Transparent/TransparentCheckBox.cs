@@ -113,9 +113,8 @@ namespace ZenbeNia.Ord.Control.Transparent
         protected override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);
-            // A press always sets Checked and never clears it; clearing only happens through
-            // CheckState.
-            this._CheckState = CheckState.Checked;
+            // A press toggles between Checked and Unchecked.
+            this._CheckState = this._CheckState == CheckState.Checked ? CheckState.Unchecked : CheckState.Checked;
             Invalidate();
         }
     }

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -98,11 +99,11 @@ namespace ZenbeNia.Ord.Control.Transparent
 
                         int temp = Left;
                         int value = Left - 240;
-                        // Stops only when temp equals the target exactly, so ScrollStep must be a
-                        // positive divisor of 240.
+                        // The last step stops at the target, and a ScrollStep of zero or less moves
+                        // there at once.
                         do
                         {
-                            temp -= ScrollStep;
+                            temp = ScrollStep > 0 ? Math.Max(temp - ScrollStep, value) : value;
                             Location = new Point(temp, 0);
                             // Lets each intermediate position repaint before the next step.
                             Application.DoEvents();
@@ -122,7 +123,7 @@ namespace ZenbeNia.Ord.Control.Transparent
 
                         do
                         {
-                            temp += ScrollStep;
+                            temp = ScrollStep > 0 ? Math.Min(temp + ScrollStep, end) : end;
                             Location = new Point(temp, 0);
                             Application.DoEvents();
                         }
