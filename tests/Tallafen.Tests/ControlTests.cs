@@ -140,6 +140,24 @@ public class ControlTests
     }
 
     [Fact]
+    public void SizePanelsDisposeTheRowsTheyDrop()
+    {
+        var boxes = new ZenbeNia.Ord.Control.SizePanel.BoxControl();
+        boxes.SetDataSource(new System.Collections.Generic.Dictionary<string, string> { { "12", "1" } });
+        var rows = boxes.Controls.Find("panMain", true)[0].Controls.Cast<System.Windows.Forms.Control>().ToList();
+        boxes.SetDataSource(new System.Collections.Generic.Dictionary<string, string> { { "34", "2" } });
+        rows.AddRange(boxes.Controls.Find("panMain", true)[0].Controls.Cast<System.Windows.Forms.Control>());
+        boxes.Clear();
+        Assert.All(rows, row => Assert.True(row.IsDisposed));
+
+        var colours = new ZenbeNia.Ord.Control.SizePanel.InputColorPanel();
+        var colour = new Label();
+        colours.Controls.Add(colour);
+        colours.Clear();
+        Assert.True(colour.IsDisposed);
+    }
+
+    [Fact]
     public void TransparentPanelPagesByOneScreenPerSwipe()
     {
         using (var host = new Panel { Width = 240, Height = 258 })

@@ -127,7 +127,9 @@ namespace ZenbeNia.Ord.Control.SizePanel
 			int count = this.panMain.Controls.Count;
 			for (int i = count - 1; i >= 0; i--)
 			{
+				BoxControlItem item = (BoxControlItem)this.panMain.Controls[i];
 				this.panMain.Controls.RemoveAt(i);
+				item.Dispose();
 			}
 			GC.Collect();
 		}
@@ -261,7 +263,9 @@ namespace ZenbeNia.Ord.Control.SizePanel
 			int count = this.panMain.Controls.Count;
 			for (int i = count - 1; i >= 0; i--)
 			{
+				BoxControlItem item = (BoxControlItem)this.panMain.Controls[i];
 				this.panMain.Controls.RemoveAt(i);
+				item.Dispose();
 			}
 			GC.Collect();
 

@@ -64,7 +64,9 @@ namespace ZenbeNia.Ord.Control.SizePanel
             int count = this.Controls.Count;
             for (int i = count - 1; i >= 0; i--)
             {
+                Control item = this.Controls[i];
                 this.Controls.RemoveAt(i);
+                item.Dispose();
             }
 
             GC.Collect();

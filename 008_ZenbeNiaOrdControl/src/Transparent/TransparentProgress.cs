@@ -79,7 +79,11 @@ namespace ZenbeNia.Ord.Control.Transparent
             Rectangle tRectangle = new Rectangle(2, 2, tempvalue, Height - 3);
             // This draws outside OnPaint, so a repaint does not restore the fill. OnPaint only
             // draws the border.
-            CreateGraphics().FillRectangle(new SolidBrush(ForeColor), tRectangle);
+            using (Graphics g = CreateGraphics())
+            using (SolidBrush brush = new SolidBrush(ForeColor))
+            {
+                g.FillRectangle(brush, tRectangle);
+            }
             tempvalue++;
         }
 
