@@ -126,7 +126,8 @@ namespace ZenbeNia.Ord.Control
                 case TextAlign.BottomRight: x = (int)(this.Width - sf.Width - 2); y = (int)(this.Height - sf.Height - 2); break;
             }
 
-            e.Graphics.DrawString(Text, this.Font, new SolidBrush(this.ForeColor), x, y);
+            using (SolidBrush brush = new SolidBrush(this.ForeColor))
+                e.Graphics.DrawString(Text, this.Font, brush, x, y);
 
             // The frame is drawn in a separate Graphics after the text, so it overlays the painted
             // content.
@@ -147,9 +148,10 @@ namespace ZenbeNia.Ord.Control
             }
 
             using (Region r = new Region(this.ClientRectangle))
+            using (SolidBrush brush = new SolidBrush(this.BackColor))
             {
                 r.Exclude(ImageRect);
-                e.Graphics.FillRegion(new SolidBrush(this.BackColor), r);
+                e.Graphics.FillRegion(brush, r);
             }
         }
         #endregion
@@ -194,6 +196,7 @@ namespace ZenbeNia.Ord.Control
                 points[7] = new Point(x + w - 3 - 1, y);
 
                 g.DrawPolygon(p, points);
+                p.Dispose();
             }
         }
         #endregion

@@ -296,8 +296,9 @@ namespace ZenbeNia.Ord.Control
         /// </summary>
         private void InitializeComponent()
         {
-            this.timer1 = new System.Windows.Forms.Timer();
-            this.timerDelayrun = new System.Windows.Forms.Timer();
+            this.components = new System.ComponentModel.Container();
+            this.timer1 = new System.Windows.Forms.Timer(this.components);
+            this.timerDelayrun = new System.Windows.Forms.Timer(this.components);
             this.SuspendLayout();
             // timer1
             this.timer1.Interval = 50;

@@ -157,7 +157,8 @@ namespace ZenbeNia.Ord.Control
         {
             if (this.Background != null)
                 e.Graphics.DrawImage(this.Background, this.ImageRect, new Rectangle(0, 0, Background.Width, Background.Height), GraphicsUnit.Pixel);
-            e.Graphics.DrawString(this.Text, this.Font, new System.Drawing.SolidBrush(this.ForeColor), 3, 3);
+            using (SolidBrush brush = new SolidBrush(this.ForeColor))
+                e.Graphics.DrawString(this.Text, this.Font, brush, 3, 3);
             // The outline is drawn after the image and text so it stays on top.
             if (this.Focused) this.DrawFocus();
             base.OnPaint(e);
@@ -177,9 +178,10 @@ namespace ZenbeNia.Ord.Control
                 return;
             }
             using (Region r = new Region(this.ClientRectangle))
+            using (SolidBrush brush = new SolidBrush(this.BackColor))
             {
                 r.Exclude(this.ImageRect);
-                e.Graphics.FillRegion(new SolidBrush(this.BackColor), r);
+                e.Graphics.FillRegion(brush, r);
             }
         }
 
@@ -274,6 +276,7 @@ namespace ZenbeNia.Ord.Control
 																			new Point(x + width - 3 - 1, y)
 																		};
                     g.DrawPolygon(p, points);
+                    p.Dispose();
                 }
             }
         }

@@ -64,23 +64,25 @@ namespace ZenbeNia.Ord.Control.Transparent
         protected override void OnPaint(PaintEventArgs e)
         {
             using (System.Drawing.Brush brush = new SolidBrush(this.ButtonColor))
+            using (Pen pen = new Pen(this.LineColor))
             {
                 e.Graphics.FillEllipse(brush, 1, 1, 20, this.Height - 2);
                 e.Graphics.FillEllipse(brush, this.Width - 22, 1, 20, this.Height - 2);
 
-                e.Graphics.DrawEllipse(new Pen(this.LineColor), 1, 1, 20, this.Height - 2);
-                e.Graphics.DrawEllipse(new Pen(this.LineColor), this.Width - 22, 1, 20, this.Height - 2);
+                e.Graphics.DrawEllipse(pen, 1, 1, 20, this.Height - 2);
+                e.Graphics.DrawEllipse(pen, this.Width - 22, 1, 20, this.Height - 2);
 
                 e.Graphics.FillRectangle(brush, 11, 1, this.Width - 22, this.Height - 2);
-                e.Graphics.DrawLine(new Pen(this.LineColor), 11, 1, this.Width - 11, 1);
-                e.Graphics.DrawLine(new Pen(this.LineColor), 11, Height - 1, this.Width - 11, Height - 1);
+                e.Graphics.DrawLine(pen, 11, 1, this.Width - 11, 1);
+                e.Graphics.DrawLine(pen, 11, Height - 1, this.Width - 11, Height - 1);
             }
 
             SizeF sizeText = e.Graphics.MeasureString(this.Text, this.Font);
             // Centers the caption. A width of 100 and a text width of 40 gives x = 30.
             int textx = (int)(Width / 2 - sizeText.Width / 2);
             int texty = (int)(Height / 2 - sizeText.Height / 2);
-            e.Graphics.DrawString(Text, Font, new SolidBrush(ForeColor), textx, texty);
+            using (System.Drawing.Brush brush = new SolidBrush(ForeColor))
+                e.Graphics.DrawString(Text, Font, brush, textx, texty);
 
             // This is called last so that Paint subscribers draw on top of the button.
             base.OnPaint(e);
@@ -141,22 +143,24 @@ namespace ZenbeNia.Ord.Control.Transparent
                 using (System.Drawing.Graphics graphics = this.CreateGraphics())
                 {
                     using (System.Drawing.Brush brush = new SolidBrush(this.ButtonColor))
+                    using (Pen pen = new Pen(this.FocusColor))
                     {
                         graphics.FillEllipse(brush, 1, 1, 20, this.Height - 2);
                         graphics.FillEllipse(brush, this.Width - 22, 1, 20, this.Height - 2);
 
-                        graphics.DrawEllipse(new Pen(this.FocusColor), 1, 1, 20, this.Height - 2);
-                        graphics.DrawEllipse(new Pen(this.FocusColor), this.Width - 22, 1, 20, this.Height - 2);
+                        graphics.DrawEllipse(pen, 1, 1, 20, this.Height - 2);
+                        graphics.DrawEllipse(pen, this.Width - 22, 1, 20, this.Height - 2);
 
                         graphics.FillRectangle(brush, 11, 1, this.Width - 22, this.Height - 2);
-                        graphics.DrawLine(new Pen(this.FocusColor), 11, 1, this.Width - 11, 1);
-                        graphics.DrawLine(new Pen(this.FocusColor), 11, this.Height - 1, this.Width - 11, this.Height - 1);
+                        graphics.DrawLine(pen, 11, 1, this.Width - 11, 1);
+                        graphics.DrawLine(pen, 11, this.Height - 1, this.Width - 11, this.Height - 1);
                     }
 
                     SizeF sizeText = graphics.MeasureString(Text, Font);
                     int textx = (int)(Width / 2 - sizeText.Width / 2);
                     int texty = (int)(Height / 2 - sizeText.Height / 2);
-                    graphics.DrawString(Text, Font, new SolidBrush(ForeColor), textx, texty);
+                    using (System.Drawing.Brush brush = new SolidBrush(ForeColor))
+                        graphics.DrawString(Text, Font, brush, textx, texty);
                 }
             }
         }

@@ -84,7 +84,7 @@ namespace ZenbeNia.Ord.Control.Transparent
             base.OnPaint(e);
             Pen pen = new Pen(Color.Green);
 
-            e.Graphics.FillRectangle(new SolidBrush(Color.White), CheckRect);
+            e.Graphics.FillRectangle(Brushes.White, CheckRect);
             pen.Width = 1;
             e.Graphics.DrawRectangle(pen, CheckRect);
 
@@ -103,7 +103,10 @@ namespace ZenbeNia.Ord.Control.Transparent
 
             // The text area starts one pixel right of the box, and the StringFormat centres the
             // text in both directions.
-            e.Graphics.DrawString(Text, Font, new SolidBrush(ForeColor), new RectangleF(CheckRect.Right + 1, 0, Width - Height, Height), sf);
+            using (SolidBrush brush = new SolidBrush(ForeColor))
+                e.Graphics.DrawString(Text, Font, brush, new RectangleF(CheckRect.Right + 1, 0, Width - Height, Height), sf);
+            pen.Dispose();
+            sf.Dispose();
         }
 
         /// <summary>

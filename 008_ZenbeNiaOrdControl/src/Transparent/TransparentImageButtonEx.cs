@@ -188,6 +188,7 @@ namespace ZenbeNia.Ord.Control.Transparent
                             // The whole focus image is stretched into ImageRect: the full client
                             // area, or all but the bottom 28 pixels when a caption is shown.
                             graphics.DrawImage(this.focusimage, this.ImageRect, 0, 0, this.focusimage.Width, this.focusimage.Height, GraphicsUnit.Pixel, imgAttr);
+                            imgAttr.Dispose();
                         }
                         if (this.showText)
                         {
@@ -205,13 +206,14 @@ namespace ZenbeNia.Ord.Control.Transparent
                             flag[6] = new Point(7, this.Height - 3);
                             flag[7] = new Point(3, this.Height - 6);
 
-                            graphics.FillPolygon(new SolidBrush(Color.SkyBlue), flag);
+                            graphics.FillPolygon(Brushes.SkyBlue, flag);
                             SizeF textSize = graphics.MeasureString(Text, Font);
                             // The caption is centred in the strip: horizontally across the client
                             // width, and vertically offset by Height - 28.
                             int x = (int)(TextRect.Width / 2 - textSize.Width / 2);
                             int y = (int)(TextRect.Height / 2 - textSize.Height / 2) + this.Height - 28;
-                            graphics.DrawString(Text, Font, new SolidBrush(ForeColor), x, y);
+                            using (SolidBrush brush = new SolidBrush(ForeColor))
+                                graphics.DrawString(Text, Font, brush, x, y);
                         }
                 }
             }
