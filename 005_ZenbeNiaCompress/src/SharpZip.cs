@@ -94,13 +94,19 @@ namespace ZenbeNia.Compress
             ZipInputStream zipStream = new ZipInputStream(File.OpenRead(sourceZip));
             try
             {
-                // Only the first entry is extracted; any further entries in the archive are
-                // ignored.
+                // Only the first file entry is extracted; folder entries before it are skipped
+                // and any further entries in the archive are ignored.
                 ZipEntry entry = zipStream.GetNextEntry();
+                while (entry != null && entry.IsDirectory)
+                {
+                    entry = zipStream.GetNextEntry();
+                }
                 if (entry != null)
                 {
                     entry.IsUnicodeText = true;
                     string fileName = GetEntryPath(unZipPath, entry.Name);
+                    //条目在子目录中时先创建其目录
+                    Directory.CreateDirectory(Path.GetDirectoryName(fileName));
                     //如果存在该文件，则首先删除
                     if (File.Exists(fileName))
                     {
@@ -137,9 +143,15 @@ namespace ZenbeNia.Compress
 
         public static long ZipMutiFiles(List<string> fileList, string zipFileName, string descPath, bool deleteSourceFile)
         {
-            // The archive is created before the loop, so descPath must already exist here;
-            // creating the folder inside the loop comes too late for this file.
-            ZipOutputStream zipStream = new ZipOutputStream(File.Create(string.Format("{0}\\{1}",descPath,zipFileName)));
+            // The folder is created before the archive that is written into it.
+            if (!string.IsNullOrEmpty(descPath) && !Directory.Exists(descPath))
+            {
+                Directory.CreateDirectory(descPath);
+            }
+            // With no descPath the archive is written to the current folder, where the loop reads
+            // the files too.
+            string zipFile = string.IsNullOrEmpty(descPath) ? zipFileName : string.Format("{0}\\{1}", descPath, zipFileName);
+            ZipOutputStream zipStream = new ZipOutputStream(File.Create(zipFile));
             try
             {
                 zipStream.SetLevel(9);
@@ -148,15 +160,9 @@ namespace ZenbeNia.Compress
 
                 foreach (var file in fileList)
                 {
-                    if (!string.IsNullOrEmpty(descPath) && !Directory.Exists(descPath))
-                    {
-                        Directory.CreateDirectory(descPath);
-                    }
-
-                    // Each source file is read from descPath by its bare name, so any folder part
-                    // in the list entries is ignored, and the files must already sit beside the
-                    // archive.
-                    string desFileName = string.IsNullOrEmpty(descPath) ? Path.GetFileName(file) : string.Format("{0}\\{1}", descPath, Path.GetFileName(file));
+                    // A full path is read where it points; any other entry is read from descPath
+                    // by its bare name.
+                    string desFileName = Path.IsPathRooted(file) ? file : string.IsNullOrEmpty(descPath) ? Path.GetFileName(file) : string.Format("{0}\\{1}", descPath, Path.GetFileName(file));
 
                     //为ZIP文件创建一个条目
                     ZipEntry entry = new ZipEntry(Path.GetFileName(desFileName));
@@ -200,7 +206,7 @@ namespace ZenbeNia.Compress
 
             }
             //返回压缩包大小
-            FileInfo fileInfo = new FileInfo(string.Format("{0}\\{1}", descPath, zipFileName));
+            FileInfo fileInfo = new FileInfo(zipFile);
 
             // The size is read after Close so it covers the central directory written by Finish.
             return fileInfo.Length;
@@ -239,6 +245,12 @@ namespace ZenbeNia.Compress
                 {
                     entry.IsUnicodeText = true;
                     string fileName = GetEntryPath(descPath, entry.Name);
+                    //条目在子目录中时先创建其目录,目录条目只创建目录
+                    Directory.CreateDirectory(Path.GetDirectoryName(fileName));
+                    if (entry.IsDirectory)
+                    {
+                        continue;
+                    }
                     //如果存在该文件，则首先删除
 
                     if (File.Exists(fileName))
