@@ -29,6 +29,8 @@ namespace ZenbeNia.Device
 			SND_FILENAME = 0x00020000, /* name is file name */
 			SND_RESOURCE = 0x00040004, /* name is resource name or atom */
 		}
+		// The sound that is playing from memory.
+		private static GCHandle playing;
 		[DllImport("CoreDll.DLL", EntryPoint = "PlaySound", SetLastError = true)]
 		private static extern int WCE_PlaySound(string szSound,nint hMod, int flags);
 		[DllImport("CoreDll.DLL", EntryPoint = "PlaySound", SetLastError = true)]
@@ -52,10 +54,13 @@ namespace ZenbeNia.Device
 				// If the resource is missing, CopyTo throws.
 				System.IO.MemoryStream s = new System.IO.MemoryStream();
 				System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(soundname).CopyTo(s);
-				// With SND_ASYNC the buffer has to stay alive while it plays; only the temporary
-				// array refers to it.
-				WCE_PlaySoundBytes(s.ToArray(), IntPtr.Zero, (int)(Flags.SND_ASYNC |
+				// With SND_ASYNC the buffer has to stay alive and in place while it plays, so it
+				// is pinned until the next sound has taken over from it.
+				GCHandle last = playing;
+				playing = GCHandle.Alloc(s.ToArray(), GCHandleType.Pinned);
+				WCE_PlaySoundBytes((byte[])playing.Target, IntPtr.Zero, (int)(Flags.SND_ASYNC |
 				 Flags.SND_MEMORY));
+				if (last.IsAllocated) last.Free();
 			}
 		}
 		public static void Play(string filename)

@@ -95,6 +95,23 @@ public class DeviceTests
     }
 
     [Fact]
+    public void NetworkDestoryWhileDialingStillHangsUp()
+    {
+        NetFactory.CreateNet(NetworkType.WIFI).DisConnect();
+        var net = new NetworkUtility(false, "") { CanPing = false };
+        int hangups = 0;
+        net.OnDisonnected += (msg, signal) => hangups++;
+
+        net.ConnectAsync();
+        Ui.Until(() => net.IsRunning);
+        net.Destory();
+        Ui.Until(() => hangups > 0);
+
+        Assert.Equal(1, hangups);
+        Assert.False(net.IsConnected);
+    }
+
+    [Fact]
     public void BatteryWatchReportsLevelsOnBatteryAndWarnsOnceWhenLow()
     {
         var changes = new System.Collections.Generic.List<Tuple<BatvalueEnum, PowerStatus>>();
@@ -116,14 +133,19 @@ public class DeviceTests
         Assert.Equal(1, warnings);
     }
 
+    static Process Scale()
+    {
+        var bin = Path.GetDirectoryName(new Uri(typeof(Bluetooth).Assembly.CodeBase).LocalPath);
+        return Process.Start(new ProcessStartInfo(Path.Combine(bin, "scale"), "SHYH 1.25 9 100")
+        {
+            UseShellExecute = false, RedirectStandardOutput = true, WorkingDirectory = Environment.CurrentDirectory
+        });
+    }
+
     [Fact]
     public void BluetoothReadsAFrameFromTheScale()
     {
-        var bin = Path.GetDirectoryName(new Uri(typeof(Bluetooth).Assembly.CodeBase).LocalPath);
-        using (var scale = Process.Start(new ProcessStartInfo(Path.Combine(bin, "scale"), "SHYH 1.25 9 100")
-        {
-            UseShellExecute = false, RedirectStandardOutput = true, WorkingDirectory = Environment.CurrentDirectory
-        }))
+        using (var scale = Scale())
         {
             Assert.Equal("com9: SHYH =+01.25", scale.StandardOutput.ReadLine());
             string text = null;
@@ -135,6 +157,28 @@ public class DeviceTests
             scale.Kill();
 
             Assert.Contains("=+01.25", text);
+        }
+    }
+
+    [Fact]
+    public void BluetoothClosesAfterDataCameForAClosedForm()
+    {
+        using (var scale = Scale())
+        {
+            scale.StandardOutput.ReadLine();
+            var form = new System.Windows.Forms.Form();
+            form.Dispose();
+            var bt = new Bluetooth();
+            bt.ShowControl(form);
+            bt.DataReceived += (ok, msg) => { };
+            bt.Open();
+            Thread.Sleep(1000);
+            var close = new Thread(bt.Close) { IsBackground = true };
+            close.Start();
+            bool closed = close.Join(5000);
+            scale.Kill();
+
+            Assert.True(closed);
         }
     }
 }

@@ -85,7 +85,7 @@ namespace ZenbeNia.Device.Net
 
         #region
         /// <summary>
-        /// Set by Destory so the worker loop exits after its current operation.
+        /// Set by Destory so the worker loop exits after the disconnect it queued.
         /// </summary>
         private bool requestQuit = false;
         /// <summary>
@@ -467,8 +467,8 @@ namespace ZenbeNia.Device.Net
         }
 
         /// <summary>
-        /// Runs the head op and then removes it, until the queue is empty or Destory has asked to
-        /// quit.
+        /// Runs the head op and then removes it, until the queue is empty or the disconnect that
+        /// Destory queued has run.
         /// </summary>
         private void ExecConnect()
         {
@@ -582,7 +582,8 @@ namespace ZenbeNia.Device.Net
                   }
                   running = false;//恢复芯片忙标志                
                   #endregion
-                  if (requestQuit)
+                  // Destory queues a disconnect; the worker quits once it has run.
+                  if (requestQuit && op == 1)
                       break;
               }
           

@@ -259,6 +259,9 @@ namespace ZenbeNia.Device.Wireless
             finally
             {
                 reading = false;
+                // Also after an Invoke that threw (a handler's error, a disposed form), so Close
+                // does not wait for it forever.
+                listening = false;
             }
         }
         #endregion
@@ -419,11 +422,12 @@ namespace ZenbeNia.Device.Wireless
                 if (IsNodataAlarm && _timer != null && dataReceived != null&& msgHandler!=IntPtr.Zero)
                 {
                     //停止定时器
-                    if (_timer.Change(Timeout.Infinite, 0))
+                    // Taken at once, as the alarm callback may stop it at the same time.
+                    System.Threading.Timer timer = Interlocked.Exchange(ref _timer, null);
+                    if (timer != null && timer.Change(Timeout.Infinite, 0))
                     {
-                        _timer.Dispose();
+                        timer.Dispose();
                     }
-                    _timer = null;
                 }
             }
         }
@@ -478,11 +482,12 @@ namespace ZenbeNia.Device.Wireless
                 MessageWindow.SendMessage(ref myUsefulMessage);
 
                 //停止定时器
-                if (_timer.Change(Timeout.Infinite, 0))
+                // Taken at once, as Close may stop it at the same time.
+                System.Threading.Timer timer = Interlocked.Exchange(ref _timer, null);
+                if (timer != null && timer.Change(Timeout.Infinite, 0))
                 {
-                    _timer.Dispose();
+                    timer.Dispose();
                 }
-                _timer = null;
             }
         }
         #endregion
