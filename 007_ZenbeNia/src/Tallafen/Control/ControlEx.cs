@@ -160,7 +160,10 @@ namespace ZenbeNia.Tallafen.Control
                     y = (int)(this.Height - sizeText.Height - 2);
                     break;
             }
-            e.Graphics.DrawString(this.Text, this.Font, new SolidBrush(this.ForeColor), x, y);
+            using (SolidBrush brush = new SolidBrush(this.ForeColor))
+            {
+                e.Graphics.DrawString(this.Text, this.Font, brush, x, y);
+            }
             // The outline is drawn only while the control holds focus; losing focus relies on a
             // repaint to erase it.
             if (this.Focused)
@@ -222,6 +225,7 @@ namespace ZenbeNia.Tallafen.Control
                                      new Point(x + width - 1, y + 3),
                                      new Point(x + width - 3 - 1, y )};
                     graphics.DrawPolygon(pen, line);
+                    pen.Dispose();
                 }
             }
         }
