@@ -58,6 +58,39 @@ public class WebTests : IDisposable
         Assert.Equal("", client.WebUpload("__Default|{tRecordList}", messages.Add));
     }
 
+    // An upload entry over the scan records of one function, its mark command written with the given where.
+    static ClientXml.Up Up(string func, string where, string pk)
+    {
+        var up = new ClientXml.Up("t" + func, func) { PK = pk };
+        typeof(ClientXml.Up).GetProperty("SqlCommand").SetValue(up, "select iID,sOrderNo from tRecordList where iUped=0 and sFuncID='" + func + "'");
+        typeof(ClientXml.Up).GetProperty("UpCommand").SetValue(up, "update tRecordList set iUped=1 " + where + " sFuncID='" + func + "'");
+        return up;
+    }
+
+    [Fact]
+    public void UploadOfTablesWithAndWithoutKeysMarksThemAll()
+    {
+        var up = ClientXml.Instance.UpList;
+        up["t02"] = Up("02", "WHERE", "iID");
+        up["t03"] = Up("03", "where", "");
+        up["t04"] = Up("04", "where", "");
+        try
+        {
+            foreach (var func in new[] { "02", "03", "04" })
+                db.ExecuteNonQuery("insert into tRecordList (sFuncID,sOrderNo,iUped) values('" + func + "','A" + func + "',0)", null);
+
+            Assert.Equal("true", client.WebUpload("__Default|{t02};{t03};{t04}", messages.Add));
+
+            Assert.Equal(0L, db.ExecuteScalar("select count(*) from tRecordList where iUped=0"));
+        }
+        finally
+        {
+            up.Remove("t02");
+            up.Remove("t03");
+            up.Remove("t04");
+        }
+    }
+
     [Fact]
     public void BaseDataDownloadFillsTheLocalTables()
     {

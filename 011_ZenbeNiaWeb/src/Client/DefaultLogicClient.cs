@@ -52,13 +52,14 @@ namespace ZenbeNia.Web.Client
                 string sqlcom = cols == null ? upnode.SqlCommand : String.Format(upnode.SqlCommand, cols);
                 //上传回复标记状态
                 String _upcommand = cols == null ? upnode.UpCommand : String.Format(upnode.UpCommand, cols);
-                // Kept so WebUploadComplete can run it once when no per-row commands were built.
-                this.Params = _upcommand;
                 String[] _pk = upnode.PK.Trim().Length > 0 ? upnode.PK.ToUpper().Split(',') : new String[] { };
+                // A table without keys is marked by its one shared command, run with the per-row ones.
+                if (_pk.Length == 0 && _upcommand.Length > 0)
+                    ParamsCollection.Add(_upcommand);
                 List<Int32> _pkIndex = new List<Int32>(_pk.Length);
                 // Per-row key filters are appended as " and k='v'", so a where clause must exist
                 // first.
-                if (_upcommand.Length > 0 && _pk.Length > 0 && _upcommand.IndexOf("where") == -1)
+                if (_upcommand.Length > 0 && _pk.Length > 0 && _upcommand.IndexOf("where", StringComparison.OrdinalIgnoreCase) == -1)
                 {
                     _upcommand += " where 1=1 ";
                 }
@@ -106,7 +107,7 @@ namespace ZenbeNia.Web.Client
                             }
                             Analysis.PushRow(null);
                             // Without a primary key no per-row mark command can be built, so only
-                            // the shared Params command is left.
+                            // the table's shared command added above is left.
                             if (_pk.Length > 0) //不存在主键，则不能生成处理脚本
                                 ParamsCollection.Add(sb.ToString());
                         }
@@ -137,8 +138,8 @@ namespace ZenbeNia.Web.Client
         }
 
         /// <summary>
-        /// Runs after a good upload: the per-row commands win; the single shared command runs only
-        /// when none were built.
+        /// Runs after a good upload: the per-row commands and the shared commands of tables without
+        /// keys; Params runs only when none were built.
         /// </summary>
         public override string WebUploadComplete()
         {

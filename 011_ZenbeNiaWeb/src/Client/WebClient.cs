@@ -245,7 +245,7 @@ namespace ZenbeNia.Web.Client
             }
             catch (Exception ex)
             {
-                if (ex.Message.IndexOf("Valid") > 0)
+                if (ex.Message.IndexOf("Valid") >= 0)
                 {
                     throw new WebClientException(Properties.Resource.ServerCheckError,ex);
                 }
@@ -468,7 +468,7 @@ namespace ZenbeNia.Web.Client
                 }
                 catch (Exception ex)
                 {
-                    if (ex.Message.IndexOf("Valid") > 0)
+                    if (ex.Message.IndexOf("Valid") >= 0)
                     {
                         throw new WebClientException(Properties.Resource.ServerCheckError, ex);
                     }
@@ -563,7 +563,7 @@ namespace ZenbeNia.Web.Client
             }
             catch (Exception ex)
             {
-                if (ex.Message.IndexOf("Valid") > 0)
+                if (ex.Message.IndexOf("Valid") >= 0)
                 {
                     throw new WebClientException(Properties.Resource.ServerCheckError,ex);
                 }
