@@ -69,11 +69,13 @@ namespace ZenbeNia.UpdateModule {
             }
 
             if (ents.Count > 0) {
-                bool isRequest = bool.Parse(ReadConfig.GetValue("IsRequest"));
+                string request = ReadConfig.GetValue("IsRequest");
+                bool isRequest = !String.IsNullOrEmpty(request) && bool.Parse(request);
 
                 if (isRequest) {
                     if (DialogResult.No == MessageBox.Show("软件存在新版本,是否现在更新?", "升级", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1)) {
                         this.Close();
+                        return;
                     }
                 }
 

@@ -334,9 +334,10 @@ namespace ZenbeNia.UpdateModule
             if (updates.Count > 0)
             {
                 //判断是否弹出升级框
-                bool isRq = bool.Parse(ZenbeNia.UpdateModule.Configure.ReadConfig.GetValue("IsRequest"));
-                // bool.Parse throws on an empty string, and GetValue returns one when upgrade.xml
-                // or the IsRequest key is missing. Such an exception is not caught here.
+                string request = ZenbeNia.UpdateModule.Configure.ReadConfig.GetValue("IsRequest");
+                // GetValue returns an empty string when upgrade.xml or the IsRequest key is
+                // missing: then there is no prompt, as FrmConfigure reads it.
+                bool isRq = !String.IsNullOrEmpty(request) && bool.Parse(request);
                 if (isRq && DialogResult.No == MessageBox.Show("软件存在新版本,是否现在更新?", "升级", MessageBoxButtons.YesNo,
                                     MessageBoxIcon.Question, MessageBoxDefaultButton.Button1))
                 {

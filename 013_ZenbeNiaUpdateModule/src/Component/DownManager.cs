@@ -150,6 +150,8 @@ namespace ZenbeNia.UpdateModule.Component
                     }
                 }
 
+                //全部重新下载, 失败项不再占用下载数
+                _downItemCount = 0;
                 foreach (DownloadItem item in _listItem)
                 {
                     item.Item.Complete = false;

@@ -516,6 +516,8 @@ namespace ZenbeNia.UpdateModule.Logic
                                 currentBackFile = string.Format(@"{0}\{1}", SourceBack, temp);
                                 File.Copy(OldFile, string.Format(@"{0}\{1}", SourceBack, temp), true);
                                 File.Delete(OldFile);
+                                //原文件已删除, 失败时须由备份还原
+                                currentBackFile = string.Empty;
                             }
 
                             m = Message.Create(Handler, 1056, IntPtr.Zero, IntPtr.Zero);
@@ -559,7 +561,7 @@ namespace ZenbeNia.UpdateModule.Logic
                     //删除更新成功标记位
                     File.Delete(string.Format(@"{0}\{1}", UpdatePath, SuccessFile));
 
-                    string[] backFiles = Directory.GetFiles(SourceBack);
+                    string[] backFiles = Directory.Exists(SourceBack) ? Directory.GetFiles(SourceBack) : new string[0];
                     foreach (string file in backFiles)
                     {
                         string temp = Path.GetFileName(file);
@@ -578,7 +580,10 @@ namespace ZenbeNia.UpdateModule.Logic
                     }
 
                     Directory.Delete(LocalUpdatePath, true);
-                    Directory.Delete(SourceBack);
+                    if (Directory.Exists(SourceBack))
+                    {
+                        Directory.Delete(SourceBack);
+                    }
 
                     m = Message.Create(Handler, 1057, IntPtr.Zero, IntPtr.Zero);
                     ApplyForm.WMAppy.MSG = "系统还原完成,正在重启系统 ,请稍后...!";
