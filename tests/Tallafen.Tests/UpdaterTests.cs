@@ -83,6 +83,8 @@ public class UpdaterTests : IDisposable
     [Fact]
     public void UiUpgradeDownloadsTheNewOrChangedFiles()
     {
+        // With no IsRequest setting the update goes on without a prompt.
+        File.WriteAllText(At("upgrade.xml"), File.ReadAllText(At("upgrade.xml")).Replace("<IsRequest>False</IsRequest>", ""));
         Upgrade();
 
         Assert.Equal(Md5(Path.Combine(update, "big.bin")), Md5(At("__Update", "big.bin")));
@@ -112,6 +114,8 @@ public class UpdaterTests : IDisposable
             zip.PutNextEntry(new ICSharpCode.SharpZipLib.Zip.ZipEntry("inner.txt"));
             var text = System.Text.Encoding.UTF8.GetBytes("packed");
             zip.Write(text, 0, text.Length);
+            zip.PutNextEntry(new ICSharpCode.SharpZipLib.Zip.ZipEntry("sub/"));
+            zip.PutNextEntry(new ICSharpCode.SharpZipLib.Zip.ZipEntry("sub/deep.txt"));
         }
         File.WriteAllText(At("__Update", "__downinfo.tmp"), "<Download><Ver>1.1</Ver><OldVer>1</OldVer><EnterpriseID>TALLAFEN</EnterpriseID></Download>");
         File.Create(At("__Update", "update.success")).Close();
@@ -126,6 +130,38 @@ public class UpdaterTests : IDisposable
         for (int i = 0; i < 50 && !File.Exists(At("started.txt")); i++)
             Thread.Sleep(100);
         Assert.True(File.Exists(At("started.txt")));
+    }
+
+    // The update fails on a package that is no zip, before anything is backed up, or on an old
+    // version that is no number, once the files are replaced: either way the old files are kept.
+    [Theory]
+    [InlineData("no zip", "1")]
+    [InlineData(null, "x")]
+    public void AFailedApplyKeepsTheOldFiles(string package, string oldVer)
+    {
+        Directory.CreateDirectory(At("__Update"));
+        File.WriteAllText(At("__Update", "readme.txt"), "1.1");
+        if (package != null)
+            File.WriteAllText(At("__Update", "pack.spzip"), package);
+        File.WriteAllText(At("__Update", "__downinfo.tmp"), "<Download><Ver>1.1</Ver><OldVer>" + oldVer + "</OldVer><EnterpriseID>TALLAFEN</EnterpriseID></Download>");
+        File.Create(At("__Update", "update.success")).Close();
+
+        var apply = Run("uiapply");
+        Assert.True(apply.WaitForExit(30000));
+
+        Assert.Equal(0, apply.ExitCode);
+        Assert.Equal("1.0", File.ReadAllText(At("readme.txt")));
+        Assert.Contains("<Ver>1.0</Ver>", File.ReadAllText(At("upgrade.xml")));
+        Assert.False(Directory.Exists(At("__Update")) || Directory.Exists(At("__Bak")));
+    }
+
+    [Fact]
+    public void FilesAreZippedFromTheirOwnFolder()
+    {
+        Directory.CreateDirectory(At("zip"));
+        ZenbeNia.UpdateModule.Logic.SharpZIP.ZipMutiFiles(new System.Collections.Generic.List<string> { At("readme.txt") }, "pack.zip", At("zip"), false);
+        ZenbeNia.UpdateModule.Logic.SharpZIP.UnZipMutiFile(At("zip", "pack.zip"), At("out"), true);
+        Assert.Equal("1.0", File.ReadAllText(At("out", "readme.txt")));
     }
 
     [Fact]

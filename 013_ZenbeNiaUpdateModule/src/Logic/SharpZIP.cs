@@ -32,8 +32,7 @@ namespace ZenbeNia.UpdateModule.Logic
                 }
             }
 
-            // The name keeps its folders, which must already exist under basePath, because only
-            // basePath itself is created.
+            // The name keeps its folders; UnZipMutiFile creates them under basePath.
             return string.Format(@"{0}\{1}", basePath, entryName);
         }
 
@@ -177,7 +176,7 @@ namespace ZenbeNia.UpdateModule.Logic
                         Directory.CreateDirectory(DescPath);
                     }
                                         
-                    string path = string.IsNullOrEmpty(DescPath) ? Path.GetFileName(sourceFilePath) : string.Format("{0}\\{1}", DescPath, Path.GetFileName(sourceFilePath));                    
+                    string path = sourceFilePath;
                     // Entries hold bare names only; two sources with the same name give duplicate
                     // entries.
                     ZipEntry entry = new ZipEntry(Path.GetFileName(path));
@@ -250,6 +249,11 @@ namespace ZenbeNia.UpdateModule.Logic
                 while ((entry = zInStream.GetNextEntry()) != null)
                 {
                     string name = GetEntryPath(DescPath, entry.Name);
+                    Directory.CreateDirectory(Path.GetDirectoryName(name));
+                    if (entry.IsDirectory)
+                    {
+                        continue;
+                    }
 
                     if (File.Exists(name))
                     {
