@@ -30,10 +30,7 @@ namespace ZenbeNia.Upgrade
             XmlDocument doc = new XmlDocument();
             doc.Load(file);
             XmlNode node = doc.SelectSingleNode("//Upgrade//Ver");
-            // The version is parsed as a decimal and formatted with two places, so "2.1" becomes
-            // "2.10". A dotted value such as "2.0.1" throws a FormatException instead of returning
-            // "x.x.x".
-            return node == null ? "x.x.x" : Convert.ToDecimal(node.InnerXml).ToString("#.00");
+            return node == null ? "x.x.x" : node.InnerXml;
         }
 
         /// <summary>

@@ -13,6 +13,9 @@ namespace ZenbeNia.UpdateModule.Component {
             if (disposing && (components != null)) {
                 components.Dispose();
             }
+            if (disposing) {
+                wmMsg.Dispose();
+            }
             base.Dispose(disposing);
         }
 

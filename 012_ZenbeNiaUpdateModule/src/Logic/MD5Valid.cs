@@ -12,9 +12,10 @@ namespace ZenbeNia.UpdateModule.Logic {
 
             try {
                 MD5 md5 = new MD5CryptoServiceProvider();
-                FileStream fs = new FileStream(fileName, FileMode.Open);
-                byte[] result = md5.ComputeHash(fs);
-                fs.Close();
+                byte[] result;
+                using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read)) {
+                    result = md5.ComputeHash(fs);
+                }
                 r = Convert.ToBase64String(result);
             } catch {
                 r = String.Empty;

@@ -185,6 +185,7 @@ namespace ZenbeNia.UpdateModule.Component
 				{
 					components.Dispose();
 				}
+				wmMsg.Dispose();
 			}
 			base.Dispose( disposing );
 		}

@@ -17,11 +17,11 @@ namespace ZenbeNia.UpdateModule.Logic
             try
             {
                 HashAlgorithm alg = new MD5CryptoServiceProvider();
-                FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read);
-                byte[] result = alg.ComputeHash(fs);
-                // The stream is closed only on success; if hashing throws, it stays open until
-                // collected.
-                fs.Close();
+                byte[] result;
+                using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read))
+                {
+                    result = alg.ComputeHash(fs);
+                }
 
                 md5Str = Convert.ToBase64String(result);
             }
