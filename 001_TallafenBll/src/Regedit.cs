@@ -9,9 +9,8 @@ namespace Tallafen.Bll
         public void WriteKey(string path, string key, object value)
         {
             RegistryKey myReg = null;
-            if (Registry.LocalMachine.OpenSubKey(path).SubKeyCount <= 0)
+            if (Registry.LocalMachine.OpenSubKey(path) == null)
             {
-                Registry.LocalMachine.DeleteSubKey(path);
                 Registry.LocalMachine.CreateSubKey(path);
             }
             myReg = Registry.LocalMachine.OpenSubKey(path, true);
@@ -35,7 +34,7 @@ namespace Tallafen.Bll
             string returnStr = string.Empty;
             using (RegistryKey myReg = Registry.LocalMachine.OpenSubKey(path, false))
             {
-                if (myReg.GetValue(key) != null)
+                if (myReg != null && myReg.GetValue(key) != null)
                 {
                     returnStr = myReg.GetValue(key).ToString();
                 }

@@ -57,6 +57,19 @@ public class BllTests : IDisposable
     }
 
     [Fact]
+    public void RegistryKeepsAKeysValuesAndReadsNothingFromAMissingKey()
+    {
+        var path = @"Software\Tallafen.Tests\Regedit";
+        Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(path, false);
+        Assert.Equal("", Regedit.Instance.ReadKey(path, "a"));
+        Regedit.Instance.WriteKey(path, "a", "1");
+        Regedit.Instance.WriteKey(path, "b", "2");
+        Assert.Equal("1", Regedit.Instance.ReadKey(path, "a"));
+        Assert.Equal("2", Regedit.Instance.ReadKey(path, "b"));
+        Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(path);
+    }
+
+    [Fact]
     public void SendRecordIsSavedCheckedQueriedUpdatedAndDeleted()
     {
         station.Send(Bill(tWayBill.Fuction.Send, "A123456786"));
