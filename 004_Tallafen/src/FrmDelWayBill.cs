@@ -213,6 +213,7 @@ namespace Tallafen
                         // Removing at the same index keeps WayBillList aligned with the list view
                         // rows.
                         this.WayBillList.RemoveAt(idx);
+                        this.ResetSum();
                         string strDeleted = Resources.DeletedOrderNo;
                         string text2 = string.Format(strDeleted, str);
                         MessageBox.Show(text2, Resources.TipInfo, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
@@ -248,7 +249,14 @@ namespace Tallafen
 
         private void btnQuery_Click(object sender, EventArgs e)
         {
-            this.QueryWayBill();
+            try
+            {
+                this.QueryWayBill();
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog("查询运单", ex);
+            }
         }
     }
 }

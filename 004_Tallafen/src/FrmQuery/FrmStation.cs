@@ -99,8 +99,8 @@ namespace Tallafen.FrmQuery
         {
             try
             {
-                // Does nothing only when the box is blank and no row is current; typed text with
-                // no current row still closes with OK.
+                // Does nothing while no row is current: a blank box, or typed text that matches no
+                // station, leaves the form open with no station chosen.
                 if (string.IsNullOrEmpty(txtStationID.Text.Trim())&&dvGrid.CurrentRowIndex<0)
                 {
                     return;
@@ -121,7 +121,7 @@ namespace Tallafen.FrmQuery
                 }
                 else
                 {
-                    DialogResult = DialogResult.OK;
+                    return;
                 }
             }
             catch (Exception)
