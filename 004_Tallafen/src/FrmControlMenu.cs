@@ -99,6 +99,7 @@ namespace Tallafen
                 {
                     frm.Close();
                 }
+                frm.Dispose();
             }
             catch (Exception ex)
             {

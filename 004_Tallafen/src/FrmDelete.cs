@@ -164,11 +164,8 @@ namespace Tallafen
             // The per-record screen is opened as a modal dialog and works on the same category as
             // the bulk button above.
             Tallafen.FrmDelWayBill fDelWayBill = new FrmDelWayBill(tWayBill.Fuction.Send);
-            if (fDelWayBill.ShowDialog() == DialogResult.OK)
-            {
-                // The dialog is disposed only when it returns OK.
-                fDelWayBill.Dispose();
-            }
+            fDelWayBill.ShowDialog();
+            fDelWayBill.Dispose();
         }
 
         #endregion END_<待发订单
@@ -188,10 +185,8 @@ namespace Tallafen
         private void btnDelComeIn_Click(object sender, EventArgs e)
         {
             FrmDelWayBill fDelWayBill = new FrmDelWayBill(tWayBill.Fuction.ComeIn);
-            if (fDelWayBill.ShowDialog() == DialogResult.OK)
-            {
-                fDelWayBill.Dispose();
-            }
+            fDelWayBill.ShowDialog();
+            fDelWayBill.Dispose();
         }
 
         #endregion END_<待到订单
@@ -211,10 +206,8 @@ namespace Tallafen
         private void btnDelGiveOut_Click(object sender, EventArgs e)
         {
             FrmDelWayBill fDelWayBill = new FrmDelWayBill(tWayBill.Fuction.GiveOut);
-            if (fDelWayBill.ShowDialog() == DialogResult.OK)
-            {
-                fDelWayBill.Dispose();
-            }
+            fDelWayBill.ShowDialog();
+            fDelWayBill.Dispose();
         }
 
         #endregion END_<上交中转
@@ -234,10 +227,8 @@ namespace Tallafen
         private void btnDelSignIn_Click(object sender, EventArgs e)
         {
             FrmDelWayBill fDelWayBill = new FrmDelWayBill(tWayBill.Fuction.SignIn);
-            if (fDelWayBill.ShowDialog() == DialogResult.OK)
-            {
-                fDelWayBill.Dispose();
-            }
+            fDelWayBill.ShowDialog();
+            fDelWayBill.Dispose();
         }
 
         #endregion END_<当前签收
@@ -257,10 +248,8 @@ namespace Tallafen
         private void btnDelWrong_Click(object sender, EventArgs e)
         {
             FrmDelWayBill fDelWayBill = new FrmDelWayBill(tWayBill.Fuction.WrongBill);
-            if (fDelWayBill.ShowDialog() == DialogResult.OK)
-            {
-                fDelWayBill.Dispose();
-            }
+            fDelWayBill.ShowDialog();
+            fDelWayBill.Dispose();
 
         }
 
@@ -288,10 +277,8 @@ namespace Tallafen
         {
             // The per-record screen for BagIn. The matching bulk button is tagged "05".
             FrmDelWayBill fDelWayBill = new FrmDelWayBill(tWayBill.Fuction.BagIn);
-            if (fDelWayBill.ShowDialog() == DialogResult.OK)
-            {
-                fDelWayBill.Dispose();
-            }
+            fDelWayBill.ShowDialog();
+            fDelWayBill.Dispose();
         }
 
         private void btnDelALLBag_Click(object sender, EventArgs e)
@@ -334,10 +321,8 @@ namespace Tallafen
         private void btnDelWholeWeight_Click_1(object sender, EventArgs e)
         {
             FrmDelWayBill fDelWayBill = new FrmDelWayBill(tWayBill.Fuction.WholeWeight);
-            if (fDelWayBill.ShowDialog() == DialogResult.OK)
-            {
-                fDelWayBill.Dispose();
-            }
+            fDelWayBill.ShowDialog();
+            fDelWayBill.Dispose();
         }
     }
 }

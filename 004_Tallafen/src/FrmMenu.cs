@@ -496,6 +496,7 @@ namespace Tallafen
                 {
                     frm.Close();
                 }
+                frm.Dispose();
             }
             catch (Exception ex)
             { ZenbeNia.Log.WriteLog(ex.Message); }
@@ -528,6 +529,7 @@ namespace Tallafen
                 {
                     frm.Close();
                 }
+                frm.Dispose();
             }
             catch (Exception ex)
             { ZenbeNia.Log.WriteLog(ex.Message); }

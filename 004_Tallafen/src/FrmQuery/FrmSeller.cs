@@ -97,16 +97,16 @@ namespace Tallafen.FrmQuery
                 }
                 else
                 {
-                    // Reached only when no row is selected but text exists; the untrimmed text is
+                    // Reached only when no row is selected but text exists; the trimmed text is
                     // returned as the ID and the name is left empty.
-                    this.worker.WorkerID = this.txtWorkerID.Text;
+                    this.worker.WorkerID = this.txtWorkerID.Text.Trim();
                     this.worker.WorkerName = string.Empty;
                     this.DialogResult = DialogResult.OK;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                Log.WriteLog("车牌号查询");
+                Log.WriteLog("营业员查询", ex);
             }
 
         }
