@@ -314,11 +314,11 @@ namespace Tallafen
                 // This message carries the signal level and marks a new connection, so it also
                 // starts the server time sync.
                 case 1106:
-                    net_SemaphoreChanged((int)lparam);
+                    net_SemaphoreChanged(lparam);
                     SetTime();                    
                     break;
                 case 1109:
-                    net_SemaphoreChanged((int)lparam);//信号 
+                    net_SemaphoreChanged(lparam);//信号 
                     break;
                 case 1121:
                     battery_BatteryChanged((BatvalueEnum)lparam, (PowerStatus)wparam);

@@ -65,7 +65,7 @@ namespace Tallafen.Config
         {
             try
             {
-                ((ConfigParam)(ConfigLogic.Instance.GetParams<ConfigParam>())).WebservicesURL = this.txtURL.Text;
+                ConfigLogic.Instance.GetParams<ConfigParam>().WebservicesURL = this.txtURL.Text;
                 // The address is persisted before DataTransfer reloads it, so the refresh picks up
                 // the new value.
                 ConfigLogic.Instance.SaveConfig();
@@ -137,7 +137,7 @@ namespace Tallafen.Config
 
         protected override void OnLoad(EventArgs e)
         {
-            this.txtURL.Text = ((ConfigParam)(ConfigLogic.Instance.GetParams<ConfigParam>())).WebservicesURL;
+            this.txtURL.Text = ConfigLogic.Instance.GetParams<ConfigParam>().WebservicesURL;
             // Setting Text above fires TextChanged and marks the form changed; this reset keeps
             // the loaded value from counting as an edit.
             this.IsChanged = false;
