@@ -56,7 +56,7 @@ namespace Tallafen.Config
             // 
             this.txtTime.CanSelectedAll = true;
             this.txtTime.F2NotTab = false;
-            this.txtTime.InputType = ((ZenbeNia.Ord.Control.InputType)(11));
+            this.txtTime.InputType = ZenbeNia.Ord.Control.InputType.UInt32;
             this.txtTime.InputXinhao = true;
             this.txtTime.LineBorder = true;
             this.txtTime.Location = new System.Drawing.Point(119, 72);

@@ -106,7 +106,7 @@ namespace Tallafen.Config
             this.label1.Name = "label1";
             this.txtURL.CanSelectedAll = true;
             this.txtURL.F2NotTab = false;
-            this.txtURL.InputType = default(InputType);
+            this.txtURL.InputType = InputType.Normal;
             this.txtURL.InputXinhao = true;
             this.txtURL.LineBorder = true;
             resources.ApplyResources(this.txtURL, "txtURL");
