@@ -78,11 +78,11 @@ namespace Tallafen
 
         protected override void HF3()
         {
-            FrmTime client = new FrmTime();
+            FrmTime time = new FrmTime();
             // Forms shown with ShowDialog are not disposed on close, so the dialog is disposed
             // here.
-            client.ShowDialog();
-            client.Dispose();
+            time.ShowDialog();
+            time.Dispose();
         }
 
         private void lblTime_Click(object sender, EventArgs e)

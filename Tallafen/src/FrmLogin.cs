@@ -747,8 +747,8 @@ namespace Tallafen
         /// </summary>
         private void Del3LogDir()
         {
-            string aa = System.IO.Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
-            string logFiledir = string.Format("{0}\\{1}", aa, @"Log");
+            string appDir = System.IO.Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
+            string logFiledir = string.Format("{0}\\{1}", appDir, @"Log");
             // The cutoff as year-month-day, as in Del3MonDir.
             string dt = DateTime.Now.AddMonths(-3).ToString("yyyy-MM-dd");
             string[] dtArr = dt.Split('-');
@@ -788,8 +788,8 @@ namespace Tallafen
         private void Del3MonDir()
         {
 
-            string aa = System.IO.Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
-            string logFiledir = string.Format("{0}\\{1}", aa, @"UpHistory");
+            string appDir = System.IO.Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
+            string logFiledir = string.Format("{0}\\{1}", appDir, @"UpHistory");
 
 
 

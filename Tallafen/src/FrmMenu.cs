@@ -464,16 +464,16 @@ namespace Tallafen
         private void button2_Click(object sender, EventArgs e)
         {
 
-            using (FrmSend frmSign = new FrmSend())
+            using (FrmSend frmSend = new FrmSend())
             {
                 // These log markers bracket the modal dispatch screen, so a missing second marker
                 // shows the screen did not return.
                 ZenbeNia.Log.WriteLog("solvira:1");
                 // ShowDialog blocks until the dispatch screen closes. The menu's own buttons
                 // cannot be used while it is open.
-                frmSign.ShowDialog();
+                frmSend.ShowDialog();
                 ZenbeNia.Log.WriteLog("solvira:2");
-                frmSign.Dispose();
+                frmSend.Dispose();
             }
 
         }
@@ -655,9 +655,9 @@ namespace Tallafen
         private void btnQuery_Click(object sender, EventArgs e)
         {
 
-            FrmQueryOrder frnMakeBag = new FrmQueryOrder();
-            frnMakeBag.ShowDialog();
-            frnMakeBag.Close();
+            FrmQueryOrder frmQuery = new FrmQueryOrder();
+            frmQuery.ShowDialog();
+            frmQuery.Close();
         }
 
         /// <summary>
