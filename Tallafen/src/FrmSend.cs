@@ -336,15 +336,15 @@ namespace Tallafen
             else
             {
                 //修改，并提示
-                tWayBill m_BlueWayBill = Tallafen.Bll.Station.NetStation.Instance.QueryWayBill(orderNo, tWayBill.Fuction.Send);
+                tWayBill savedWayBill = Tallafen.Bll.Station.NetStation.Instance.QueryWayBill(orderNo, tWayBill.Fuction.Send);
                 // A stored record with no next station falls back to the current selection, so the
                 // prompt then shows the same station as both the old and the new value.
-                if (string.IsNullOrEmpty(m_BlueWayBill.StationID))
+                if (string.IsNullOrEmpty(savedWayBill.StationID))
                 {
-                    m_BlueWayBill.StationID = this.txtNextStaID.Text;
+                    savedWayBill.StationID = this.txtNextStaID.Text;
                 }
 
-                string old_stationname = this.station.QueryStation(m_BlueWayBill.StationID);
+                string old_stationname = this.station.QueryStation(savedWayBill.StationID);
 
                 string msg = Tallafen.Properties.Resources.OrderNo + ":'{0}' \r\n " + Tallafen.Properties.Resources.NetstationNext + ":'{1}' (" + Tallafen.Properties.Resources.RecordOld + ")\r\n " + Tallafen.Properties.Resources.NetstationNext + ":'{2}'(" + Tallafen.Properties.Resources.RecordNew + ")\r\n" + Tallafen.Properties.Resources.AskOverwrite;
                 string t = string.Format(msg, orderNo, old_stationname, this.txtNextStaName.Text);
@@ -362,20 +362,20 @@ namespace Tallafen
                         }
                     }
 
-                    m_BlueWayBill.OperateDate = DateTime.Now;
-                    m_BlueWayBill.BillOper = GlobalParam.TUser.sUserID;
-                    m_BlueWayBill.ScanStationID = GlobalParam.TUser.sStationID;
-                    m_BlueWayBill.OrderNo = orderNo;
-                    m_BlueWayBill.ClassID = this.txtPosition.Text.Trim();
-                    m_BlueWayBill.CarID = this.txtCarID.Text.Trim();
-                    m_BlueWayBill.StationID = this.txtNextStaID.Text;
-                    m_BlueWayBill.FuncType = tWayBill.Fuction.Send;
-                    m_BlueWayBill.Weight = string.IsNullOrEmpty(this.txtWeight.Text.Trim()) ? 0.0m : System.Convert.ToDecimal(this.txtWeight.Text.Trim());
+                    savedWayBill.OperateDate = DateTime.Now;
+                    savedWayBill.BillOper = GlobalParam.TUser.sUserID;
+                    savedWayBill.ScanStationID = GlobalParam.TUser.sStationID;
+                    savedWayBill.OrderNo = orderNo;
+                    savedWayBill.ClassID = this.txtPosition.Text.Trim();
+                    savedWayBill.CarID = this.txtCarID.Text.Trim();
+                    savedWayBill.StationID = this.txtNextStaID.Text;
+                    savedWayBill.FuncType = tWayBill.Fuction.Send;
+                    savedWayBill.Weight = string.IsNullOrEmpty(this.txtWeight.Text.Trim()) ? 0.0m : System.Convert.ToDecimal(this.txtWeight.Text.Trim());
 
-                    Tallafen.Bll.Station.NetStation.Instance.UpdateWayBill(m_BlueWayBill);
+                    Tallafen.Bll.Station.NetStation.Instance.UpdateWayBill(savedWayBill);
 
 
-                    string weightstr = (m_BlueWayBill.Weight > 0) ? m_BlueWayBill.Weight.ToString() : string.Empty;
+                    string weightstr = (savedWayBill.Weight > 0) ? savedWayBill.Weight.ToString() : string.Empty;
                     // The rebuilt row has the same five columns as the row added for a new record.
                     string[] lvItemContent ={
 				orderNo,
@@ -394,7 +394,7 @@ namespace Tallafen
                         this.WayBillList.RemoveAt(indexinlist);
                     }
                     listView1.Items.Insert(0, lvItem);
-                    this.WayBillList.Insert(0, m_BlueWayBill);
+                    this.WayBillList.Insert(0, savedWayBill);
 
                     ZenbeNia.Device.SoundPlay.Play(tSoud.ScanRight);
                 }
