@@ -308,22 +308,22 @@ namespace Tallafen
             //信号改变
             switch (msg)
             {
-                case 1105:
+                case MessageValue.Connecting:
                     net_SemaphoreChanged(-1);                    
                     break;
                 // This message carries the signal level and marks a new connection, so it also
                 // starts the server time sync.
-                case 1106:
+                case MessageValue.Connected:
                     net_SemaphoreChanged(lparam);
                     SetTime();                    
                     break;
-                case 1109:
+                case MessageValue.SemaphoreChange:
                     net_SemaphoreChanged(lparam);//信号 
                     break;
-                case 1121:
+                case MessageValue.BatteryChanged:
                     battery_BatteryChanged((BatvalueEnum)lparam, (PowerStatus)wparam);
                     break;
-                case 1122:
+                case MessageValue.BatteryCompleted:
                     battery_BatteryChanged((BatvalueEnum)lparam, (PowerStatus)wparam);
                     break;
                 case 16641:
@@ -331,7 +331,7 @@ namespace Tallafen
                     break;
                 // A failure while refreshing the shown time is dropped so that message handling is
                 // never broken.
-                case 1169://时间刷新
+                case MessageValue.TimeFresh://时间刷新
                     try
                     {
                         Timefresh();

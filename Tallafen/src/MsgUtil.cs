@@ -1,5 +1,6 @@
 using System;
 using Tallafen.Bll;
+using ZenbeNia.Device;
 using Microsoft.WindowsCE.Forms;
 
 namespace Tallafen
@@ -14,17 +15,17 @@ namespace Tallafen
 		{
 			if (GlobalParam.gprsValue > 0)
 			{
-				Message smsMsg = Message.Create(GlobalParam.msgHandler, 1109, IntPtr.Zero, new IntPtr(GlobalParam.gprsValue));
+				Message smsMsg = Message.Create(GlobalParam.msgHandler, MessageValue.SemaphoreChange, IntPtr.Zero, new IntPtr(GlobalParam.gprsValue));
 				MessageWindow.SendMessage(ref smsMsg);
 			}
-			Message msg = Message.Create(GlobalParam.msgHandler, 1121, new IntPtr(GlobalParam.batType), new IntPtr(GlobalParam.batValue));
+			Message msg = Message.Create(GlobalParam.msgHandler, MessageValue.BatteryChanged, new IntPtr(GlobalParam.batType), new IntPtr(GlobalParam.batValue));
 			MessageWindow.SendMessage(ref msg);
 		}
 		
 		public static void SendTimefresh()
 		{
 			// Tells the shell the time changed; it carries no parameters.
-			Message msg = Message.Create(GlobalParam.msgHandler, 1169, IntPtr.Zero, IntPtr.Zero);
+			Message msg = Message.Create(GlobalParam.msgHandler, MessageValue.TimeFresh, IntPtr.Zero, IntPtr.Zero);
 			MessageWindow.SendMessage(ref msg);
 		}
 	}
