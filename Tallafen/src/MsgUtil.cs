@@ -15,8 +15,8 @@ namespace Tallafen
 		{
 			if (GlobalParam.gprsValue > 0)
 			{
-				Message smsMsg = Message.Create(GlobalParam.msgHandler, MessageValue.SemaphoreChange, IntPtr.Zero, new IntPtr(GlobalParam.gprsValue));
-				MessageWindow.SendMessage(ref smsMsg);
+				Message signalMsg = Message.Create(GlobalParam.msgHandler, MessageValue.SemaphoreChange, IntPtr.Zero, new IntPtr(GlobalParam.gprsValue));
+				MessageWindow.SendMessage(ref signalMsg);
 			}
 			Message msg = Message.Create(GlobalParam.msgHandler, MessageValue.BatteryChanged, new IntPtr(GlobalParam.batType), new IntPtr(GlobalParam.batValue));
 			MessageWindow.SendMessage(ref msg);
