@@ -84,8 +84,7 @@ namespace Tallafen
 
         private void ResetSum()
         {
-            string format = Resources.Scanned;
-            this.lblSum.Text = string.Format(format, this.listView1.Items.Count);
+            this.lblSum.Text = string.Format(Resources.Scanned, this.listView1.Items.Count);
         }
 
         protected override void OnActivated(EventArgs e)
@@ -198,25 +197,23 @@ namespace Tallafen
                 // deleted comes from the focused row.
                 if (this.listView1.SelectedIndices.Count > 0)
                 {
-                    string strAsk = Resources.DelOrderNoAsk;
-                    string text = string.Format(strAsk, this.listView1.FocusedItem.Text);
-                    if (MessageBox.Show(text, Resources.TipInfo, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
+                    string question = string.Format(Resources.DelOrderNoAsk, this.listView1.FocusedItem.Text);
+                    if (MessageBox.Show(question, Resources.TipInfo, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
                     {
                         int idx = this.listView1.FocusedItem.Index;
 
-                        string str = this.listView1.FocusedItem.Text;
+                        string orderNo = this.listView1.FocusedItem.Text;
                         // The remote delete runs first; if it throws, the catch below skips the
                         // local removal, so the row stays visible.
-                        NetStation.Instance.DelWayBill(str, WayBillFunc);
+                        NetStation.Instance.DelWayBill(orderNo, WayBillFunc);
 
                         this.listView1.Items.RemoveAt(idx);
                         // Removing at the same index keeps WayBillList aligned with the list view
                         // rows.
                         this.WayBillList.RemoveAt(idx);
                         this.ResetSum();
-                        string strDeleted = Resources.DeletedOrderNo;
-                        string text2 = string.Format(strDeleted, str);
-                        MessageBox.Show(text2, Resources.TipInfo, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+                        string deleted = string.Format(Resources.DeletedOrderNo, orderNo);
+                        MessageBox.Show(deleted, Resources.TipInfo, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                     }
                 }
             }
