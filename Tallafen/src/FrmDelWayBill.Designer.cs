@@ -56,7 +56,7 @@ namespace Tallafen
             resources.ApplyResources(this.txtWayBillNo, "txtWayBillNo");
             this.txtWayBillNo.CanSelectedAll = true;
             this.txtWayBillNo.F2NotTab = false;
-            this.txtWayBillNo.InputType = ((ZenbeNia.Ord.Control.InputType)(0));
+            this.txtWayBillNo.InputType = ZenbeNia.Ord.Control.InputType.Normal;
             this.txtWayBillNo.InputXinhao = true;
             this.txtWayBillNo.LineBorder = true;
             this.txtWayBillNo.Name = "txtWayBillNo";
