@@ -205,7 +205,7 @@ namespace Tallafen
         private bool BillNoValidate(string billNo)
         {
             // Only the Normal type is accepted here, a narrower rule than on the problem screen.
-            if (OrderValidate.Validate(billNo,1) == OrderType.Normal)
+            if (OrderValidate.Validate(billNo, (int)OrderValidateType.Rigorous) == OrderType.Normal)
                 return true;
             else
                 return false;
