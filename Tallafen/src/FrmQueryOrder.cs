@@ -66,10 +66,10 @@ namespace Tallafen
         /// </summary>
         private void QueryWayBill(string wayBillNo)
         {
-            // The resource names are used as they stand: the text comes from QueryOrder and the
-            // caption from Querying.
-            string message = global::Tallafen.Properties.Resources.QueryOrder;
-            string caption = global::Tallafen.Properties.Resources.Querying;
+            // The resource names are used as they stand: the title comes from QueryOrder and the
+            // message from Querying.
+            string title = global::Tallafen.Properties.Resources.QueryOrder;
+            string msg = global::Tallafen.Properties.Resources.Querying;
 
             // Stays empty when validation fails or the query returns nothing. Both cases show the
             // "No" resource text below.
@@ -80,7 +80,7 @@ namespace Tallafen
                 // The lookup runs inside AsyncExecute.Show, which reports progress through
                 // exe.SetMessage. The code below reads result right after Show returns, so it
                 // relies on Show not returning before the work is done.
-                AsyncExecute.Show(message, caption, delegate(AsyncExecute exe)
+                AsyncExecute.Show(title, msg, delegate(AsyncExecute exe)
                 {
                     result = WaybillQuery.Progress(wayBillNo, exe.SetMessage);
                 }, (CompletedHandler)null, true, true);
