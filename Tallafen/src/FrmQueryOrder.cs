@@ -83,7 +83,7 @@ namespace Tallafen
                 AsyncExecute.Show(title, msg, delegate(AsyncExecute exe)
                 {
                     result = WaybillQuery.Progress(wayBillNo, exe.SetMessage);
-                }, (CompletedHandler)null, true, true);
+                }, null, true, true);
             }
 
 
