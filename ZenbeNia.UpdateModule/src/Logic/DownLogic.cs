@@ -476,7 +476,7 @@ namespace ZenbeNia.UpdateModule.Logic
                 try
                 {
                     Thread.Sleep(1000);
-                    Message m = Message.Create(Handler, 1056, IntPtr.Zero, IntPtr.Zero);
+                    Message m = Message.Create(Handler, (int)ZenbeNia_UpdateMsg.ApplyStart, IntPtr.Zero, IntPtr.Zero);
                     ApplyForm.WMAppy.MSG = "正在应用更新文件,请稍后...!";
                     MessageWindow.SendMessage(ref m);
 
@@ -520,7 +520,7 @@ namespace ZenbeNia.UpdateModule.Logic
                                 currentBackFile = string.Empty;
                             }
 
-                            m = Message.Create(Handler, 1056, IntPtr.Zero, IntPtr.Zero);
+                            m = Message.Create(Handler, (int)ZenbeNia_UpdateMsg.ApplyStart, IntPtr.Zero, IntPtr.Zero);
                             ApplyForm.WMAppy.MSG = string.Format("更新文件:{0}", temp);
                             MessageWindow.SendMessage(ref m);
                             //复制
@@ -540,14 +540,14 @@ namespace ZenbeNia.UpdateModule.Logic
                     Directory.Delete(SourceBack, true);
                     #endregion 删除更新文件
 
-                    m = Message.Create(Handler, 1057, IntPtr.Zero, IntPtr.Zero);
+                    m = Message.Create(Handler, (int)ZenbeNia_UpdateMsg.ApplyComplete, IntPtr.Zero, IntPtr.Zero);
                     ApplyForm.WMAppy.MSG = "更新系统完成,正在重启系统,请稍后...";
                     MessageWindow.PostMessage(ref m);
                 }
                 catch (Exception)
                 {
                     //处理备份文件,还原文件
-                    Message m = Message.Create(Handler, 1056, IntPtr.Zero, IntPtr.Zero);
+                    Message m = Message.Create(Handler, (int)ZenbeNia_UpdateMsg.ApplyStart, IntPtr.Zero, IntPtr.Zero);
                     ApplyForm.WMAppy.MSG = "更新系统失败,正在还原系统,请稍后...!";
                     MessageWindow.SendMessage(ref m);
                     string currentFile = Path.GetFileName(currentBackFile);
@@ -566,7 +566,7 @@ namespace ZenbeNia.UpdateModule.Logic
                     {
                         string temp = Path.GetFileName(file);
                         string source = string.Format(@"{0}\{1}", CurrentPath, temp);
-                        m = Message.Create(Handler, 1056, IntPtr.Zero, IntPtr.Zero);
+                        m = Message.Create(Handler, (int)ZenbeNia_UpdateMsg.ApplyStart, IntPtr.Zero, IntPtr.Zero);
                         ApplyForm.WMAppy.MSG = string.Format("还原文件:{0}", temp);
                         MessageWindow.SendMessage(ref m);
 
@@ -585,7 +585,7 @@ namespace ZenbeNia.UpdateModule.Logic
                         Directory.Delete(SourceBack);
                     }
 
-                    m = Message.Create(Handler, 1057, IntPtr.Zero, IntPtr.Zero);
+                    m = Message.Create(Handler, (int)ZenbeNia_UpdateMsg.ApplyComplete, IntPtr.Zero, IntPtr.Zero);
                     ApplyForm.WMAppy.MSG = "系统还原完成,正在重启系统 ,请稍后...!";
                     MessageWindow.PostMessage(ref m);
                 }
@@ -593,7 +593,7 @@ namespace ZenbeNia.UpdateModule.Logic
             else
             {
                 //不应该进入应用界面
-                Message m1 = Message.Create(Handler, 1057, IntPtr.Zero, IntPtr.Zero);
+                Message m1 = Message.Create(Handler, (int)ZenbeNia_UpdateMsg.ApplyComplete, IntPtr.Zero, IntPtr.Zero);
                 ApplyForm.WMAppy.MSG = "更新文件未下载完成，不能更新。";
                 MessageWindow.PostMessage(ref m1);
             }
