@@ -248,12 +248,12 @@ namespace ZenbeNia.UpdateModule
         protected override void OnKeyDown(KeyEventArgs e)
         {
             //ESC ??
-            if (e.KeyValue == 27)
+            if (e.KeyValue == (int)Keys.Escape)
             {
                 Close();
             }
             //F1 ??????
-            else if (e.KeyValue == 112)
+            else if (e.KeyValue == (int)Keys.F1)
             {
                 // The handler ignores its arguments, so null sender and args are fine here.
                 lnk_Help_Click(null, null);

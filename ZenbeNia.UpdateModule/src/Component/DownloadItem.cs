@@ -161,13 +161,13 @@ namespace ZenbeNia.UpdateModule.Component
             switch (e.KeyValue)
             {
                 //up
-                case 38:
+                case (int)Keys.Up:
                     // Up and down arrows move focus between sibling items, wrapping at the ends
                     // because the last argument is true.
                     this.Parent.SelectNextControl(this, false, true, false, true);
                     break;
                 //down
-                case 40:
+                case (int)Keys.Down:
                     this.Parent.SelectNextControl(this, true, true, false, true);
                     break;
             }
