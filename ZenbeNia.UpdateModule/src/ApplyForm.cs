@@ -126,9 +126,8 @@ namespace ZenbeNia.UpdateModule
             lstProcess.Items.Add("正在检查是否有更新,请稍后...");
             // The handle is read on the UI thread and passed to the worker so that Apply can post
             // messages back instead of touching controls.
-            IntPtr handlder = _apply.Hwnd;
             ThreadPool.QueueUserWorkItem(new WaitCallback
-                (ZenbeNia.UpdateModule.Logic.DownLogic.Instance.Apply), handlder);
+                (ZenbeNia.UpdateModule.Logic.DownLogic.Instance.Apply), _apply.Hwnd);
         }
 
         /// <summary>

@@ -622,9 +622,7 @@ namespace ZenbeNia.UpdateModule.Logic
         /// <returns>节点信包括节点信息和子节点信息</returns>
         private XmlNode GetFileXml(string Node)
         {
-            string remoteURL = URL;
-
-            string url = string.Format("{0}/pos.update?eid={1}", remoteURL, ReadConfig.GetValue("EnterpriseID"));
+            string url = string.Format("{0}/pos.update?eid={1}", URL, ReadConfig.GetValue("EnterpriseID"));
             XmlNode pNode = null;
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
 
