@@ -483,8 +483,8 @@ namespace ZenbeNia.UpdateModule.Logic
                     foreach (string file in files)
                     {
                         int index = file.LastIndexOf('.');
-                        string tempstr = file.Substring(index + 1);
-                        if (tempstr.ToLower() == "spzip")
+                        string extension = file.Substring(index + 1);
+                        if (extension.ToLower() == "spzip")
                         {
                             SharpZIP.UnZipMutiFile(file, this.UpdatePath, true);
                         }
@@ -504,24 +504,24 @@ namespace ZenbeNia.UpdateModule.Logic
                         FileInfo info = new FileInfo(file);
                         info.Attributes = System.IO.FileAttributes.Normal;
 
-                        string temp = Path.GetFileName(file);
+                        string fileName = Path.GetFileName(file);
 
-                        if (temp.ToLower() != DownLogic.SuccessFile && temp.ToLower() != DownLogic.TempFile && temp.ToLower() != DownLogic.HasUpdate)
+                        if (fileName.ToLower() != DownLogic.SuccessFile && fileName.ToLower() != DownLogic.TempFile && fileName.ToLower() != DownLogic.HasUpdate)
                         {
-                            string OldFile = string.Format(@"{0}\{1}", CurrentPath, temp);
+                            string OldFile = string.Format(@"{0}\{1}", CurrentPath, fileName);
                             if (File.Exists(OldFile))
                             {
                                 FileInfo oldFileInfo = new FileInfo(OldFile);
                                 oldFileInfo.Attributes = System.IO.FileAttributes.Normal;
-                                currentBackFile = string.Format(@"{0}\{1}", SourceBack, temp);
-                                File.Copy(OldFile, string.Format(@"{0}\{1}", SourceBack, temp), true);
+                                currentBackFile = string.Format(@"{0}\{1}", SourceBack, fileName);
+                                File.Copy(OldFile, string.Format(@"{0}\{1}", SourceBack, fileName), true);
                                 File.Delete(OldFile);
                                 //原文件已删除, 失败时须由备份还原
                                 currentBackFile = string.Empty;
                             }
 
                             m = Message.Create(Handler, (int)ZenbeNia_UpdateMsg.ApplyStart, IntPtr.Zero, IntPtr.Zero);
-                            ApplyForm.WMAppy.MSG = string.Format("更新文件:{0}", temp);
+                            ApplyForm.WMAppy.MSG = string.Format("更新文件:{0}", fileName);
                             MessageWindow.SendMessage(ref m);
                             //复制
                             File.Copy(file, OldFile, true);
@@ -564,10 +564,10 @@ namespace ZenbeNia.UpdateModule.Logic
                     string[] backFiles = Directory.Exists(SourceBack) ? Directory.GetFiles(SourceBack) : new string[0];
                     foreach (string file in backFiles)
                     {
-                        string temp = Path.GetFileName(file);
-                        string source = string.Format(@"{0}\{1}", CurrentPath, temp);
+                        string fileName = Path.GetFileName(file);
+                        string source = string.Format(@"{0}\{1}", CurrentPath, fileName);
                         m = Message.Create(Handler, (int)ZenbeNia_UpdateMsg.ApplyStart, IntPtr.Zero, IntPtr.Zero);
-                        ApplyForm.WMAppy.MSG = string.Format("还原文件:{0}", temp);
+                        ApplyForm.WMAppy.MSG = string.Format("还原文件:{0}", fileName);
                         MessageWindow.SendMessage(ref m);
 
                         if (File.Exists(source))
