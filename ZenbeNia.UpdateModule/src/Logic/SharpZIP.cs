@@ -169,14 +169,13 @@ namespace ZenbeNia.UpdateModule.Logic
                 outStream.SetLevel(9);
                 byte[] buffer = new byte[4096];
 
-                foreach (string sourceFilePath in fileList)
+                foreach (string path in fileList)
                 {
                     if (!string.IsNullOrEmpty(DescPath) && !Directory.Exists(DescPath))
                     {
                         Directory.CreateDirectory(DescPath);
                     }
                                         
-                    string path = sourceFilePath;
                     // Entries hold bare names only; two sources with the same name give duplicate
                     // entries.
                     ZipEntry entry = new ZipEntry(Path.GetFileName(path));
