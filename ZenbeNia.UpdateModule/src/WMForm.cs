@@ -11,10 +11,10 @@ namespace ZenbeNia.UpdateModule
 	public class WMForm: MessageWindow
 	{
         
-        MainForm _d;
-        public WMForm(MainForm downM)
+        MainForm _form;
+        public WMForm(MainForm form)
         {
-            _d = downM;
+            _form = form;
         }
         /// <summary>
         /// Only DownLoadComplete is handled here; every other message goes to the base procedure.
@@ -25,7 +25,7 @@ namespace ZenbeNia.UpdateModule
             {
                 //下载完成消息通知
                 case (int)ZenbeNia_UpdateMsg.DownLoadComplete:
-                    _d.DownComplete();
+                    _form.DownComplete();
                     break;
                
             }
