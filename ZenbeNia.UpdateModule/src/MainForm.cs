@@ -364,8 +364,8 @@ namespace ZenbeNia.UpdateModule
                 //设置当前升级信息
                 s_bar.Text = string.Format("版本升级   {0}", ZenbeNia.UpdateModule.Ent.DownParam.OldVerToNewVer);
 
-                // False is passed here while the redownload button passes true. The shown code
-                // does not reveal what the flag changes.
+                // False starts the items not yet done; the redownload button passes true, which
+                // deletes the downloaded files and sets every item to download again.
                 downManager1.DownStart(false);
             }
         }
