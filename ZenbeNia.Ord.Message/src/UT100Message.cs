@@ -34,7 +34,7 @@ namespace ZenbeNia.Ord.Message
 		{			
 			// Every message reaches objForm, so SetShowForm must be called before any arrive;
 			// LParam is passed before WParam.
-			objForm.WndProc(m.HWnd,m.Msg,((IntPtr)m.LParam).ToInt32(),((IntPtr)m.WParam).ToInt32());
+			objForm.WndProc(m.HWnd,m.Msg,m.LParam.ToInt32(),m.WParam.ToInt32());
 		} 
 	}
 
@@ -50,7 +50,7 @@ namespace ZenbeNia.Ord.Message
 		protected override void WndProc(ref Microsoft.WindowsCE.Forms.Message m) 
 		{
 			// The frame sees the message first, then default processing runs.
-			frm.WndProc(m.HWnd,m.Msg,((IntPtr)m.LParam).ToInt32(),((IntPtr)m.WParam).ToInt32());
+			frm.WndProc(m.HWnd,m.Msg,m.LParam.ToInt32(),m.WParam.ToInt32());
 			base.WndProc (ref m);
 		}
 	}
