@@ -67,12 +67,12 @@ namespace ZenbeNia.Upgrade
             // Applying depends only on update.success being present. The update.have and
             // __downinfo.tmp paths are built but never checked here, so a finished download must
             // leave this marker file.
-            bool flag = File.Exists(SuccessFile);
-            if (flag)
+            bool downloaded = File.Exists(SuccessFile);
+            if (downloaded)
             {
                 Process.Start(UpModule, "uiapply");
             }
-            return flag;
+            return downloaded;
         }
     }
 }
