@@ -24,13 +24,10 @@ namespace Tallafen.PlatForm.Common.Utility {
             try {
                 // MD5对象
                 var md5 = new MD5CryptoServiceProvider();
-                const FileMode fileMode = FileMode.Open;
-                const FileAccess fileAccess = FileAccess.Read;
-                const FileShare fileShare = FileShare.Read;
 
                 // FileShare.Read lets other readers keep the file open while it is hashed, but not
                 // writers.
-                var fs = new FileStream(fileName, fileMode, fileAccess, fileShare);
+                var fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read);
                 var fileMD5 = md5.ComputeHash(fs);
                 fs.Close();
 
