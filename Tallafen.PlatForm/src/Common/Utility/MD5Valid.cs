@@ -28,10 +28,10 @@ namespace Tallafen.PlatForm.Common.Utility {
                 // FileShare.Read lets other readers keep the file open while it is hashed, but not
                 // writers.
                 var fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read);
-                var fileMD5 = md5.ComputeHash(fs);
+                var hash = md5.ComputeHash(fs);
                 fs.Close();
 
-                FileMD5 = System.Convert.ToBase64String(fileMD5);
+                FileMD5 = System.Convert.ToBase64String(hash);
             } catch {
                 FileMD5 = string.Empty;
             }
@@ -46,13 +46,13 @@ namespace Tallafen.PlatForm.Common.Utility {
         /// <summary>
         /// Returns an empty string when hashing fails, for example on a null array.
         /// </summary>
-        public static string MD5StringHash(byte[] sourcestring) {
+        public static string MD5StringHash(byte[] sourceBytes) {
             var stringMD5 = string.Empty;
 
             try {
                 // MD5对象
                 var md5 = new MD5CryptoServiceProvider();
-                var stream = new MemoryStream(sourcestring);
+                var stream = new MemoryStream(sourceBytes);
                 var stringbyte = md5.ComputeHash(stream);
                 stream.Close();
                 stringMD5 = System.Convert.ToBase64String(stringbyte);
