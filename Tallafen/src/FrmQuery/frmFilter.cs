@@ -79,12 +79,12 @@ namespace Tallafen.FrmQuery
             DataGridTextBoxColumn column = new DataGridTextBoxColumn {
                 HeaderText = "编号",
                 MappingName = "Key",
-                Width = 0x62
+                Width = 98
             };
             DataGridTextBoxColumn column2 = new DataGridTextBoxColumn {
                 HeaderText = "名称",
                 MappingName = "Value",
-                Width = 0x7b
+                Width = 123
             };
             // Column order matters: lblOK_Click reads cell 0 as Key and cell 1 as Value.
             style.GridColumnStyles.Add(column);
@@ -107,7 +107,7 @@ namespace Tallafen.FrmQuery
             this.panBottom.Controls.Add(this.lblOK);
             this.panBottom.Controls.SetChildIndex(this.lblExit, 0);
             this.panBottom.Controls.SetChildIndex(this.lblOK, 0);
-            this.lblExit.BackColor = Color.FromArgb(0x3d, 0x9f, 0xc6);
+            this.lblExit.BackColor = Color.FromArgb(61, 159, 198);
             this.lblExit.Font = new Font("Tahoma", 10f, FontStyle.Regular);
             this.lblExit.ForeColor = Color.Yellow;
             this.lblExit.Location = new Point(3, 6);
@@ -120,32 +120,32 @@ namespace Tallafen.FrmQuery
             this.label1.Size = new Size(70, 20);
             this.label1.Text = "编号/名称:";
             this.txtFilter.Font = new Font("Tahoma", 9f, FontStyle.Regular);
-            this.txtFilter.Location = new Point(0x58, 5);
+            this.txtFilter.Location = new Point(88, 5);
             this.txtFilter.MaxLength = 30;
             this.txtFilter.Name = "txtFilter";
-            this.txtFilter.Size = new Size(0x95, 0x15);
+            this.txtFilter.Size = new Size(149, 21);
             this.txtFilter.TabIndex = 13;
             this.txtFilter.TextChanged += new EventHandler(this.txtFilter_TextChanged);
-            this.dvGrid.BackgroundColor = Color.FromArgb(0x80, 0x80, 0x80);
+            this.dvGrid.BackgroundColor = Color.FromArgb(128, 128, 128);
             this.dvGrid.DataSource = this.bindingSource1;
             this.dvGrid.Font = new Font("Arial", 9f, FontStyle.Regular);
-            this.dvGrid.Location = new Point(3, 0x1f);
+            this.dvGrid.Location = new Point(3, 31);
             this.dvGrid.Name = "dvGrid";
             this.dvGrid.RowHeadersVisible = false;
-            this.dvGrid.Size = new Size(0xea, 0xe0);
+            this.dvGrid.Size = new Size(234, 224);
             this.dvGrid.TabIndex = 15;
             this.dvGrid.DoubleClick += new EventHandler(this.dvGrid_DoubleClick);
             this.lblOK.Font = new Font("Tahoma", 10f, FontStyle.Regular);
             this.lblOK.ForeColor = Color.Yellow;
-            this.lblOK.Location = new Point(0xab, 6);
+            this.lblOK.Location = new Point(171, 6);
             this.lblOK.Name = "lblOK";
-            this.lblOK.Size = new Size(0x42, 20);
+            this.lblOK.Size = new Size(66, 20);
             this.lblOK.TabIndex = 2;
             this.lblOK.Text = "确定[OK]";
             this.lblOK.Click += new EventHandler(this.lblOK_Click);
             base.AutoScaleDimensions = new SizeF(96f, 96f);
             base.AutoScaleMode = AutoScaleMode.Dpi;
-            base.ClientSize = new Size(240, 0x120);
+            base.ClientSize = new Size(240, 288);
             base.FormBorderStyle = FormBorderStyle.None;
             base.Location = new Point(0, 0);
             base.Name = "FrmFilter";
