@@ -11,7 +11,7 @@ namespace Tallafen.Bll
         {
             bool result = false;
             string pwd = password;
-            Dalyer.SqlCE.ExecuteReader(string.Format("select sUserID,sUserName,sStation,sAreaCode,sSiteType from tUser with(nolock) where sUserID='{0}' and sPassword='{1}'", Dalyer.SqlString(userid), Dalyer.SqlString(pwd)), delegate (DbDataReader dr) {
+            Dalyer.SqlCE.ExecuteReader(string.Format(QUERY_USER_P2, Dalyer.SqlString(userid), Dalyer.SqlString(pwd)), delegate (DbDataReader dr) {
                 if (dr.Read())
                 {
                     GlobalParam.TUser.sUserID = dr.GetString(0);

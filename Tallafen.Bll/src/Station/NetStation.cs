@@ -40,14 +40,14 @@ namespace Tallafen.Bll.Station
             if (!this.IsWayBillSaved(Dalyer.SqlString(wayBill.OrderNo), tWayBill.Fuction.入站扫描))
             {
                 wayBill.FuncType = tWayBill.Fuction.入站扫描;
-                string cmd = string.Format("insert into tRecordList (sFuncID,sOrderNo,sProTypeID,sReasonID,sStationID,sScanStationID,sTrafficID,sSellerID,sOperator,dOperatDate,sRemark,nWeight,sBagNo,iUped,sClass,sCarID) values('{0}','{1}','{2}','{3}','{4}','{5}','{6}','{7}','{8}','{9}','{10}','{11}','{12}',0,'{13}','{14}')", new object[] { wayBill.FuncId, Dalyer.SqlString(wayBill.OrderNo), Dalyer.SqlString(wayBill.ProTypeId), Dalyer.SqlString(wayBill.ReasonID), Dalyer.SqlString(wayBill.StationID), Dalyer.SqlString(GlobalParam.TUser.sStationID), Dalyer.SqlString(wayBill.TrafficID), Dalyer.SqlString(wayBill.SellerID), Dalyer.SqlString(wayBill.BillOper), wayBill.OperateDate, Dalyer.SqlString(wayBill.Remark), wayBill.Weight, Dalyer.SqlString(wayBill.BagNo), Dalyer.SqlString(wayBill.ClassID), Dalyer.SqlString(wayBill.CarID) });
+                string cmd = string.Format(INSERT_WAYBILL_P11, new object[] { wayBill.FuncId, Dalyer.SqlString(wayBill.OrderNo), Dalyer.SqlString(wayBill.ProTypeId), Dalyer.SqlString(wayBill.ReasonID), Dalyer.SqlString(wayBill.StationID), Dalyer.SqlString(GlobalParam.TUser.sStationID), Dalyer.SqlString(wayBill.TrafficID), Dalyer.SqlString(wayBill.SellerID), Dalyer.SqlString(wayBill.BillOper), wayBill.OperateDate, Dalyer.SqlString(wayBill.Remark), wayBill.Weight, Dalyer.SqlString(wayBill.BagNo), Dalyer.SqlString(wayBill.ClassID), Dalyer.SqlString(wayBill.CarID) });
                 Dalyer.SqlCE.ExecuteNonQuery(cmd, null);
             }
         }
 
         public void DelAllWayBill()
         {
-            Dalyer.SqlCE.ExecuteNonQuery("delete from tRecordList", null);
+            Dalyer.SqlCE.ExecuteNonQuery(DELETE_ALLWAYBILL_P0, null);
         }
 
         public void DeleteForNoUpedDays()
@@ -64,19 +64,19 @@ namespace Tallafen.Bll.Station
 
         public void DelWayBill(tWayBill.Fuction wayBillFunc)
         {
-            string cmd = string.Format("delete from tRecordList where sFuncID = '{0}'", tWayBill.GetFuncId(wayBillFunc));
+            string cmd = string.Format(DELETE_WAYBILL_P1, tWayBill.GetFuncId(wayBillFunc));
             Dalyer.SqlCE.ExecuteNonQuery(cmd, null);
         }
 
         public void DelWayBill(string wayBillNo, tWayBill.Fuction func)
         {
-            string cmd = string.Format("delete from tRecordList where sOrderNo = '{0}' and sFuncID = '{1}'", Dalyer.SqlString(wayBillNo), tWayBill.GetFuncId(func));
+            string cmd = string.Format(DELETE_WAYBILL_P2, Dalyer.SqlString(wayBillNo), tWayBill.GetFuncId(func));
             Dalyer.SqlCE.ExecuteNonQuery(cmd, null);
         }
 
         public void DelWayBillClass(string wayBillNo, tWayBill.Fuction func, string classID)
         {
-            string cmd = string.Format("delete from tRecordList where sOrderNo = '{0}' and sFuncID = '{1}' and sClass='{2}'", Dalyer.SqlString(wayBillNo), tWayBill.GetFuncId(func), Dalyer.SqlString(classID));
+            string cmd = string.Format(DELETE_WAYBILL_P3, Dalyer.SqlString(wayBillNo), tWayBill.GetFuncId(func), Dalyer.SqlString(classID));
             Dalyer.SqlCE.ExecuteNonQuery(cmd, null);
         }
 
@@ -100,7 +100,7 @@ namespace Tallafen.Bll.Station
         public IList<tWayBill> GetwayBill(string funcID)
         {
             IList<tWayBill> wayList = new List<tWayBill>();
-            string cmd = string.Format("SELECT sOrderNo,sCarID,nWeight,sClass FROM tRecordList where iUped=0 and sFuncID='{0}' order by iID desc", Dalyer.SqlString(funcID));
+            string cmd = string.Format(SELECT_WHOLEW_P1, Dalyer.SqlString(funcID));
             try
             {
                 Dalyer.SqlCE.ExecuteReader(cmd, delegate (DbDataReader dr) {
@@ -181,7 +181,7 @@ namespace Tallafen.Bll.Station
         {
             try
             {
-                Dalyer.SqlCE.ExecuteReader("select sStationID as StationID,sStationName as StationName from tStation with(nolock)", delegate (DbDataReader dr) {
+                Dalyer.SqlCE.ExecuteReader(SELECT_ALLSTATION_P0, delegate (DbDataReader dr) {
                     while (dr.Read())
                     {
                         tStation station = new tStation {
@@ -203,7 +203,7 @@ namespace Tallafen.Bll.Station
         {
             try
             {
-                string cmd = string.Format("select count(*) from tRecordList with(nolock) where sOrderNo = '{0}' and sFuncID = '{1}' and iUped=0", Dalyer.SqlString(wayBillID), tWayBill.GetFuncId(wayBillFunc));
+                string cmd = string.Format(SELECT_WAYBILL_COUNT_P2, Dalyer.SqlString(wayBillID), tWayBill.GetFuncId(wayBillFunc));
                 if (Convert.ToInt32(Dalyer.SqlCE.ExecuteScalar(cmd)) == 0)
                 {
                     return false;
@@ -231,7 +231,7 @@ namespace Tallafen.Bll.Station
 
         public tWayBill QueryWayBill(string wayBillNo, tWayBill.Fuction func)
         {
-            string cmd = string.Format("select sOrderNo as OrderNo,iUped as IsUped,dOperatDate as OperateDate,sStationID as StationID,sSellerID as SellerID from tRecordList with(nolock)  where sOrderNo = '{0}' and sFuncID = '{1}'", Dalyer.SqlString(wayBillNo), tWayBill.GetFuncId(func));
+            string cmd = string.Format(SELECT_WAYBILL_P2, Dalyer.SqlString(wayBillNo), tWayBill.GetFuncId(func));
             tWayBill way = Dalyer.SqlCE.ExecuteReaderToObject<tWayBill>(cmd);
             if (way != null)
             {
@@ -252,7 +252,7 @@ namespace Tallafen.Bll.Station
 
         private void Save(tWayBill wayBill)
         {
-            string cmd = string.Format("insert into tRecordList (sFuncID,sOrderNo,sProTypeID,sReasonID,sStationID,sScanStationID,sTrafficID,sSellerID,sOperator,dOperatDate,sRemark,nWeight,sBagNo,iUped,sClass,sCarID) values('{0}','{1}','{2}','{3}','{4}','{5}','{6}','{7}','{8}','{9}','{10}','{11}','{12}',0,'{13}','{14}')", new object[] { wayBill.FuncId, Dalyer.SqlString(wayBill.OrderNo), Dalyer.SqlString(wayBill.ProTypeId), Dalyer.SqlString(wayBill.ReasonID), Dalyer.SqlString(wayBill.StationID), Dalyer.SqlString(GlobalParam.TUser.sStationID), Dalyer.SqlString(wayBill.TrafficID), Dalyer.SqlString(wayBill.SellerID), Dalyer.SqlString(wayBill.BillOper), wayBill.OperateDate, Dalyer.SqlString(wayBill.Remark), wayBill.Weight, Dalyer.SqlString(wayBill.BagNo), Dalyer.SqlString(wayBill.ClassID), Dalyer.SqlString(wayBill.CarID) });
+            string cmd = string.Format(INSERT_WAYBILL_P11, new object[] { wayBill.FuncId, Dalyer.SqlString(wayBill.OrderNo), Dalyer.SqlString(wayBill.ProTypeId), Dalyer.SqlString(wayBill.ReasonID), Dalyer.SqlString(wayBill.StationID), Dalyer.SqlString(GlobalParam.TUser.sStationID), Dalyer.SqlString(wayBill.TrafficID), Dalyer.SqlString(wayBill.SellerID), Dalyer.SqlString(wayBill.BillOper), wayBill.OperateDate, Dalyer.SqlString(wayBill.Remark), wayBill.Weight, Dalyer.SqlString(wayBill.BagNo), Dalyer.SqlString(wayBill.ClassID), Dalyer.SqlString(wayBill.CarID) });
             Log.WriteLog("cmd:" + cmd);
             Dalyer.SqlCE.ExecuteNonQuery(cmd, null);
         }
