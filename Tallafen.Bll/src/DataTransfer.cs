@@ -74,15 +74,13 @@ namespace Tallafen.Bll
         {
             if (PDA.Connect())
             {
-                DateTime dt;
                 object udate = Dalyer.SqlCE.ExecuteScalar("SELECT max(ddate) FROM tUser  with(nolock)");
                 object stationdate = Dalyer.SqlCE.ExecuteScalar("SELECT max(ddate) FROM tStation  with(nolock)");
                 string maxUserDate = null;
                 string maxStationDate = null;
                 if (udate is DBNull)
                 {
-                    dt = DateTime.MinValue;
-                    maxUserDate = dt.ToString("yyyyMMdd HHmmss");
+                    maxUserDate = DateTime.MinValue.ToString("yyyyMMdd HHmmss");
                 }
                 else
                 {
@@ -90,8 +88,7 @@ namespace Tallafen.Bll
                 }
                 if (stationdate is DBNull)
                 {
-                    dt = DateTime.MinValue;
-                    maxStationDate = dt.ToString("yyyyMMdd HHmmss");
+                    maxStationDate = DateTime.MinValue.ToString("yyyyMMdd HHmmss");
                 }
                 else
                 {
@@ -132,8 +129,7 @@ namespace Tallafen.Bll
                 throw new Exception(Tallafen.Bll.Properties.Resources.Neterror);
             }
             ZenbeNia.Data.DALayer.BulkUpdateHandler act = null;
-            string post_no = string.Empty;
-            post_no = "SP";
+            string post_no = "SP";
             if (!string.IsNullOrEmpty(post_no))
             {
                 ZenbeNia.Data.DALayer.ReaderDelegateHandler handler = null;
@@ -150,7 +146,6 @@ namespace Tallafen.Bll
                         {
                             showMsg(string.Format(Tallafen.Bll.Properties.Resources.Uppackage, var.Value));
                         }
-                        IDALayer async = Dalyer.SqlAsync;
                         string cmd = string.Format(ClientXml.Instance.ConfigureList[var.Key].Value, var.Key);
                         if (handler == null)
                         {
@@ -186,7 +181,7 @@ namespace Tallafen.Bll
                                 sb.Append("<->");
                             };
                         }
-                        async.ExecuteReader(cmd, handler);
+                        Dalyer.SqlAsync.ExecuteReader(cmd, handler);
                     }
                     if (listID.Count > 0)
                     {

@@ -10,8 +10,7 @@ namespace Tallafen.Bll
         public static bool Valid(string userid, string password)
         {
             bool result = false;
-            string pwd = password;
-            Dalyer.SqlCE.ExecuteReader(string.Format(QUERY_USER_P2, Dalyer.SqlString(userid), Dalyer.SqlString(pwd)), delegate (DbDataReader dr) {
+            Dalyer.SqlCE.ExecuteReader(string.Format(QUERY_USER_P2, Dalyer.SqlString(userid), Dalyer.SqlString(password)), delegate (DbDataReader dr) {
                 if (dr.Read())
                 {
                     GlobalParam.TUser.sUserID = dr.GetString(0);
@@ -19,7 +18,7 @@ namespace Tallafen.Bll
                     GlobalParam.TUser.sStation = dr.GetString(2);
                     GlobalParam.TUser.sStationID = dr.GetString(3);
                     GlobalParam.TUser.sSiteType = dr.GetString(4);
-                    GlobalParam.TUser.sPwd = pwd;
+                    GlobalParam.TUser.sPwd = password;
                     result = true;
                 }
             });

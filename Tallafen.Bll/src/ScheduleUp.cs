@@ -55,8 +55,7 @@ namespace Tallafen.Bll
         private static void Run()
         {
             ///如果当前为自动上传
-            var intervalObj = ConfigLogic.Instance.GetParams<ConfigParam>().UpLoad;
-            if (!intervalObj)
+            if (!ConfigLogic.Instance.GetParams<ConfigParam>().UpLoad)
                 return;
 
             var str = ConfigLogic.Instance.GetParams<ConfigParam>().UpInterval;
@@ -71,7 +70,6 @@ namespace Tallafen.Bll
                 return;
             ////分钟换算为毫秒
             int MS = interval * 60000;
-            var operationTypeList = OperationTypes;
             while (true)
             {
                 // Marks the sleep window so Stop knows aborting here cannot cut an upload short.
@@ -85,7 +83,7 @@ namespace Tallafen.Bll
                 try
                 {
                     Log.WriteLog(string.Format("{0}=>等待上传---开始上传动作.", DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss")));
-                    DataTransfer.Instance.UpSync(operationTypeList, null);
+                    DataTransfer.Instance.UpSync(OperationTypes, null);
                     Log.WriteLog(string.Format("{0}=>等待上传---完成上传动作.", DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss")));
                 }
                 catch (Exception ex)

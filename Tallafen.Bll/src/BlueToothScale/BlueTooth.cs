@@ -51,12 +51,10 @@ namespace Tallafen.Bll.BlueToothScale
                 // BlueEntType is a comma-separated list of keys; each key must also exist as its
                 // own entry, whose value becomes the display text.
                 string[] scaleArr = ClientXml.Instance.ConfigureList["BlueEntType"].Value.Split(',');
-                string val;
                 foreach (string item in scaleArr)
                 {
-                    val = item;
                     lstKeyValue.Add(new tKeyValue {
-                        Key = val, Value = ClientXml.Instance.ConfigureList[val].Value
+                        Key = item, Value = ClientXml.Instance.ConfigureList[item].Value
                     });
                 }
             }
