@@ -27,7 +27,7 @@ namespace Tallafen.Bll.BlueToothScale
 
             if (ht.ContainsKey(companyname))
             {
-                absanalytic = (AbsScaleAnalytic)ht[companyname];
+                absanalytic = ht[companyname];
             }
             else
             {

@@ -110,7 +110,7 @@ namespace Tallafen.Bll.Station
                             OrderNo = dr.IsDBNull(0) ? "" : dr[0].ToString()
                         };
                         way.CarID = dr.IsDBNull(1) ? "" : dr[1].ToString();
-                        way.Weight = dr.IsDBNull(2) ? ((decimal) 0M) : decimal.Parse(dr[2].ToString());
+                        way.Weight = dr.IsDBNull(2) ? 0M : decimal.Parse(dr[2].ToString());
                         way.ClassID = dr.IsDBNull(3) ? "" : dr[3].ToString();
                         wayList.Add(way);
                     }
