@@ -33,7 +33,7 @@ namespace Tallafen.Bll
             this.webClient.SetLogicClass(new ClientLogic());
             this.webClient.URL = this.webURL = ConfigLogic.Instance.GetParams<ConfigParam>().WebservicesURL;
             this.POSID = ConfigLogic.Instance.GetParams<ConfigParam>().POSID;
-            this.webClient.Timeout = 0xea60;
+            this.webClient.Timeout = 60000;
         }
 
         public void DataDownload(List<string> downItem, MessageHandler showMsg)
