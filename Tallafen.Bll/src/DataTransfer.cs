@@ -135,23 +135,23 @@ namespace Tallafen.Bll
                 ZenbeNia.Data.DALayer.ReaderDelegateHandler handler = null;
                 List<long> listID = new List<long>();
                 StringBuilder sb = new StringBuilder();
-                KeyValuePair<string, string> var = new KeyValuePair<string, string>();
+                KeyValuePair<string, string> upItem = new KeyValuePair<string, string>();
                 try
                 {
                     Dalyer.SqlAsync.Open();
                     foreach (KeyValuePair<string, string> pair in upType)
                     {
-                        var = pair;
+                        upItem = pair;
                         if (showMsg != null)
                         {
-                            showMsg(string.Format(Tallafen.Bll.Properties.Resources.Uppackage, var.Value));
+                            showMsg(string.Format(Tallafen.Bll.Properties.Resources.Uppackage, upItem.Value));
                         }
-                        string cmd = string.Format(ClientXml.Instance.ConfigureList[var.Key].Value, var.Key);
+                        string cmd = string.Format(ClientXml.Instance.ConfigureList[upItem.Key].Value, upItem.Key);
                         if (handler == null)
                         {
                             handler = delegate (DbDataReader dr) {
                                 int fields = dr.FieldCount;
-                                bool b = false;
+                                bool keyWritten = false;
                                 while (dr.Read())
                                 {
                                     listID.Add(dr.GetInt64(0));
@@ -169,11 +169,11 @@ namespace Tallafen.Bll
                                     {
                                         Log.WriteLog("重量处理出错!", ex);
                                     }
-                                    if (!b)
+                                    if (!keyWritten)
                                     {
-                                        sb.Append(var.Key);
+                                        sb.Append(upItem.Key);
                                         sb.Append("=>");
-                                        b = true;
+                                        keyWritten = true;
                                     }
                                     sb.Append(string.Format(ClientXml.Instance.ConfigureList["UpFormat"].Value, objarray));
                                     sb.Append("\r\n");

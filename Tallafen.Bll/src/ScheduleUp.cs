@@ -58,12 +58,12 @@ namespace Tallafen.Bll
             if (!ConfigLogic.Instance.GetParams<ConfigParam>().UpLoad)
                 return;
 
-            var str = ConfigLogic.Instance.GetParams<ConfigParam>().UpInterval;
+            var upInterval = ConfigLogic.Instance.GetParams<ConfigParam>().UpInterval;
             int interval = 10;
-            if (!string.IsNullOrEmpty(str))
+            if (!string.IsNullOrEmpty(upInterval))
             {
                 // Minutes between uploads.
-                interval = int.Parse(str);
+                interval = int.Parse(upInterval);
             }
 
             if (interval == -1)

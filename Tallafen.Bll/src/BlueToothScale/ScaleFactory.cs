@@ -14,7 +14,7 @@ namespace Tallafen.Bll.BlueToothScale
         /// Caches one parser per name for the whole process. The Dictionary is not synchronized for
         /// concurrent callers.
         /// </summary>
-        private static Dictionary<string, AbsScaleAnalytic> ht = new Dictionary<string, AbsScaleAnalytic>();
+        private static Dictionary<string, AbsScaleAnalytic> analytics = new Dictionary<string, AbsScaleAnalytic>();
 
         /// <summary>
         /// 创建分析电子秤数据的对象
@@ -25,9 +25,9 @@ namespace Tallafen.Bll.BlueToothScale
         {
             AbsScaleAnalytic absanalytic = null;
 
-            if (ht.ContainsKey(companyname))
+            if (analytics.ContainsKey(companyname))
             {
-                absanalytic = ht[companyname];
+                absanalytic = analytics[companyname];
             }
             else
             {
@@ -37,7 +37,7 @@ namespace Tallafen.Bll.BlueToothScale
                 // An unknown name makes Type.GetType return null, so CreateInstance throws and
                 // nothing is cached.
                 absanalytic = (AbsScaleAnalytic)Activator.CreateInstance(Type.GetType(analyticTypeName, false));
-                ht.Add(companyname, absanalytic);
+                analytics.Add(companyname, absanalytic);
             }
 
             return absanalytic;
