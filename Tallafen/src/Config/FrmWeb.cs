@@ -93,7 +93,7 @@ namespace Tallafen.Config
             this.panBottom.Controls.Add(this.lblSave);
             this.panBottom.Controls.SetChildIndex(this.lblExit, 0);
             this.panBottom.Controls.SetChildIndex(this.lblSave, 0);
-            this.lblExit.BackColor = Color.FromArgb(0x3d, 0x9f, 0xc6);
+            this.lblExit.BackColor = Color.FromArgb(61, 159, 198);
             resources.ApplyResources(this.lblExit, "lblExit");
             this.lblExit.ForeColor = Color.Yellow;
             this.panMain.Controls.Add(this.txtURL);
