@@ -56,7 +56,6 @@ namespace ZenbeNia.Web.Client
                 // A table without keys is marked by its one shared command, run with the per-row ones.
                 if (_pk.Length == 0 && _upcommand.Length > 0)
                     ParamsCollection.Add(_upcommand);
-                List<Int32> _pkIndex = new List<Int32>(_pk.Length);
                 // Per-row key filters are appended as " and k='v'", so a where clause must exist
                 // first.
                 if (_upcommand.Length > 0 && _pk.Length > 0 && _upcommand.IndexOf("where", StringComparison.OrdinalIgnoreCase) == -1)
@@ -360,7 +359,6 @@ namespace ZenbeNia.Web.Client
 
             foreach (TableEntity table in tables)
             {
-                ZenbeNia.Data.DALayer.BulkUpdateHandler handler = null;
                 int rowscount = table.Rows.Count;
                 // Empty tables are skipped, which also keeps the percent calculation from dividing
                 // by zero.
@@ -414,7 +412,6 @@ namespace ZenbeNia.Web.Client
                                 foreach (TableEntity.RowEntity row in table.Rows)
                                 {
                                     int fieldlen = row.Field.Count;
-                                    StringBuilder sb = new StringBuilder();
                                     List<object> fields = new List<object>();
 
                                     for (int i = 0; i < fieldlen; i++)
@@ -467,7 +464,7 @@ namespace ZenbeNia.Web.Client
                     }
                 }
 
-                _dal.BulkOption(handler = (cmd) =>
+                _dal.BulkOption((cmd) =>
                 {
                     foreach (TableEntity.RowEntity row in table.Rows)
                     {

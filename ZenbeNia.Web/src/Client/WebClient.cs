@@ -690,11 +690,9 @@ namespace ZenbeNia.Web.Client
         /// <returns></returns>
         public string Online()
         {
-            string result = string.Empty;
-
             try
             {
-                string msg = _server.GetDateTime();
+                _server.GetDateTime();
             }
             catch (System.Net.WebException ex)
             {
