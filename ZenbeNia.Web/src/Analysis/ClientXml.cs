@@ -119,10 +119,10 @@ namespace ZenbeNia.Web.Analysis
 
                 _downList = new Dictionary<string, Down>();
 
-                XmlNodeList list = xmlDoc.SelectNodes("//Client//Down//Table");
-                if (list != null)
+                XmlNodeList downTables = xmlDoc.SelectNodes("//Client//Down//Table");
+                if (downTables != null)
                 {
-                    foreach (XmlNode xn in list)
+                    foreach (XmlNode xn in downTables)
                     {
                         string key = xn.Attributes["ClientName"].Value;
 
@@ -151,10 +151,10 @@ namespace ZenbeNia.Web.Analysis
 
                 _upList = new Dictionary<string, Up>();
 
-                XmlNodeList list2 = xmlDoc.SelectNodes("//Client//Up//Table");
-                if (list2 != null)
+                XmlNodeList upTables = xmlDoc.SelectNodes("//Client//Up//Table");
+                if (upTables != null)
                 {
-                    foreach (XmlNode xn in list2)
+                    foreach (XmlNode xn in upTables)
                     {
                         
                         Up up = new Up(xn.Attributes["Name"].Value,xn.InnerText);
@@ -178,10 +178,10 @@ namespace ZenbeNia.Web.Analysis
 
                 _configure = new Dictionary<string, Configure>();
 
-                XmlNodeList list3 = xmlDoc.SelectNodes("//Client//Configure//Tag");
-                if (list3 != null)
+                XmlNodeList tags = xmlDoc.SelectNodes("//Client//Configure//Tag");
+                if (tags != null)
                 {
-                    foreach (XmlNode xn in list3)
+                    foreach (XmlNode xn in tags)
                     {
                         Configure config = new Configure(xn.Attributes["Name"].Value, xn.Attributes["Value"].Value);
                         _configure.Add(xn.Attributes["Name"].Value, config);

@@ -439,14 +439,14 @@ namespace ZenbeNia.Web.Client
                 StringBuilder dataname = new StringBuilder();
                 if (splitarray[0] == "__Default" && splitarray.Length >= 2)
                 {
-                    string[] splitarray2 = splitarray[1].Split(';');
-                    foreach (string strs in splitarray2)
+                    string[] requests = splitarray[1].Split(';');
+                    foreach (string request in requests)
                     {
-                        string temp01 = strs.TrimStart('{').TrimEnd('}');
+                        string entry = request.TrimStart('{').TrimEnd('}');
 
-                        string temp02 = temp01.Split(':')[0];
+                        string key = entry.Split(':')[0];
 
-                        dataname.Append(string.Format("{0},", xml.DownList[temp02].Value));
+                        dataname.Append(string.Format("{0},", xml.DownList[key].Value));
                     }
                 }
 
