@@ -49,7 +49,7 @@ namespace ZenbeNia.Device
 			{
 				// Resource names come from the enum name in lower case, e.g.
 				// "ZenbeNia.Device.Resources.beep.wav" for a member named Beep.
-				string soundname = string.Format("ZenbeNia.Device.Resources.{0}.wav", ((SoundType)stype).ToString().ToLower());
+				string soundname = string.Format("ZenbeNia.Device.Resources.{0}.wav", stype.ToString().ToLower());
 
 				// If the resource is missing, CopyTo throws.
 				System.IO.MemoryStream s = new System.IO.MemoryStream();

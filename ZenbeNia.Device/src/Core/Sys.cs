@@ -135,7 +135,7 @@ namespace ZenbeNia.Device.Core
         /// </summary>
         public static int GetAutoSleepstatus()
         {
-            return (int)HardInterface.PosModule.SpAutosleepState();
+            return HardInterface.PosModule.SpAutosleepState();
         }
         /// <summary>
         /// 设置系统睡眠
@@ -144,11 +144,11 @@ namespace ZenbeNia.Device.Core
         /// <returns>设置成功</returns>
         public static int AutoSleep(bool Enabled)
         {
-            // Each branch returns the native result cast to int.
+            // Each branch returns the native result.
             if (Enabled)
-                return (int)HardInterface.PosModule.SpAutoSleepEN();
+                return HardInterface.PosModule.SpAutoSleepEN();
             else
-                return (int)HardInterface.PosModule.SpAutoSleepDI();
+                return HardInterface.PosModule.SpAutoSleepDI();
         }
         /// <summary>
         /// 系统进入熄屏状态
@@ -156,7 +156,7 @@ namespace ZenbeNia.Device.Core
         /// <returns>进入设置成功</returns>
         public static int EnterSleep()
         {
-            return (int)HardInterface.PosModule.SpSleep();
+            return HardInterface.PosModule.SpSleep();
         }
         public static void ControlLoader(int funcionID)
         {
@@ -168,7 +168,7 @@ namespace ZenbeNia.Device.Core
         /// <returns>成功</returns>
         public static int LCDOpen()
         {
-            return (int)HardInterface.PosModule.SpOpenLCD();
+            return HardInterface.PosModule.SpOpenLCD();
         }
         /// <summary>
         /// 设置LCD背光关
@@ -176,7 +176,7 @@ namespace ZenbeNia.Device.Core
         /// <returns>成功</returns>
         public static int LCDClose()
         {
-            return (int)HardInterface.PosModule.SpCloseLCD();
+            return HardInterface.PosModule.SpCloseLCD();
         }
         /// <summary>
         /// 驱动震动电机
@@ -220,7 +220,7 @@ namespace ZenbeNia.Device.Core
         public static int SetSleeptime(uint time)
         {
             // Per the summary, a value under 30 seconds suspends automatic sleep.
-            return (int)HardInterface.PosModule.SpSetSleepTime(time);
+            return HardInterface.PosModule.SpSetSleepTime(time);
         }
         /// <summary>
         /// 获取手机睡眠时间
@@ -228,7 +228,7 @@ namespace ZenbeNia.Device.Core
         /// <returns>当前时间，单位秒</returns>
         public static int GetSleeptime()
         {
-            return (int)HardInterface.PosModule.SpGetSleepTime();
+            return HardInterface.PosModule.SpGetSleepTime();
         }
         /// <summary>
         /// 获取PDA的型号
@@ -275,7 +275,7 @@ namespace ZenbeNia.Device.Core
         /// </summary>
         public static int GetSystemVolumn()
         {
-            return (int)HardInterface.PosModule.SpGetSystemVol();
+            return HardInterface.PosModule.SpGetSystemVol();
         }
 
         /// <summary>
