@@ -149,9 +149,9 @@ namespace ZenbeNia.Device.Net
             if (msgHandler != IntPtr.Zero)
             {
                 // Each notifier first sends a window message synchronously to msgHandler when one
-                // is set, then raises its event. Connecting sends 0x451 with both parameters zero
+                // is set, then raises its event. Connecting sends both parameters as zero
                 // and passes -1 as the signal.
-                Microsoft.WindowsCE.Forms.Message myUsefulMessage = Microsoft.WindowsCE.Forms.Message.Create(msgHandler,0x451,
+                Microsoft.WindowsCE.Forms.Message myUsefulMessage = Microsoft.WindowsCE.Forms.Message.Create(msgHandler, MessageValue.Connecting,
                        IntPtr.Zero,IntPtr.Zero);
                 MessageWindow.SendMessage(ref myUsefulMessage);
             }
@@ -165,9 +165,9 @@ namespace ZenbeNia.Device.Net
         {
             if (msgHandler != IntPtr.Zero)
             {
-                // LParam carries the signal level, as 0x455 does, or -101 for Wifi.
+                // LParam carries the signal level, as SemaphoreChange does, or -101 for Wifi.
                 int semaphore = this.CurrentSemaphore;
-                Microsoft.WindowsCE.Forms.Message myUsefulMessage = Microsoft.WindowsCE.Forms.Message.Create(msgHandler, 0x452,
+                Microsoft.WindowsCE.Forms.Message myUsefulMessage = Microsoft.WindowsCE.Forms.Message.Create(msgHandler, MessageValue.Connected,
                     IntPtr.Zero, new IntPtr(semaphore < 0 ? semaphore : (int)GetSemaphore(semaphore)));
                 MessageWindow.SendMessage(ref myUsefulMessage);
             }
@@ -181,7 +181,7 @@ namespace ZenbeNia.Device.Net
         {
             if (msgHandler != IntPtr.Zero)
             {
-                Microsoft.WindowsCE.Forms.Message myUsefulMessage = Microsoft.WindowsCE.Forms.Message.Create(msgHandler, 0x453,
+                Microsoft.WindowsCE.Forms.Message myUsefulMessage = Microsoft.WindowsCE.Forms.Message.Create(msgHandler, MessageValue.DisConnecting,
                     IntPtr.Zero, IntPtr.Zero);
                 MessageWindow.SendMessage(ref myUsefulMessage);
             }
@@ -195,7 +195,7 @@ namespace ZenbeNia.Device.Net
         {
             if (msgHandler != IntPtr.Zero)
             {
-                Microsoft.WindowsCE.Forms.Message myUsefulMessage = Microsoft.WindowsCE.Forms.Message.Create(msgHandler, 0x454,
+                Microsoft.WindowsCE.Forms.Message myUsefulMessage = Microsoft.WindowsCE.Forms.Message.Create(msgHandler, MessageValue.DisConnected,
                     IntPtr.Zero, IntPtr.Zero);
                 MessageWindow.SendMessage(ref myUsefulMessage);
             }
@@ -209,8 +209,8 @@ namespace ZenbeNia.Device.Net
         {
             if (msgHandler != IntPtr.Zero)
             {
-                // Sends 0x455 (SemaphoreChange); the new SemaphoreType value travels in LParam.
-                Microsoft.WindowsCE.Forms.Message myUsefulMessage = Microsoft.WindowsCE.Forms.Message.Create(msgHandler, 0x455,
+                // Sends SemaphoreChange; the new SemaphoreType value travels in LParam.
+                Microsoft.WindowsCE.Forms.Message myUsefulMessage = Microsoft.WindowsCE.Forms.Message.Create(msgHandler, MessageValue.SemaphoreChange,
                     IntPtr.Zero, new IntPtr((int)semValue));
                 MessageWindow.SendMessage(ref myUsefulMessage);
             }

@@ -20,7 +20,7 @@ namespace ZenbeNia.Device.Net
         internal PingOptions(IcmpEchoReply reply)
         {
             this.ttl = reply.ttl;
-            this.dontFragment = (reply.flags & 2) > 0;
+            this.dontFragment = (reply.flags & IPOptions.DontFragmentFlag) > 0;
         }
 
         public PingOptions(int ttl, bool dontFragment)
