@@ -185,8 +185,8 @@ namespace ZenbeNia.Device.Battery
 					{
 						if (msgHandler != IntPtr.Zero)
 						{
-							Message messagea = Message.Create(msgHandler, MessageValue.BatteryCompleted, new IntPtr((int)power), new IntPtr(5));
-							MessageWindow.SendMessage(ref messagea);
+							Message message = Message.Create(msgHandler, MessageValue.BatteryCompleted, new IntPtr((int)power), new IntPtr(5));
+							MessageWindow.SendMessage(ref message);
 						}
 						if (batcompleted != null)
 						{
@@ -204,8 +204,8 @@ namespace ZenbeNia.Device.Battery
 						}
 						if (msgHandler != IntPtr.Zero)
 						{
-							Message messagea = Message.Create(msgHandler, MessageValue.BatteryCompleted, IntPtr.Zero, new IntPtr(3));
-							MessageWindow.SendMessage(ref messagea);
+							Message message = Message.Create(msgHandler, MessageValue.BatteryCompleted, IntPtr.Zero, new IntPtr(3));
+							MessageWindow.SendMessage(ref message);
 						}
 					}
 					lastValue = v;
@@ -227,8 +227,8 @@ namespace ZenbeNia.Device.Battery
 								}
 								if (msgHandler != IntPtr.Zero)
 								{
-									Message messagea = Message.Create(msgHandler, MessageValue.BatteryChanged, IntPtr.Zero, new IntPtr( 4));
-									MessageWindow.SendMessage(ref messagea);
+									Message message = Message.Create(msgHandler, MessageValue.BatteryChanged, IntPtr.Zero, new IntPtr( 4));
+									MessageWindow.SendMessage(ref message);
 								}
 								break;
 							case BatvalueEnum.Normal:
@@ -238,8 +238,8 @@ namespace ZenbeNia.Device.Battery
 								}
 								if (msgHandler != IntPtr.Zero)
 								{
-									Message messagea = Message.Create(msgHandler, MessageValue.BatteryChanged, IntPtr.Zero, new IntPtr( 3));
-									MessageWindow.SendMessage(ref messagea);
+									Message message = Message.Create(msgHandler, MessageValue.BatteryChanged, IntPtr.Zero, new IntPtr( 3));
+									MessageWindow.SendMessage(ref message);
 								}
 								break;
 							case BatvalueEnum.Low:
@@ -249,8 +249,8 @@ namespace ZenbeNia.Device.Battery
 								}
 								if (msgHandler != IntPtr.Zero)
 								{
-									Message messagea = Message.Create(msgHandler, MessageValue.BatteryChanged, IntPtr.Zero, new IntPtr( 2));
-									MessageWindow.SendMessage(ref messagea);
+									Message message = Message.Create(msgHandler, MessageValue.BatteryChanged, IntPtr.Zero, new IntPtr( 2));
+									MessageWindow.SendMessage(ref message);
 								}
 								break;
 							case BatvalueEnum.xLow:
@@ -260,8 +260,8 @@ namespace ZenbeNia.Device.Battery
 								}
 								if (msgHandler != IntPtr.Zero)
 								{
-									Message messagea = Message.Create(msgHandler, MessageValue.BatteryLowBattery, IntPtr.Zero, new IntPtr( 1));
-									MessageWindow.SendMessage(ref messagea);
+									Message message = Message.Create(msgHandler, MessageValue.BatteryLowBattery, IntPtr.Zero, new IntPtr( 1));
+									MessageWindow.SendMessage(ref message);
 								}
 								// The low-battery warning is raised once, until the device is on AC again.
 								if (!warning)
@@ -293,8 +293,8 @@ namespace ZenbeNia.Device.Battery
 							//power change
 							if (msgHandler != IntPtr.Zero)
 							{
-								Message messagea = Message.Create(msgHandler, MessageValue.BatteryChanged, new IntPtr((int)power), new IntPtr((int)v));
-								MessageWindow.SendMessage(ref messagea);
+								Message message = Message.Create(msgHandler, MessageValue.BatteryChanged, new IntPtr((int)power), new IntPtr((int)v));
+								MessageWindow.SendMessage(ref message);
 							}
                             lastPower = (PowerStatus)result;
 							lastValue = v;

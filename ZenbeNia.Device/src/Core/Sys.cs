@@ -55,10 +55,10 @@ namespace ZenbeNia.Device.Core
         {
             // Native FindWindow takes the class name first, so "HHTaskBar" is matched as a window
             // class. Zero means no such window, and nothing is changed.
-            int num = Sys.FindWindow("HHTaskBar", null);
-            if (num != 0)
+            int hwnd = Sys.FindWindow("HHTaskBar", null);
+            if (hwnd != 0)
             {
-                Sys.ShowWindow(num, show ? SW_SHOW : SW_HIDE);
+                Sys.ShowWindow(hwnd, show ? SW_SHOW : SW_HIDE);
             }
         }
         public static void BlueManagerVisible(bool show)

@@ -333,7 +333,7 @@ namespace ZenbeNia.Device.Net
             TcpClient tc = new TcpClient();
             try
             {
-                bool _connected = false;
+                bool connected = false;
                 // Each call has its own event, set by the worker when it finishes.
                 ManualResetEvent mr = new ManualResetEvent(false);
                 // The connect runs on a pool thread so that the wait below can cap it at 5 s.
@@ -343,11 +343,11 @@ namespace ZenbeNia.Device.Net
                     {
                         TcpClient _tc=(TcpClient)obj;
                         _tc.Connect(IPAddress.Parse(ipaddress), port);
-                        _connected = true;
+                        connected = true;
                     }
                     catch
                     {
-                        _connected = false;
+                        connected = false;
                     }
                     finally
                     {
@@ -359,7 +359,7 @@ namespace ZenbeNia.Device.Net
                 // On timeout result stays false even if the worker connects later.
                 if (mr.WaitOne(5000, false))
                 {
-                    result = _connected;
+                    result = connected;
                 }
                 // With sendMessage, exactly one of OnConnected or OnDisConnected is raised per
                 // call.

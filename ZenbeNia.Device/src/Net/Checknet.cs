@@ -29,7 +29,7 @@ namespace ZenbeNia.Device.Net
                 ipOrname = string.Format("{0};{1}", ipOrname, IP);
 
 
-            bool flag = false;
+            bool online = false;
 
             if (PosModule.SpQueryConnections() == (int) NetType.Wifi)
                 return true;
@@ -37,9 +37,9 @@ namespace ZenbeNia.Device.Net
             if (string.IsNullOrEmpty(ipOrname))
             {
                 Log.WriteLog("连线:211.139.168.218");
-                flag = CPing.IsOnline("211.139.168.218");
-                if (flag)
-                    return flag;
+                online = CPing.IsOnline("211.139.168.218");
+                if (online)
+                    return online;
                 else
                     ipOrname = IP;
             }
@@ -71,8 +71,8 @@ namespace ZenbeNia.Device.Net
                     }
                     if (!string.IsNullOrEmpty(ip))
                     {
-                        flag = CPing.IsOnline(ip);
-                        if (flag)
+                        online = CPing.IsOnline(ip);
+                        if (online)
                             break;
                     }
                 }
@@ -85,7 +85,7 @@ namespace ZenbeNia.Device.Net
             }
 
             // False when no host answered or every lookup failed.
-            return flag;
+            return online;
         }
     }
 }

@@ -175,7 +175,7 @@ namespace ZenbeNia.Device.Net
                 }
             }
 
-            int row;
+            int count;
             
             lock (_optionQueue)
             {
@@ -187,10 +187,10 @@ namespace ZenbeNia.Device.Net
                     _optionQueue.Add(opt);
                 }
 
-                row = _optionQueue.Count;
-                if (row > 0 && opt != _optionQueue[row - 1])
+                count = _optionQueue.Count;
+                if (count > 0 && opt != _optionQueue[count - 1])
                 {
-                    _optionQueue.RemoveAt(row - 1);
+                    _optionQueue.RemoveAt(count - 1);
                 }
             }
 
@@ -244,7 +244,7 @@ namespace ZenbeNia.Device.Net
                                     }
                                     else
                                     {
-                                        int sysobj = 0;
+                                        int signal = 0;
                                         OnConnecting("Connection is start.");
 
                                         // Up to three dial attempts. Each one first drops any
@@ -256,7 +256,7 @@ namespace ZenbeNia.Device.Net
 
                                             PosModule.SpGPRSDisConnect();
 
-                                            PosModule.SpGPRSConnect(ref sysobj);
+                                            PosModule.SpGPRSConnect(ref signal);
 
                                             if (IsOnline())
                                             {

@@ -264,8 +264,8 @@ namespace ZenbeNia.Device.Net
                 oldSemaph = semaph;
                 if (_semaphorechanged != null)
                 {
-                    var temp = _semaphorechanged.GetInvocationList();
-                    ((NetworkSemaphoreHandler)temp[temp.Length - 1])(semaph);
+                    var handlers = _semaphorechanged.GetInvocationList();
+                    ((NetworkSemaphoreHandler)handlers[handlers.Length - 1])(semaph);
                 }
             }
         }
@@ -509,7 +509,7 @@ namespace ZenbeNia.Device.Net
                               #region 循环3次拨号
                               int times = 0;    //如果失败了再拨号三次
                               ShowMessage(string.Format("正在拨号,请稍后...[{0}]",times+1));
-                              int why = -1;
+                              int onlineStatus = -1;
                               // Up to three attempts, each hanging up first so every dial starts
                               // from a dropped link. A full failure waits 3 × 8 s = 24 s on top of
                               // dial time.
@@ -526,15 +526,15 @@ namespace ZenbeNia.Device.Net
                                   // With ping disabled, the first dial counts as success whatever
                                   // it returned.
                                   if (!_canPing)
-                                      why = 0;
+                                      onlineStatus = 0;
                                   else
-                                    why = IsOnline();
+                                    onlineStatus = IsOnline();
 
-                                  if (why == 0) break;
+                                  if (onlineStatus == 0) break;
                                   Thread.Sleep(_Timeout);  
                               } while (++times<3);
                               #endregion
-                              if (why == 0)
+                              if (onlineStatus == 0)
                               {
                                   ShowMessage("拨号完成!");
                                   isConnect = true;
