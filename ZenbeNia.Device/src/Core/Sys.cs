@@ -199,8 +199,6 @@ namespace ZenbeNia.Device.Core
         /// <returns>iccid</returns>
         public static string SimcardMSI()
         {
-            string simcid;
-
             byte[] buffer = new byte[50];
             // -1 from the native read means no value; otherwise the buffer is decoded like
             // SerialNumber.
@@ -208,8 +206,7 @@ namespace ZenbeNia.Device.Core
                 return string.Empty;
             else
             {
-                simcid = System.Text.Encoding.ASCII.GetString(buffer, 0, 50);
-                return simcid.TrimEnd('\0');
+                return System.Text.Encoding.ASCII.GetString(buffer, 0, 50).TrimEnd('\0');
             }
         }
         /// <summary>

@@ -15,9 +15,7 @@ namespace ZenbeNia.Device.Net
             if (PosModule.SpQueryConnections() == (int) NetType.Wifi)
                 return true;
 
-            byte[] b = Encoding.ASCII.GetBytes(IP);
-            int i = PosModule.SpIsOnConnect(b);
-            if (i == 0)
+            if (PosModule.SpIsOnConnect(Encoding.ASCII.GetBytes(IP)) == 0)
             {
                 return true;
             }

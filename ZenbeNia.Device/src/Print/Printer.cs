@@ -36,8 +36,7 @@ namespace ZenbeNia.Device.Print
         {
             // Encoding.Default is the device's current ANSI code page, so the printer receives
             // text in that encoding.
-            byte[] b = Encoding.Default.GetBytes(data);
-            PosModule.SpPrinter(b);
+            PosModule.SpPrinter(Encoding.Default.GetBytes(data));
         }
 
     }
