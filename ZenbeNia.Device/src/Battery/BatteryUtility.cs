@@ -185,7 +185,7 @@ namespace ZenbeNia.Device.Battery
 					{
 						if (msgHandler != IntPtr.Zero)
 						{
-							Message message = Message.Create(msgHandler, MessageValue.BatteryCompleted, new IntPtr((int)power), new IntPtr(5));
+							Message message = Message.Create(msgHandler, MessageValue.BatteryCompleted, new IntPtr((int)power), new IntPtr((int)BatvalueEnum.xHigh));
 							MessageWindow.SendMessage(ref message);
 						}
 						if (batcompleted != null)
@@ -204,7 +204,7 @@ namespace ZenbeNia.Device.Battery
 						}
 						if (msgHandler != IntPtr.Zero)
 						{
-							Message message = Message.Create(msgHandler, MessageValue.BatteryCompleted, IntPtr.Zero, new IntPtr(3));
+							Message message = Message.Create(msgHandler, MessageValue.BatteryCompleted, IntPtr.Zero, new IntPtr((int)BatvalueEnum.Normal));
 							MessageWindow.SendMessage(ref message);
 						}
 					}
@@ -227,7 +227,7 @@ namespace ZenbeNia.Device.Battery
 								}
 								if (msgHandler != IntPtr.Zero)
 								{
-									Message message = Message.Create(msgHandler, MessageValue.BatteryChanged, IntPtr.Zero, new IntPtr( 4));
+									Message message = Message.Create(msgHandler, MessageValue.BatteryChanged, IntPtr.Zero, new IntPtr((int)BatvalueEnum.High));
 									MessageWindow.SendMessage(ref message);
 								}
 								break;
@@ -238,7 +238,7 @@ namespace ZenbeNia.Device.Battery
 								}
 								if (msgHandler != IntPtr.Zero)
 								{
-									Message message = Message.Create(msgHandler, MessageValue.BatteryChanged, IntPtr.Zero, new IntPtr( 3));
+									Message message = Message.Create(msgHandler, MessageValue.BatteryChanged, IntPtr.Zero, new IntPtr((int)BatvalueEnum.Normal));
 									MessageWindow.SendMessage(ref message);
 								}
 								break;
@@ -249,7 +249,7 @@ namespace ZenbeNia.Device.Battery
 								}
 								if (msgHandler != IntPtr.Zero)
 								{
-									Message message = Message.Create(msgHandler, MessageValue.BatteryChanged, IntPtr.Zero, new IntPtr( 2));
+									Message message = Message.Create(msgHandler, MessageValue.BatteryChanged, IntPtr.Zero, new IntPtr((int)BatvalueEnum.Low));
 									MessageWindow.SendMessage(ref message);
 								}
 								break;
@@ -260,7 +260,7 @@ namespace ZenbeNia.Device.Battery
 								}
 								if (msgHandler != IntPtr.Zero)
 								{
-									Message message = Message.Create(msgHandler, MessageValue.BatteryLowBattery, IntPtr.Zero, new IntPtr( 1));
+									Message message = Message.Create(msgHandler, MessageValue.BatteryLowBattery, IntPtr.Zero, new IntPtr((int)BatvalueEnum.xLow));
 									MessageWindow.SendMessage(ref message);
 								}
 								// The low-battery warning is raised once, until the device is on AC again.
