@@ -304,17 +304,17 @@ namespace ZenbeNia.Ord.Control
         }
 
         /// <summary>
-        /// Key 113 moves focus to the next control. Key 8 deletes the row when CanDelete is set.
+        /// F2 moves focus to the next control. Back deletes the row when CanDelete is set.
         /// Any other key on a valid cell marks the next cell change as keyboard-driven.
         /// </summary>
         protected override void OnKeyDown(KeyEventArgs kea)
         {
-            if (kea.KeyValue == 113)
+            if (kea.KeyValue == (int)Keys.F2)
             {
                 this.Parent.SelectNextControl(this, true, true, false, true);
                 return;
             }
-            else if (this.boolDelete && kea.KeyValue == 8 && this.CurrentRowIndex >= 0)
+            else if (this.boolDelete && kea.KeyValue == (int)Keys.Back && this.CurrentRowIndex >= 0)
             {
                 // cea.Cancel is still false at this point, so the test on it below never blocks
                 // the prompt.
@@ -412,16 +412,16 @@ namespace ZenbeNia.Ord.Control
 
         /// <summary>
         /// Arrow keys hand focus back to the grid and replay the key so the grid moves cells, but
-        /// only after a validation that passed. Key 116 reverts the cell.
+        /// only after a validation that passed. F5 reverts the cell.
         /// </summary>
         private void _editBox_KeyUp(object sender, KeyEventArgs e)
         {
             switch (e.KeyValue)
             {
-                case 37:	//left
-                case 38:	//up
-                case 39:	//right
-                case 40:	//down
+                case (int)Keys.Left:
+                case (int)Keys.Up:
+                case (int)Keys.Right:
+                case (int)Keys.Down:
                     this.Focus();
                     if (this.ValidEdit)
                     {
@@ -429,7 +429,7 @@ namespace ZenbeNia.Ord.Control
                         this.OnKeyUp(e);
                     }
                     break;
-                case 116:
+                case (int)Keys.F5:
                     this.RestoreValue();
                     break;
                 default:

@@ -70,9 +70,9 @@ namespace ZenbeNia.Ord.Control
                 case (int)System.Windows.Forms.Keys.F20: //开始键 HScan
                     this.HScan();
                     break;
-                // ShiftKey and key value 130 share one handler.
+                // ShiftKey and F19 share one handler.
                 case (int)System.Windows.Forms.Keys.ShiftKey:
-                case 130: //Null键
+                case (int)System.Windows.Forms.Keys.F19: //Null键
                     this.HJinHao();
                     break;
                 default:

@@ -83,33 +83,33 @@ namespace ZenbeNia.Ord.Control
             {
                 default:
                     break;
-                case 13: // 回车
+                case (int)Keys.Enter: // 回车
                     this.HOK();
                     break;
-                case 112: // F1
+                case (int)Keys.F1:
                     this.HF1();
                     break;
-                case 113: // F2
+                case (int)Keys.F2:
                     this.HF2();
                     break;
-                case 114: // F3
+                case (int)Keys.F3:
                     this.HF3();
                     break;
-                case 115: // F4
+                case (int)Keys.F4:
                     this.HF4();
                     break;
-                // Key code 130 shares the Shift handler.
-                case 16: // 上档键(SHIFT)
-                case 130:
+                // F19 shares the Shift handler.
+                case (int)Keys.ShiftKey: // 上档键(SHIFT)
+                case (int)Keys.F19:
                     this.HJinHao();
                     break;
-                case 131: // 扫描按键
+                case (int)Keys.F20: // 扫描按键
                     HScan();
                     break;
-                case 116: // F5主菜单快捷键
+                case (int)Keys.F5: // F5主菜单快捷键
                     Home();
                     break;
-                case 27: // Esc关闭快捷键
+                case (int)Keys.Escape: // Esc关闭快捷键
                     HExit();
                     break;
             }

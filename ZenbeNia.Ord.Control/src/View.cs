@@ -84,7 +84,7 @@ namespace ZenbeNia.Ord.Control
                     this.HScan();
                     break;
                 case (int)System.Windows.Forms.Keys.ShiftKey:
-                case 130: //Null键
+                case (int)System.Windows.Forms.Keys.F19: //Null键
                     this.HJinHao();
                     break;
                 default:

@@ -115,16 +115,16 @@ namespace ZenbeNia.Ord.Control.Transparent
             // The search wraps, honors tab stops and skips nested children. Enter raises Click.
             switch (e.KeyValue)
             {
-                case 37:
-                case 38:
+                case (int)Keys.Left:
+                case (int)Keys.Up:
                     this.Parent.SelectNextControl(this, false, true, false, true);
                     break;
-                case 39:
-                case 40:
+                case (int)Keys.Right:
+                case (int)Keys.Down:
                     this.Parent.SelectNextControl(this, true, true, false, true);
                     break;
 
-                case 13:
+                case (int)Keys.Enter:
                     // This goes through the override, so the button takes focus first. Click
                     // handlers receive null event args.
                     OnClick(null);

@@ -147,19 +147,19 @@ namespace ZenbeNia.Ord.Control.Transparent
         protected override void OnKeyDown(KeyEventArgs e)
         {
             base.OnKeyDown(e);
-            // These are raw key codes. Left and Up move to the previous tab stop and Right and
+            // Left and Up move to the previous tab stop and Right and
             // Down to the next, within the same parent, wrapping at the ends.
             switch (e.KeyValue)
             {
-                case 37:    // Left
-                case 38:    // Up
+                case (int)Keys.Left:
+                case (int)Keys.Up:
                     this.Parent.SelectNextControl(this, false, true, false, true);
                     break;
-                case 39:    // Right
-                case 40:    // Down
+                case (int)Keys.Right:
+                case (int)Keys.Down:
                     this.Parent.SelectNextControl(this, true, true, false, true);
                     break;
-                case 13:    // Enter
+                case (int)Keys.Enter:
                     // Enter acts as a click, with null event data, so Click handlers must not read
                     // their EventArgs.
                     OnClick(null);
