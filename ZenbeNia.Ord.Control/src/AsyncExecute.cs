@@ -105,13 +105,13 @@ namespace ZenbeNia.Ord.Control
             {
                 Log.WriteLog(ex);
                 //异常就停止
-                this.Invoke(new ChangeMsgHandler(Abort), string.Format("{0}[失败]", this.TITLE) + "" + "\n" + ex.Message, ex.AlarmIcon,false);
+                this.Invoke(new ChangeMsgHandler(Abort), string.Format("{0}[失败]", this.TITLE) + "\n" + ex.Message, ex.AlarmIcon,false);
             }
             catch (Exception ex)
             {
                 Log.WriteLog(ex);
                 //异常就停止
-                this.Invoke(new ChangeMsgHandler(Abort), string.Format("{0}[失败]", this.TITLE) + "" + "\n" + ex.Message, AlarmIcon.Error,false);
+                this.Invoke(new ChangeMsgHandler(Abort), string.Format("{0}[失败]", this.TITLE) + "\n" + ex.Message, AlarmIcon.Error,false);
             }
             // Completion is marshalled to the UI thread, so completed and the label updates never
             // run on the worker.

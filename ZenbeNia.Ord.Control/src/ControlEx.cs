@@ -107,7 +107,6 @@ namespace ZenbeNia.Ord.Control
             if (this.Background != null)
                 e.Graphics.DrawImage(this.Background, ImageRect, new Rectangle(0, 0, Background.Width, Background.Height), GraphicsUnit.Pixel);
 
-            Graphics MyGraph = e.Graphics;
             SizeF sf = e.Graphics.MeasureString(Text, this.Font);
 
             int x = 0, y = 0;

@@ -196,7 +196,6 @@ namespace ZenbeNia.Ord.Control
         public void AutoSizeColumn()
         {
             if (this.TableStyles.Count <= 0) return;
-            int iColCount = this.TableStyles[0].GridColumnStyles.Count;
             float sWidth;
             using (Graphics MyGraph = this.CreateGraphics())
             {

@@ -40,8 +40,7 @@ namespace ZenbeNia.Ord.Control
         /// </summary>
         protected override void OnKeyDown(System.Windows.Forms.KeyEventArgs e)
         {
-            int keyValue = e.KeyValue;
-            switch (keyValue)
+            switch (e.KeyValue)
             {
                 case (int)System.Windows.Forms.Keys.Back:
                     HDelete();

@@ -77,9 +77,7 @@ namespace ZenbeNia.Ord.Control
         {
             // KeyPreview is on, so the form sees keys before the focused control does. The hooks
             // run before base.OnKeyDown, and the key is not marked handled.
-            int wParam = e.KeyValue;
-
-            switch (wParam)
+            switch (e.KeyValue)
             {
                 default:
                     break;

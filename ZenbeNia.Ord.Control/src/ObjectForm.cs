@@ -90,10 +90,9 @@ namespace ZenbeNia.Ord.Control
 
         protected override void OnKeyDown(KeyEventArgs e)
         {
-            int key = e.KeyValue;
             // KeyPreview routes these keys to the form before the focused control. The hooks run
             // before KeyDown subscribers because base is called last.
-            switch (key)
+            switch (e.KeyValue)
             {
                 case (int)Keys.Enter:
                     {

@@ -252,7 +252,7 @@ namespace ZenbeNia.Ord.Control
         {
             // Prefers the raw Value over the displayed Text.
             if (!string.IsNullOrEmpty(this.Value))
-                return this.Value.ToString();
+                return this.Value;
             else return this.Text;
         }
 

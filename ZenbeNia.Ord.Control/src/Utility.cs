@@ -324,7 +324,6 @@ namespace ZenbeNia.Ord.Control
             int _yp1 = 19;
             int count = 5;
 
-            Bitmap myBitmap = new Bitmap(21, 20);
             Graphics g1 = g;
 
             #region 如果有值画上

@@ -217,8 +217,6 @@ namespace ZenbeNia.Ord.Control.SizePanel
             // Rows are 30 pixels apart, so row n sits at y = 1 + 30n. The third row is at y = 61.
             int offset = 30;
 
-            int panelWidth = Screen.PrimaryScreen.Bounds.Width;
-
             foreach (T t in dataSource)
             {
                 ColorItem item = new ColorItem();

@@ -78,12 +78,9 @@ namespace ZenbeNia.Ord.Control.Transparent
         {
             get
             {
-                Rectangle textRect;
                 Rectangle nativeRect = ClientRectangle;
 
-                textRect = new Rectangle(nativeRect.Bottom - 28, 0, ClientRectangle.Width, 28);
-
-                return textRect;
+                return new Rectangle(nativeRect.Bottom - 28, 0, ClientRectangle.Width, 28);
             }
         }
 

@@ -199,8 +199,6 @@ namespace ZenbeNia.Ord.Control.Transparent
         /// <param name="e">A System.Windows.Forms.PaintEventArgs that contains the event data.</param>
         protected override void OnPaint(PaintEventArgs e)
         {
-            Graphics grfx = e.Graphics;
-
             // The text is measured on every paint, so its placement follows the current text and
             // font.
             SizeF textSize = e.Graphics.MeasureString(Text, Font);
@@ -249,7 +247,7 @@ namespace ZenbeNia.Ord.Control.Transparent
             }
 
             // An alignment not listed above leaves the text at the top-left, (0, 0).
-            grfx.DrawString(Text, Font, new SolidBrush(ForeColor), x, y);
+            e.Graphics.DrawString(Text, Font, new SolidBrush(ForeColor), x, y);
         }
         #endregion Override Methods
     }
