@@ -45,7 +45,7 @@ namespace ZenbeNia.Ord.Control
         /// Holds the caption passed to Show. A failure message is built from it, e.g. title "Sync"
         /// gives "Sync[失败]" followed by a new line and the exception text.
         /// </summary>
-        string TITLE = string.Empty;
+        string title = string.Empty;
         /// <summary>
         /// 标示异步执行窗体有没有执行
         /// </summary>
@@ -105,13 +105,13 @@ namespace ZenbeNia.Ord.Control
             {
                 Log.WriteLog(ex);
                 //异常就停止
-                this.Invoke(new ChangeMsgHandler(Abort), string.Format("{0}[失败]", this.TITLE) + "\n" + ex.Message, ex.AlarmIcon,false);
+                this.Invoke(new ChangeMsgHandler(Abort), string.Format("{0}[失败]", this.title) + "\n" + ex.Message, ex.AlarmIcon,false);
             }
             catch (Exception ex)
             {
                 Log.WriteLog(ex);
                 //异常就停止
-                this.Invoke(new ChangeMsgHandler(Abort), string.Format("{0}[失败]", this.TITLE) + "\n" + ex.Message, AlarmIcon.Error,false);
+                this.Invoke(new ChangeMsgHandler(Abort), string.Format("{0}[失败]", this.title) + "\n" + ex.Message, AlarmIcon.Error,false);
             }
             // Completion is marshalled to the UI thread, so completed and the label updates never
             // run on the worker.
@@ -362,7 +362,7 @@ namespace ZenbeNia.Ord.Control
             }
 
             Instance.isrunning = true;
-            Instance.Text = Instance.TITLE = Title;
+            Instance.Text = Instance.title = Title;
             // The label stays at MINHEIGHT while the progress bar is visible; Abort later grows
             // it.
             Instance.lblMsg.Height = MINHEIGHT;

@@ -62,8 +62,8 @@ namespace ZenbeNia.Ord.Control.SizePanel
             this.comboBox1.Name = "comboBox1";
             this.comboBox1.Size = new System.Drawing.Size(140, 23);
             this.comboBox1.TabIndex = 3;
-            this.comboBox1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.textBox1_KeyDown);
-            this.comboBox1.TextChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.comboBox1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.comboBox1_KeyDown);
+            this.comboBox1.TextChanged += new System.EventHandler(this.comboBox1_TextChanged);
             // 
             // ColorItem
             // 
@@ -159,7 +159,7 @@ namespace ZenbeNia.Ord.Control.SizePanel
             base.OnGotFocus(e);
         }
 
-        private void textBox1_KeyDown(object sender, KeyEventArgs e)
+        private void comboBox1_KeyDown(object sender, KeyEventArgs e)
         {
 
             // Enter moves forward like Right and Down. Without a parent, nothing happens.
@@ -180,7 +180,7 @@ namespace ZenbeNia.Ord.Control.SizePanel
 
         }
 
-        private void textBox1_TextChanged(object sender, EventArgs e)
+        private void comboBox1_TextChanged(object sender, EventArgs e)
         {
             // Raised with the combo box as sender, not this control.
             if (textChanger != null)

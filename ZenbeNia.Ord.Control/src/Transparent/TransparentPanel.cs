@@ -98,18 +98,18 @@ namespace ZenbeNia.Ord.Control.Transparent
                     {
 
                         int temp = Left;
-                        int value = Left - 240;
+                        int end = Left - 240;
                         // The last step stops at the target, and a ScrollStep of zero or less moves
                         // there at once.
                         do
                         {
-                            temp = ScrollStep > 0 ? Math.Max(temp - ScrollStep, value) : value;
+                            temp = ScrollStep > 0 ? Math.Max(temp - ScrollStep, end) : end;
                             Location = new Point(temp, 0);
                             // Lets each intermediate position repaint before the next step.
                             Application.DoEvents();
 
                         }
-                        while (temp != value);
+                        while (temp != end);
 
                     }
                 }
