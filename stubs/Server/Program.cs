@@ -1,8 +1,9 @@
 // Stand-in for the company's server, which is not in the repository. It serves on 127.0.0.1:
 //   POST /Server.asmx                 SOAP 1.1: GetDateTime, WebMethod ("0<->" upload, "1<->" trace),
-//                                     WebUpload, HttpDownload ("length md5" of a zip)
-//   GET  /__Download/{POSID}/{zip}    the base data, zipped from <folder>/data/{ClientName}.txt
-//                                     as {ClientName}_{rowcount}.txt
+//                                     WebUpload, HttpDownload ("length md5" of a zip of the tables
+//                                     its param names: "[__Default|]{ClientName:user,pwd};{...}")
+//   GET  /__Download/{POSID}/{zip}    the zip HttpDownload made: the tables asked for, from
+//                                     <folder>/data/{ClientName}.txt as {ClientName}_{rowcount}.txt
 //   GET  /pos.update?eid={id}         the newest version in <folder>/update/{id}/{version}/: headers
 //                                     Result (OK or Empty) and Path, body <Files><Ver ID/><File Name MD5 Length/></Files>
 //   GET  /{Path}/{Name}               a file of that version, or the part a Range asks for
@@ -16,6 +17,7 @@ using System.Linq;
 using System.Net;
 using System.Security.Cryptography;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Xml;
 using ZenbeNia.Compress;
 
@@ -48,11 +50,8 @@ static class Program
         {
             if (path.Equals("Server.asmx", StringComparison.OrdinalIgnoreCase))
                 SoapCall(context);
-            else if (path.StartsWith("__Download/"))
-            {
-                var parts = path.Split('/');
-                SendFile(context, Zip(parts[1], parts[2], false));
-            }
+            else if (path.StartsWith("__Download/") && !path.Contains("..") && File.Exists(Path.Combine(folder, path)))
+                SendFile(context, Path.Combine(folder, path));
             else if (path == "pos.update")
                 UpdateList(context, context.Request.QueryString["eid"] ?? "");
             else if (path.StartsWith("update/") && !path.Contains("..") && File.Exists(Path.Combine(folder, path)))
@@ -82,7 +81,7 @@ static class Program
                 case "WebMethod": result = WebMethod(arg("param")); break;
                 case "WebUpload": result = WebUpload(arg("content")); break;
                 case "HttpDownload":
-                    var zip = Zip(arg("posid"), arg("zip"), arg("clone") == "true");
+                    var zip = Zip(arg("posid"), arg("zip"), arg("clone") == "true", arg("param") ?? "");
                     using (var md5 = MD5.Create())
                         result = new FileInfo(zip).Length + " " + Convert.ToBase64String(md5.ComputeHash(File.ReadAllBytes(zip)));
                     break;
@@ -164,15 +163,17 @@ static class Program
         Console.WriteLine("stored {0} rows", rows.Count);
     }
 
-    // The zip of the data folder for a handheld, made again when asked or when the data changed.
-    static string Zip(string posid, string name, bool clone)
+    // The zip of the tables a handheld asks for, made again when asked, when the data changed or
+    // when it holds other tables.
+    static string Zip(string posid, string name, bool clone, string param)
     {
         var data = Path.Combine(folder, "data");
         var zip = Path.Combine(folder, "__Download", posid, Path.GetFileName(name));
         lock (store)
         {
-            var files = Directory.GetFiles(data, "*.txt");
-            if (clone || !File.Exists(zip) || files.Any(f => File.GetLastWriteTimeUtc(f) > File.GetLastWriteTimeUtc(zip)))
+            var files = Regex.Matches(param, @"\{([^:}]+)").Cast<Match>().Select(m => Path.Combine(data, Path.GetFileName(m.Groups[1].Value) + ".txt"))
+                .Where(File.Exists).Distinct().ToArray();
+            if (clone || !File.Exists(zip) || files.Any(f => File.GetLastWriteTimeUtc(f) > File.GetLastWriteTimeUtc(zip)) || !Tables(zip).SetEquals(files.Select(Path.GetFileNameWithoutExtension)))
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(zip));
                 File.Delete(zip);
@@ -185,6 +186,13 @@ static class Program
             }
         }
         return zip;
+    }
+
+    // The ClientNames of a zip's {ClientName}_{rowcount}.txt entries.
+    static HashSet<string> Tables(string zip)
+    {
+        using (var archive = ZipFile.OpenRead(zip))
+            return new HashSet<string>(archive.Entries.Select(e => e.Name.Substring(0, e.Name.LastIndexOf('_'))));
     }
 
     static void UpdateList(HttpListenerContext context, string eid)

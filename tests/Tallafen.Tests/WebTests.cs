@@ -95,14 +95,15 @@ public class WebTests : IDisposable
     public void BaseDataDownloadFillsTheLocalTables()
     {
         db.ExecuteNonQuery("insert into tUser (sUserID,sUserName,sPassword) values('OLD','旧','1')", null);
+        db.ExecuteNonQuery("insert into tProblem (iID,sProblemRemark) values(9,'旧')", null);
 
         Assert.Equal(1, client.HttpDownload("PDA01", "baseData.zip", "__Default|{tUser:A001,123};{tStation:A001,123}", false, messages.Add));
 
         Assert.Equal(3L, db.ExecuteScalar("select count(*) from tUser"));
         Assert.Equal("123", db.ExecuteScalar("select sPassword from tUser where sUserID='A001'"));
         Assert.Equal("北京分拨中心", db.ExecuteScalar("select sStationName from tStation where sStationID='S02'"));
-        Assert.Equal(4L, db.ExecuteScalar("select count(*) from tProblem"));
-        Assert.Equal(3L, db.ExecuteScalar("select count(*) from tStayType"));
+        Assert.Equal(1L, db.ExecuteScalar("select count(*) from tProblem"));
+        Assert.Equal("旧", db.ExecuteScalar("select sProblemRemark from tProblem where iID=9"));
         Assert.Equal(new[] { "baseData.zip" }, Array.ConvertAll(Directory.GetFiles(Path.Combine(bin, "__down", "PDA01")), Path.GetFileName));
         Assert.Equal("数据写入完成!", messages[messages.Count - 1]);
     }
@@ -110,7 +111,7 @@ public class WebTests : IDisposable
     [Fact]
     public void ResumedDownloadIsCheckedByMd5AndAnUnreachableServerIsReported()
     {
-        var info = new ZenbeNia.Web.Client.SPWeb.Server { Url = url + "Server.asmx" }.HttpDownload("PDA01", "baseData.zip", true, "").Split(' ');
+        var info = new ZenbeNia.Web.Client.SPWeb.Server { Url = url + "Server.asmx" }.HttpDownload("PDA01", "baseData.zip", true, "{tUser};{tStation}").Split(' ');
         var zip = Path.Combine(server.Folder, "baseData.zip");
         var download = new HttpDownfile();
         download.CheckFileEvent += (args, msg) => { args.Filelength = long.Parse(info[0]); args.MD5 = info[1]; };

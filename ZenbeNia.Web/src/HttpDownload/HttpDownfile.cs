@@ -17,13 +17,13 @@ namespace ZenbeNia.Web.HttpDownload
         public event HttpDownRequest<HttpEventArgs> FileExistEvent;
 
         /// <summary>
-        /// executeEvent: 先取服务器上文件的长度和MD5, 本地已有文件时询问; Continue: 已有文件时续传.
+        /// 先向服务器取压缩包的长度和MD5 (服务器按请求条件生成压缩包); executeEvent: 本地已有文件时询问; Continue: 已有文件时续传.
         /// 返回 1 下载完成, -2 使用本地已有文件, 0 取消, -1 失败 (MD5不符)
         /// </summary>
         public int DownFile(string url, string localPath, bool executeEvent, bool Continue)
         {
             HttpEventArgs info = new HttpEventArgs(HttpDownOption.CheckDownZipInfo);
-            if (executeEvent && CheckFileEvent != null)
+            if (CheckFileEvent != null)
             {
                 CheckFileEvent(info, url);
             }
