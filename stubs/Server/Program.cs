@@ -50,11 +50,9 @@ static class Program
         {
             if (path.Equals("Server.asmx", StringComparison.OrdinalIgnoreCase))
                 SoapCall(context);
-            else if (path.StartsWith("__Download/") && !path.Contains("..") && File.Exists(Path.Combine(folder, path)))
-                SendFile(context, Path.Combine(folder, path));
             else if (path == "pos.update")
                 UpdateList(context, context.Request.QueryString["eid"] ?? "");
-            else if (path.StartsWith("update/") && !path.Contains("..") && File.Exists(Path.Combine(folder, path)))
+            else if ((path.StartsWith("__Download/") || path.StartsWith("update/")) && !path.Contains("..") && File.Exists(Path.Combine(folder, path)))
                 SendFile(context, Path.Combine(folder, path));
             else
                 Send(context, 404, "text/plain", "not found");
